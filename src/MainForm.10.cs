@@ -720,7 +720,7 @@ namespace BossManager
 			XmlNode nodeChestRace = xmlData.SelectSingleNode("root/chest_race");
 			if (nodeChestRace != null)
 			{
-				this.chestRaceInfo.taskInfo.Clear();
+				chestRaceInfo.taskInfo.Clear();
 				chestRaceInfo.raceLength = XmlUtil.GetLong(nodeChestRace, "raceLength");
 				chestRaceInfo.acceptLength = XmlUtil.GetLong(nodeChestRace, "acceptLength");
 				chestRaceInfo.opponentsChangeCD = XmlUtil.GetInt(nodeChestRace, "opponentsChangeCD");
@@ -746,10 +746,10 @@ namespace BossManager
 					ti.description = XmlUtil.GetString(n, "description");
 					ti.weight = XmlUtil.GetInt(n, "weight");
 					ti.cityId = XmlUtil.GetString(n, "cityId", "");
-					this.chestRaceInfo.taskInfo.Add(ti.id, ti);
+					chestRaceInfo.taskInfo.Add(ti.id, ti);
 				}
 
-				this.chestRaceInfo.keys.Clear();
+				chestRaceInfo.keys.Clear();
 				XmlNodeList nodeKeys = nodeChestRace.SelectNodes("keys/item");
 				foreach (XmlNode n in nodeKeys)
 				{
@@ -758,10 +758,10 @@ namespace BossManager
 					key.name = XmlUtil.GetString(n, "name");
 					key.cap = XmlUtil.GetInt(n, "cap", 0);
 
-					this.chestRaceInfo.keys.Add(key.id, key);
+					chestRaceInfo.keys.Add(key.id, key);
 				}
 
-				this.chestRaceInfo.chests.Clear();
+				chestRaceInfo.chests.Clear();
 				XmlNodeList nodeChests = nodeChestRace.SelectNodes("chests/item");
 				foreach (XmlNode n in nodeChests)
 				{
@@ -771,7 +771,7 @@ namespace BossManager
 					// For a chest with no key price, the key id is null and the value is 0.
 					c.chestKeyId = XmlUtil.GetString(n, "price/chestKey/id", null);
 					c.chestKeyValue = XmlUtil.GetInt(n, "price/chestKey/value", 0);
-					this.chestRaceInfo.chests.Add(c.id, c);
+					chestRaceInfo.chests.Add(c.id, c);
 				}
 			}
 

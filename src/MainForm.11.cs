@@ -271,10 +271,10 @@ namespace BossManager
                 string id = XmlUtil.GetString(collectionElementNode, "id");
 
                 // Only elements of collections listed in CollectionItemsList are logged.
-                if (this.CollectionItemsList.ContainsKey(cid))
+                if (CollectionItemsList.ContainsKey(cid))
                 {
-                    this.AddLog($"Выпал {id}-й элемент коллекции {this.CollectionItemsList[cid].name}");
-                    this.DoEvents();
+                    this.AddLog($"Выпал {id}-й элемент коллекции {CollectionItemsList[cid].name}");
+                    DoEvents();
                 }
             }
 

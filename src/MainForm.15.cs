@@ -475,7 +475,7 @@ namespace BossManager
 					return;
 				}
 				if (users.Length>0)
-					this.ThreadAddLog(this.Handle, string.Format("сканируем с {0} по {1}", offset+1, offset+users.Length), Color.Brown);
+					ThreadAddLog(this.Handle, string.Format("сканируем с {0} по {1}", offset+1, offset+users.Length), Color.Brown);
 				System.Threading.Thread.Sleep(100);
 				lblFriendsCount.Text = total;
 				if (!string.IsNullOrEmpty(total))
@@ -516,7 +516,7 @@ namespace BossManager
 					lv.SubItems.Add("");
 					
 					lv.Tag = ui;
-					this.DoEvents();
+					DoEvents();
 					ScanUser(ui, lv, false);
 					
 					// List type 1 shows only good users and list type 2 only bad ones. A hidden
@@ -540,14 +540,14 @@ namespace BossManager
 						lstFriends.EnsureVisible(lstFriends.Items.Count-1);
 					}
 					
-					this.DoEvents();
+					DoEvents();
 					if (stopScan)
 						break;
 				}
 				// A page shorter than the requested 100 is taken as the last one.
 				if (users.Length < count)
 				{
-					this.ThreadAddLog(this.Handle, string.Format("Закончили сканирование"), Color.Brown);
+					ThreadAddLog(this.Handle, string.Format("Закончили сканирование"), Color.Brown);
 					break;
 				}
 				offset += count;

@@ -881,17 +881,17 @@ namespace BossManager
 					string comboKod = "0";
 					if (id == "2")
 					{
-						comboKod = (comboMode == ComboMode.none ? "4" : (comboMode == ComboMode.cool ? "5" : "6"));
+						comboKod = (comboMode == ComboMode.simple ? "4" : (comboMode == ComboMode.cool ? "5" : "6"));
 					}
 					else
 						if (id == "3")
 						{
-							comboKod = (comboMode == ComboMode.none ? "7" : (comboMode == ComboMode.cool ? "8" : "9"));
+							comboKod = (comboMode == ComboMode.simple ? "7" : (comboMode == ComboMode.cool ? "8" : "9"));
 						}
 						else
 							if (id == "4")
 							{
-								comboKod = (comboMode == ComboMode.none ? "10" : (comboMode == ComboMode.cool ? "11" : "12"));
+								comboKod = (comboMode == ComboMode.simple ? "10" : (comboMode == ComboMode.cool ? "11" : "12"));
 							}
 					return comboKod;
 				}
@@ -935,7 +935,7 @@ namespace BossManager
 			/// </summary>
 			public override string ToString()
 			{
-				return name + " " + (mode == BattleMode.none ? "" : (mode == BattleMode.cool ? "Б" : "А")) + (comboMode == ComboMode.none ? "" : (comboMode == ComboMode.cool ? "б" : "а"));
+				return name + " " + (mode == BattleMode.simple ? "" : (mode == BattleMode.cool ? "Б" : "А")) + (comboMode == ComboMode.simple ? "" : (comboMode == ComboMode.cool ? "б" : "а"));
 			}
 		}
 		#endregion

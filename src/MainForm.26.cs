@@ -17,10 +17,8 @@ namespace BossManager
 		/// Message puts one line per gift: the gift's Message, then " : msg" when msg is non-empty.
 		/// For example, gifts A (msg "hi") and B give "A : hi\nB". An empty list gives "".
 		/// </summary>
-		public class UserGiftInfo
+		public partial class UserGiftInfo
 		{
-			public List<GiftInfo> listGift;
-
 			public string Message
 			{
 				get
@@ -815,7 +813,16 @@ namespace BossManager
 			Throw = 7,
 			Guild = 8,
 			Gift = 9,
-			Temp = 10
+			Temp = 10,
+			Motherfukers = 11
+		}
+
+		public enum ListType
+		{
+			BadGood = 0,
+			Good = 1,
+			Bad = 2,
+			All = 3
 		}
 
 		private class ColDamageInfo

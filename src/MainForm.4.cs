@@ -37,19 +37,19 @@ namespace BossManager
             foreach (ListViewItem listViewItem in this.lstGuildList.SelectedItems)
             {
                 UserInfo.PlayerGuild.Member member = (listViewItem.Tag as UserInfo.PlayerGuild.Member);
-                string rez = this.Post("http://" + this.ip + "/prison/universal.php?method=guild.deleteGuildMember", string.Format("method=guild.deleteGuildMember&key={0}&user={1}&member={2}", this.auth_key, this.id, member.uid));
+                string rez = Post("http://" + ip + "/prison/universal.php?method=guild.deleteGuildMember", string.Format("method=guild.deleteGuildMember&key={0}&user={1}&member={2}", auth_key, id, member.uid));
                 if (string.IsNullOrEmpty(rez))
                 {
                     return;
                 }
                 // This pumps pending messages so the form keeps responding during a run of
                 // synchronous requests. It then waits 100 ms before the next request.
-                this.DoEvents();
+                DoEvents();
                 Thread.Sleep(100);
                 XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
                 int code = XmlUtil.GetInt(xml, "root/code", -1);
                 string msg = XmlUtil.GetString(xml, "root/msg");
-                this.ThreadAddLog(base.Handle, string.Format("Удалили из бригады {0} :{1}", member.ui.FullName, msg));
+                ThreadAddLog(base.Handle, string.Format("Удалили из бригады {0} :{1}", member.ui.FullName, msg));
                 if (code == 0)
                 {
                     list.Add(member.uid);
@@ -58,7 +58,7 @@ namespace BossManager
             }
             foreach (string uid in list)
             {
-                this.userInfo.playerGuild.members.Remove(uid);
+                userInfo.playerGuild.members.Remove(uid);
             }
         }
 
@@ -77,17 +77,17 @@ namespace BossManager
             foreach (ListViewItem listViewItem in this.lstGuildList.SelectedItems)
             {
                 UserInfo.PlayerGuild.Member member = (listViewItem.Tag as UserInfo.PlayerGuild.Member);
-                string rez = this.Post("http://" + this.ip + "/prison/universal.php?method=guild.promoteGuildMember", string.Format("method=guild.promoteGuildMember&key={0}&user={1}&member={2}&rank={3}", this.auth_key, this.id, member.uid, rank.id));
+                string rez = Post("http://" + ip + "/prison/universal.php?method=guild.promoteGuildMember", string.Format("method=guild.promoteGuildMember&key={0}&user={1}&member={2}&rank={3}", auth_key, id, member.uid, rank.id));
                 if (string.IsNullOrEmpty(rez))
                 {
                     return;
                 }
-                this.DoEvents();
+                DoEvents();
                 Thread.Sleep(100);
                 XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
                 int code = XmlUtil.GetInt(xml, "root/code", -1);
                 string msg = XmlUtil.GetString(xml, "root/msg");
-                this.ThreadAddLog(base.Handle, string.Format("Изменение ранга для {0} - {1}:{2}", member.ui.FullName, rank.name, msg));
+                ThreadAddLog(base.Handle, string.Format("Изменение ранга для {0} - {1}:{2}", member.ui.FullName, rank.name, msg));
                 if (code == 0)
                 {
                     member.rankId = rank.id;
@@ -123,7 +123,7 @@ namespace BossManager
         /// </summary>
         public void ShowGuildList(string guildId, string guildName)
         {
-            string rez = this.Post("http://" + this.ip + "/prison/universal.php?method=guild.view", string.Format("method=guild.view&pr=1&key={0}&user={1}&guildId={2}", this.auth_key, this.id, guildId));
+            string rez = Post("http://" + ip + "/prison/universal.php?method=guild.view", string.Format("method=guild.view&pr=1&key={0}&user={1}&guildId={2}", auth_key, id, guildId));
             if (string.IsNullOrEmpty(rez))
             {
                 return;
@@ -189,7 +189,7 @@ namespace BossManager
                 return;
             }
             MainForm.AnotherGuild anotherGuild = (this.lstGuilsSearchResult.SelectedItems[0].Tag as MainForm.AnotherGuild);
-            string rez = this.Post("http://" + this.ip + "/prison/universal.php?method=guild.view", string.Format("method=guild.view&pr=1&key={0}&user={1}&guildId={2}", this.auth_key, this.id, anotherGuild.id));
+            string rez = Post("http://" + ip + "/prison/universal.php?method=guild.view", string.Format("method=guild.view&pr=1&key={0}&user={1}&guildId={2}", auth_key, id, anotherGuild.id));
             if (string.IsNullOrEmpty(rez))
             {
                 return;
@@ -253,7 +253,7 @@ namespace BossManager
                 MainForm.GuildRequest guildRequest = (listViewItem.Tag as MainForm.GuildRequest);
                 if (guildRequest != null)
                 {
-                    this.ThreadAddLog(base.Handle, string.Format("Подтверждаем запрос от {0}", listViewItem.SubItems[0].Text));
+                    ThreadAddLog(base.Handle, string.Format("Подтверждаем запрос от {0}", listViewItem.SubItems[0].Text));
                     // This hand-built JSON describes the join request. Doubled braces are literal
                     // braces in string.Format. Only uid is quoted; every other field is written as
                     // a bare number. Keep the field names and quoting in step with the reject
@@ -269,17 +269,17 @@ namespace BossManager
 						guildRequest.gun,
 						guildRequest.knife
 					});
-                    string rez = this.Post("http://" + this.ip + "/prison/universal.php?method=guild.acceptJoinRequest", string.Format("method=guild.acceptJoinRequest&key={0}&user={1}&request={2}", this.auth_key, this.id, request));
+                    string rez = Post("http://" + ip + "/prison/universal.php?method=guild.acceptJoinRequest", string.Format("method=guild.acceptJoinRequest&key={0}&user={1}&request={2}", auth_key, id, request));
                     if (string.IsNullOrEmpty(rez))
                     {
                         return;
                     }
-                    this.DoEvents();
+                    DoEvents();
                     Thread.Sleep(100);
                     XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
                     int code = XmlUtil.GetInt(xml, "root/code", -1);
                     string msg = XmlUtil.GetString(xml, "root/msg");
-                    this.ThreadAddLog(base.Handle, msg);
+                    ThreadAddLog(base.Handle, msg);
                 }
             }
             // The whole list is fetched again rather than dropping rows locally, so the view shows
@@ -294,7 +294,7 @@ namespace BossManager
                 MainForm.GuildRequest guildRequest = (listViewItem.Tag as MainForm.GuildRequest);
                 if (guildRequest != null)
                 {
-                    this.ThreadAddLog(base.Handle, string.Format("Удаляем запрос от {0}", listViewItem.SubItems[0].Text));
+                    ThreadAddLog(base.Handle, string.Format("Удаляем запрос от {0}", listViewItem.SubItems[0].Text));
                     // This is the same JSON as in the accept handler, and both must describe the
                     // request identically.
                     string request = string.Format("{{\"poison\":{0},\"talents\":{1},\"craft\":{2},\"expire\":{3},\"uid\":\"{4}\",\"achieves\":{5},\"gun\":{6},\"knife\":{7}}}", new object[]
@@ -308,17 +308,17 @@ namespace BossManager
 						guildRequest.gun,
 						guildRequest.knife
 					});
-                    string rez = this.Post("http://" + this.ip + "/prison/universal.php?method=guild.declineJoinRequest", string.Format("method=guild.declineJoinRequest&key={0}&user={1}&request={2}", this.auth_key, this.id, request));
+                    string rez = Post("http://" + ip + "/prison/universal.php?method=guild.declineJoinRequest", string.Format("method=guild.declineJoinRequest&key={0}&user={1}&request={2}", auth_key, id, request));
                     if (string.IsNullOrEmpty(rez))
                     {
                         return;
                     }
-                    this.DoEvents();
+                    DoEvents();
                     Thread.Sleep(100);
                     XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
                     int code = XmlUtil.GetInt(xml, "root/code", -1);
                     string msg = XmlUtil.GetString(xml, "root/msg");
-                    this.ThreadAddLog(base.Handle, msg);
+                    ThreadAddLog(base.Handle, msg);
                 }
             }
             this.LoadGuildRequestsList();
@@ -333,12 +333,12 @@ namespace BossManager
                 this.currentGuildRequestsCompare = this.compareGuildRequestName;
                 this.lstGuildRequests.ColumnClick += new ColumnClickEventHandler(this.lstGuildRequests_ColumnClick);
             }
-            string rez = this.Post("http://" + this.ip + "/prison/universal.php?guild.getJoinRequests", string.Format("method=guild.getJoinRequests&key={0}&user={1}", this.auth_key, this.id));
+            string rez = Post("http://" + ip + "/prison/universal.php?guild.getJoinRequests", string.Format("method=guild.getJoinRequests&key={0}&user={1}", auth_key, id));
             if (string.IsNullOrEmpty(rez))
             {
                 return;
             }
-            this.DoEvents();
+            DoEvents();
             Thread.Sleep(100);
             XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
             XmlNodeList xmlNodeList = xml.SelectNodes("root/requests/item");
@@ -474,12 +474,12 @@ namespace BossManager
         /// </summary>
         private void LoadAnotherGuildList()
         {
-            string rez = this.Post("http://" + this.ip + "/prison/universal.php?guild.getPRList", string.Format("method=guild.getPRList&key={0}&user={1}", this.auth_key, this.id));
+            string rez = Post("http://" + ip + "/prison/universal.php?guild.getPRList", string.Format("method=guild.getPRList&key={0}&user={1}", auth_key, id));
             if (string.IsNullOrEmpty(rez))
             {
                 return;
             }
-            this.DoEvents();
+            DoEvents();
             Thread.Sleep(100);
             XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
             StringBuilder stringBuilder = new StringBuilder();
@@ -499,12 +499,12 @@ namespace BossManager
                 }
             }
             stringBuilder.Append("]");
-            rez = this.Post("http://" + this.ip + "/prison/universal.php?guild.search", string.Format("method=guild.search&key={0}&user={1}&ids={2}", this.auth_key, this.id, stringBuilder.ToString()));
+            rez = Post("http://" + ip + "/prison/universal.php?guild.search", string.Format("method=guild.search&key={0}&user={1}&ids={2}", auth_key, id, stringBuilder.ToString()));
             if (string.IsNullOrEmpty(rez))
             {
                 return;
             }
-            this.DoEvents();
+            DoEvents();
             Thread.Sleep(100);
             xml = JSONHelper.ConvertJSONToXML(rez);
             XmlNodeList results = xml.SelectNodes("root/results/item");
@@ -523,12 +523,12 @@ namespace BossManager
             // The name is escaped because it goes into a form-encoded body. Unescaped spaces,
             // ampersands or Cyrillic letters would break the parameter.
             text = Uri.EscapeDataString(text);
-            string rez = this.Post("http://" + this.ip + "/prison/universal.php?guild.search", string.Format("method=guild.search&key={0}&user={1}&name={2}", this.auth_key, this.id, text));
+            string rez = Post("http://" + ip + "/prison/universal.php?guild.search", string.Format("method=guild.search&key={0}&user={1}&name={2}", auth_key, id, text));
             if (string.IsNullOrEmpty(rez))
             {
                 return;
             }
-            this.DoEvents();
+            DoEvents();
             Thread.Sleep(100);
             XmlDocument xml = JSONHelper.ConvertJSONToXML(rez);
             XmlNodeList results = xml.SelectNodes("root/results/item");
@@ -830,13 +830,13 @@ namespace BossManager
         {
             City city = (e.Item.Tag as City);
             // The Contains checks keep each city id in the set at most once.
-            if (e.Item.Checked && !this.ChestRaceReject.Contains(city.id))
+            if (e.Item.Checked && !ChestRaceReject.Contains(city.id))
             {
-                this.ChestRaceReject.Add(city.id);
+                ChestRaceReject.Add(city.id);
             }
-            if (!e.Item.Checked && this.ChestRaceReject.Contains(city.id))
+            if (!e.Item.Checked && ChestRaceReject.Contains(city.id))
             {
-                this.ChestRaceReject.Remove(city.id);
+                ChestRaceReject.Remove(city.id);
             }
         }
 
@@ -844,13 +844,13 @@ namespace BossManager
         {
             string text = e.Item.Tag as string;
             // The same rule applies to friend-list whitelists: each tag is stored at most once.
-            if (e.Item.Checked && !this.WhiteLists.Contains(text))
+            if (e.Item.Checked && !WhiteLists.Contains(text))
             {
-                this.WhiteLists.Add(text);
+                WhiteLists.Add(text);
             }
-            if (!e.Item.Checked && this.WhiteLists.Contains(text))
+            if (!e.Item.Checked && WhiteLists.Contains(text))
             {
-                this.WhiteLists.Remove(text);
+                WhiteLists.Remove(text);
             }
         }
 
@@ -905,7 +905,7 @@ namespace BossManager
                 foreach (ListViewItem listViewItem in this.lstWhiteList.SelectedItems)
                 {
                     VKAPI.UserInfo userInfo = listViewItem.Tag as VKAPI.UserInfo;
-                    this.WhiteList.Remove(userInfo.uid);
+                    WhiteList.Remove(userInfo.uid);
                 }
                 this.RefreshWhiteList();
             }

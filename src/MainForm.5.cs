@@ -70,7 +70,7 @@ namespace BossManager
             {
                 return VKAPI.FriendStatus.Friend;
             }
-            else if (i == (int)FriendsType.InRequests || i == (int)FriendsType.NewInRequests)
+            else if (i == (int)FriendsType.Requests || i == (int)FriendsType.Followers)
             {
                 return VKAPI.FriendStatus.InRequest;
             }
@@ -163,7 +163,7 @@ namespace BossManager
                     }
                     LoadUsersList(arrFriends);
                 }
-                else if (cbFriendsType.SelectedIndex == (int)FriendsType.InRequests)
+                else if (cbFriendsType.SelectedIndex == (int)FriendsType.Requests)
                 {
                     if (arrRequests == null)
                     {
@@ -171,7 +171,7 @@ namespace BossManager
                     }
                     LoadUsersList(arrRequests);
                 }
-                else if (cbFriendsType.SelectedIndex == (int)FriendsType.NewInRequests)
+                else if (cbFriendsType.SelectedIndex == (int)FriendsType.Followers)
                 {
                     if (arrFollowers == null)
                     {
@@ -179,7 +179,7 @@ namespace BossManager
                     }
                     LoadUsersList(arrFollowers);
                 }
-                else if (cbFriendsType.SelectedIndex == (int)FriendsType.Group)
+                else if (cbFriendsType.SelectedIndex == (int)FriendsType.Members)
                 {
                     lblGroupUserId.Text = "Группа";
                     if (arrGroupMembers == null)
@@ -190,7 +190,7 @@ namespace BossManager
                     }
                     LoadUsersList(arrGroupMembers);
                 }
-                else if (cbFriendsType.SelectedIndex == (int)FriendsType.User)
+                else if (cbFriendsType.SelectedIndex == (int)FriendsType.UserFriends)
                 {
                     lblGroupUserId.Text = "Пользователь";
                     if (arrUserFriends == null)
@@ -199,7 +199,7 @@ namespace BossManager
                     }
                     LoadUsersList(arrUserFriends);
                 }
-                else if (cbFriendsType.SelectedIndex == (int)FriendsType.FromFile)
+                else if (cbFriendsType.SelectedIndex == (int)FriendsType.ListFromFile)
                 {
                     // The file dialog appears only while arrFromFile is null. Cancelling leaves it
                     // null, so LoadUsersList(null) just empties the view and the next selection
@@ -261,12 +261,12 @@ namespace BossManager
                     }
                     LoadUsersList(arrOutRequests);
                 }
-                if (cbFriendsType.SelectedIndex == (int)FriendsType.FromCourt)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Throw)
                 {
                     LoadFromCourt();
                     LoadUsersList(arrFromCourt);
                 }
-                if (cbFriendsType.SelectedIndex == (int)FriendsType.PlayerGuild)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Guild)
                 {
                     // Guild members are rebuilt on every selection, in dictionary order. This
                     // assumes userInfo.playerGuild is set.
@@ -278,7 +278,7 @@ namespace BossManager
                     }
                     LoadUsersList(arr);
                 }
-                if (cbFriendsType.SelectedIndex == (int)FriendsType.GiftInBox)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
                 {
                     if (arrGiftUsersList == null)
                     {
@@ -286,7 +286,7 @@ namespace BossManager
                     }
                     LoadUsersList(arrGiftUsersList);
                 }
-                if (cbFriendsType.SelectedIndex == (int)FriendsType.LoadByUid)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Temp)
                 {
                     // Shows whatever ReadFromClipboard last loaded, or an empty list before the
                     // first import.
@@ -306,11 +306,11 @@ namespace BossManager
             {
                 // Other list types only clear the view; nothing is fetched.
                 lstFriends.Items.Clear();
-                if (cbFriendsType.SelectedIndex == (int)FriendsType.Group)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Members)
                 {
                     lblGroupUserId.Text = "Группа";
                 }
-                else if (cbFriendsType.SelectedIndex == (int)FriendsType.User)
+                else if (cbFriendsType.SelectedIndex == (int)FriendsType.UserFriends)
                 {
                     lblGroupUserId.Text = "Пользователь";
                 }
@@ -318,7 +318,7 @@ namespace BossManager
             }
             // The gift tab replaces tabPage14 only for GiftInBox. The selection moves only when
             // the now-disabled tab is the current one.
-            if (cbFriendsType.SelectedIndex == (int)FriendsType.GiftInBox)
+            if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
             {
                 if (tabFriends.SelectedTab == tabPage14)
                     tabFriends.SelectedTab = tabPage20;
@@ -337,7 +337,7 @@ namespace BossManager
             btnScanForDamage.Enabled = AllowDamageCount;
             btnDamageSettings.Enabled = AllowDamageCount;
             btnDamageReport.Enabled = AllowDamageCount;
-            if (cbFriendsType.SelectedIndex == (int)FriendsType.GiftInBox)
+            if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
             {
                 tabPage14.Enabled = false;
                 tabPage20.Enabled = true;
@@ -864,13 +864,6 @@ namespace BossManager
             }
             LoadSortedGuildMembersList(actList, currentDungeon);
         }
-        class DungeonMemberRating
-        {
-            public string uid;
-            public int frags;
-            public int damage;
-            public int defense;
-        }
         /// <summary>
         /// Columns 6 to 8 change meaning. In camp mode they show captures, damage and defense.
         /// Otherwise column 6 is shrunk to width 1, column 7 shows daily damage, and column 8 shows
@@ -934,22 +927,6 @@ namespace BossManager
                 lblTotalDailyGuildDamage.Text = "Урон бригады:" + guildDamage.ToString("#,#");
             else
                 lblTotalDailyGuildDamage.Text = currentDungeon;
-        }
-        /// <summary>
-        /// Sorts by the text of one column, always ascending, with culture-aware string comparison.
-        /// Numeric columns sort as text: "10" comes before "9".
-        /// </summary>
-        class GuildListItemComparer : IComparer
-        {
-            public GuildListItemComparer(int nColumn) { column = nColumn; }
-            int column;
-            public int Compare(object a, object b)
-            {
-                ListViewItem a1 = (a as ListViewItem);
-                ListViewItem b1 = (b as ListViewItem);
-                int result = a1.SubItems[column].Text.CompareTo(b1.SubItems[column].Text);
-                return result;
-            }
         }
         private void lstGuildList_ColumnClick(object sender, ColumnClickEventArgs e)
         {

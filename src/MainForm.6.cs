@@ -704,7 +704,7 @@ namespace BossManager
                         if (chest.chestKeyId != keyId) continue;
                         if (chest.chestKeyValue > value) continue;
 
-                        string outx = Post(string.Format("http://{0}/prison/universal.php?chestRace.openChest", ip), string.Format("method=chestRace.openChest&key={0}&user={1}&chest={2}", auth_key, this.id, chest.id));
+                        string outx = Post(string.Format("http://{0}/prison/universal.php?chestRace.openChest", ip), string.Format("method=chestRace.openChest&key={0}&user={1}&chest={2}", auth_key, id, chest.id));
                         System.Threading.Thread.Sleep(200);
                         // getInfo answers in XML, but openChest answers in JSON, which is turned
                         // into XML under a "root" element.

@@ -565,7 +565,7 @@ namespace BossManager
                         dsEvent.LoadDungeon(CurrentSchedule.CurrentDungeon.dungeon);
                         dsEvent.Invalidate();
                         lblCampEnergy.Text = "-";
-                        if (collectionPVPEvent.dtPveEnergy != mainForm.UnixTime(0))
+                        if (collectionPVPEvent.dtPveEnergy != MainForm.UnixTime(0))
                         {
                             TimeSpan ts = DateTime.Now - collectionPVPEvent.dtPveEnergy;
                             if (EventList.ContainsKey(CurrentSchedule.eventId))
@@ -601,7 +601,6 @@ namespace BossManager
             }
             return false;
         }
-        bool bPackedCollect = false;
         private void btnExecCollectN_Click(object sender, EventArgs e)
         {
             bPackedCollect = true;

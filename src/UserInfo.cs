@@ -640,20 +640,7 @@ namespace BossManager
                     {
                         return key;
                     }
-                    key = 0;
-                    this.level = 0;
-                    using (Dictionary<int, int>.Enumerator enumerator = MainForm.guildInfo.levels.GetEnumerator())
-                    {
-                        while (enumerator.MoveNext())
-                        {
-                            KeyValuePair<int, int> current = enumerator.Current;
-                            if (this.exp < current.Value)
-                            {
-                                break;
-                            }
-                            key = current.Key;
-                        }
-                    }
+                    key = MainForm.GetLevel(this.exp);
                     this.level = key;
                     return key;
                 }

@@ -100,7 +100,7 @@ namespace BossManager
 						string url = String.Format("http://{0}/prison/universal.php?collectionsRequestFriendsHelp", ip);
 						string data = "method=collectionsRequestFriendsHelp&key={0}&user={1}&friends_uids={2}&user_name={3}";
 						data = String.Format(data, auth_key, id, uids, Uri.EscapeDataString(userInfo.UserName));
-						string response = this.Post(url, data);
+						string response = Post(url, data);
 
 						Thread.Sleep(200);
 					}
@@ -130,7 +130,7 @@ namespace BossManager
 							string url = String.Format("http://{0}/prison/universal.php?collectionsSendGiftToFriend", ip);
 							string data = "method=collectionsSendGiftToFriend&key={0}&user={1}&friend={2}&cid={3}&id={4}";
 							data = String.Format(data, auth_key, id, uid, item.cid, item.item);
-							string response = this.Post(url, data);
+							string response = Post(url, data);
 
 							Thread.Sleep(200);
 							item.count--;
@@ -166,7 +166,7 @@ namespace BossManager
 						string url = String.Format("http://{0}/prison/universal.php?battleRequestFriendsHelp", ip);
 						string data = "method=battleRequestFriendsHelp&key={0}&user={1}&friends_uids={2}&user_name={3}";
 						data = String.Format(data, auth_key, id, uids, Uri.EscapeDataString(userInfo.UserName));
-						string response = this.Post(url, data);
+						string response = Post(url, data);
 
 						Thread.Sleep(200);
 					}
@@ -179,7 +179,7 @@ namespace BossManager
 						string url = String.Format("http://{0}/prison/universal.php?chestRace.logSocialSpam", ip);
 						string data = "method=chestRace.logSocialSpam&key={0}&user={1}&count=1&spam=19";
 						data = String.Format(data, auth_key, id);
-						this.Post(url, data);
+						Post(url, data);
 				}
 				else
 				// 21 — 0/1
@@ -198,7 +198,7 @@ namespace BossManager
 			string url = String.Format("http://{0}/prison/universal.php?getInfo", ip);
 			string data = "method=getInfo&key={0}&user={1}";
 			data = String.Format(data, auth_key, id);
-			string response = this.Post(url, data);
+			string response = Post(url, data);
             // An empty response counts as no energy, which stops both energy loops in DoChestRace.
             if (String.IsNullOrEmpty(response)) return 0;
 
@@ -252,7 +252,7 @@ namespace BossManager
                     if (chestRace.enemyWins + chestRace.todayWinsCount >= chestRaceInfo.dailyCap)
                     {
                         lblChestRaceStatus.Text = String.Format("Превышен дневной лимит на зарубы: {0}", chestRaceInfo.dailyCap);
-                        this.DoEvents();
+                        DoEvents();
 
                         dailyCapReached = true;
                         DateTime dt = DateTime.Now;
@@ -743,7 +743,7 @@ namespace BossManager
 				if (!d.ContainsKey(m.uid))
 				{
 					lvi.ForeColor = Color.DarkOliveGreen;
-					this.DoEvents();
+					DoEvents();
 				}
 				else 
 					nCountInGroup++;
