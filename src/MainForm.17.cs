@@ -940,17 +940,9 @@ namespace BossManager
                     queue.RemoveAt(0);
                     queue.Add(uid);
 
-                    string response = Post(String.Format("http://{0}/prison/universal.php?voteForFriend", BossManager.MainForm.ip),
-                        String.Format("method=voteForFriend&key={0}&user={1}&username={2}&model_id=1&friend_uid={3}&vote={4}&sex=0", auth_key, id, info.FullName, uid, vote));
-                    DoEvents();
-                    if (!String.IsNullOrEmpty(response))
+                    string code = VoteForFriend(info.FullName, uid, vote);
+                    if (code != null)
                     {
-                        XmlDocument doc1 = new XmlDocument();
-                        doc1.LoadXml(response);
-
-                        string msg = XmlUtil.GetString(doc1, "result/response/msg");
-                        string code = XmlUtil.GetString(doc1, "result/response/code");
-                        ThreadAddLog(Handle, String.Format("{0} - {1}", uid, msg), Color.DimGray);
                         if (code == "0")
                             success++;
                         // Only a code of "0" counts as a success. An empty reply still uses up its

@@ -40,6 +40,20 @@ namespace BossManager
 
         private void btnSaveAttackForMissionList_Click(object sender, EventArgs e)
         {
+            SaveAttackList("pbmattackformissionlist.xml");
+        }
+
+        private void btnSaveAttackList_Click(object sender, EventArgs e)
+        {
+            SaveAttackList("pbmattacklist.xml");
+        }
+
+        /// <summary>
+        /// Writes the attack queue (listBox1) to file as data/bossQueue/boss, the format the
+        /// matching load handler reads back.
+        /// </summary>
+        private void SaveAttackList(string file)
+        {
             Cursor old = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
             try
@@ -82,7 +96,7 @@ namespace BossManager
                 }
                 // A relative path resolves against the current working directory. Save and load
                 // use the same file name.
-                doc.Save("pbmattackformissionlist.xml");
+                doc.Save(file);
             }
             catch (Exception)
             {

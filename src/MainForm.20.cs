@@ -654,6 +654,17 @@ namespace BossManager
             }
         }
 
+        private void btnUseBuff_Click(object sender, EventArgs e)
+        {
+            Buff buff = cbBuffs.SelectedItem as Buff;
+            // Nothing is sent while no buff is chosen.
+            if (buff != null)
+            {
+                UseBuff(buff.id);
+                btRefresh_Click(this, EventArgs.Empty);
+            }
+        }
+
         private String GetDataForUpdateDamageInfo()
         {
             // Login is attempted only until it succeeds. A failed login returns null, which the

@@ -544,6 +544,7 @@ namespace BossManager
         private bool UpdateCollectionPVP()
         {
             if (!IsCollectionPVP) collectionPVPEvent = null;
+            else if (collectionPVPEvent == null) collectionPVPEvent = new CollectionPVPEvent();
             if (collectionPVPEvent == null) return false;
 
             string response = Post(string.Format("http://{0}/prison/universal.php?events.getUpdate", ip), string.Format("method=events.getUpdate&key={0}&user={1}", auth_key, id));

@@ -12,5 +12,23 @@ namespace BossManager.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.vk.com/method/")]
+        public string VKApiUrl {
+            get {
+                return ((string)(this["VKApiUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://oauth.vk.com/")]
+        public string VKOAuthUrl {
+            get {
+                return ((string)(this["VKOAuthUrl"]));
+            }
+        }
     }
 }

@@ -1,0 +1,100 @@
+#!/usr/bin/env python3
+# Stand-in for the game server, the update server and the VK API, which can't be had here.
+# It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
+# rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
+import os, sys, threading
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import unquote_to_bytes, urlsplit
+
+HERE = os.path.dirname(os.path.abspath(__file__))
+REPLIES = os.path.join(HERE, 'replies')
+sys.path.insert(0, HERE)
+logfile = None
+lock = threading.Lock()
+energy = {}  # doCityAction: energy left per user, so the client's "while energy != 0" loop ends
+moves = {}  # events.* moves: steps left per user (3, refilled by events.buy*), so the event move loops end
+
+
+def log(line):
+    with lock:
+        print(line, flush=True)
+        if logfile:
+            with open(logfile, 'a', encoding='utf-8') as f:
+                f.write(line + '\n')
+
+
+def parse(raw):
+    params = {}
+    for pair in raw.split(b'&'):
+        if pair:
+            k, _, v = pair.partition(b'=')
+            try:
+                params[k.decode('cp1251')] = unquote_to_bytes(v).decode('cp1251')
+            except UnicodeDecodeError:
+                params[k.decode('cp1251')] = v.decode('cp1251', 'replace')
+    return params
+
+
+def reply(method, params):
+    for ext in ('.xml', '.json', '.txt'):
+        path = os.path.join(REPLIES, method + ext)
+        if method and '/' not in method and os.path.isfile(path):
+            with open(path, encoding='utf-8') as f:
+                body = f.read()
+            if method == 'doCityAction':
+                with lock:
+                    e = energy[params.get('user')] = max(energy.get(params.get('user'), 4) - 1, 0)
+                body = body.replace('{energy}', str(e))
+            if method in ('events.moveTombPVP', 'events.attackCollectionPVP', 'events.attackPD'):
+                with lock:
+                    m = moves[params.get('user')] = moves.get(params.get('user'), 3) - 1
+                body = body.replace('{code}', '0' if m >= 0 else '1').replace('{left}', str(max(m, 0)))
+            elif method.startswith('events.buy'):
+                moves.pop(params.get('user'), None)
+            return body
+    log('unknown method ' + method)
+    return '<result>0</result>'
+
+
+class Handler(BaseHTTPRequestHandler):
+    def answer(self, status, ctype, body):
+        self.send_response(status)
+        self.send_header('Content-Type', ctype)
+        self.send_header('Content-Length', str(len(body)))
+        self.end_headers()
+        self.wfile.write(body)
+
+    def handle_any(self):
+        url = urlsplit(self.path)
+        n = int(self.headers.get('Content-Length') or 0)
+        raw = self.rfile.read(n) if n else b''
+        if url.path.startswith('/method/') or url.path.startswith('/oauth/'):
+            params = parse(url.query.encode('latin-1'))
+            params.update(parse(raw))
+            log('vk ' + url.path + ' ' + repr(params))
+            try:
+                import vk
+            except ImportError:
+                return self.answer(404, 'text/plain', b'no vk stand-in')
+            return self.answer(*vk.handle(url.path, params))
+        if url.path == '/pbm/version':
+            log('version')
+            with open(os.path.join(REPLIES, 'version.txt'), encoding='utf-8') as f:
+                return self.answer(200, 'text/plain; charset=utf-8', f.read().strip().encode('utf-8'))
+        params = parse(raw)
+        method = params.get('method', '')
+        log(method + ' ' + ' '.join('%s=%s' % kv for kv in params.items() if kv[0] not in ('method', 'key')))
+        self.answer(200, 'text/plain; charset=utf-8', reply(method, params).encode('utf-8'))
+
+    do_GET = do_POST = handle_any
+
+    def log_message(self, *args):
+        pass
+
+
+if __name__ == '__main__':
+    if '--log' in sys.argv:
+        logfile = sys.argv[sys.argv.index('--log') + 1]
+    server = ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Handler)
+    log('stand-in listening on 127.0.0.1:%s' % sys.argv[1])
+    server.serve_forever()

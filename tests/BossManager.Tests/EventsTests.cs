@@ -1,0 +1,167 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BossManager.Tests
+{
+	/// <summary>
+	/// Job 14 (events tab): PD, camps (collection PVP), the tomb map, and the dungeon schema window,
+	/// against the stand-in. Its getData runs three events at once (camp 12, PD 13, tomb 11); the
+	/// program takes the last one as current, so each test picks its schedule first. Each test logs on
+	/// as its own uid, so the stand-in's move counter (3 moves, then a refusal) starts afresh.
+	/// </summary>
+	[Collection("standin")]
+	public class EventsTests
+	{
+		readonly StandInFixture standIn;
+
+		public EventsTests(StandInFixture standIn)
+		{
+			this.standIn = standIn;
+		}
+
+		MainForm Form(string uid, string scheduleId)
+		{
+			MainForm form = StartTests.NewForm(uid);
+			IntPtr h = form.Handle;
+			Assert.True(form.Load(StartTests.GetInfo()));
+			MainForm.CurrentSchedule = MainForm.ScheduleList.First(s => s.id == scheduleId);
+			MainForm.pdEvent = null;
+			MainForm.collectionPVPEvent = null;
+			return form;
+		}
+
+		static object Call(MainForm form, string name, params object[] args)
+		{
+			return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+		}
+
+		static T Field<T>(MainForm form, string name)
+		{
+			return StartTests.Field<T>(form, name);
+		}
+
+		string[] Requests(string method, string uid)
+		{
+			return File.ReadAllLines(standIn.LogFile).Where(l => l.StartsWith(method + " user=" + uid + " ")).ToArray();
+		}
+
+		[Fact]
+		public void PDPageShowsTheDungeonAndExecMinusesLowKarmaUntilRefused()
+		{
+			MainForm form = Form("201", "13");
+
+			Assert.True((bool)Call(form, "UpdatePD"));
+			Assert.Equal("Котельная", Field<Label>(form, "lblPDDungeon").Text);
+			Assert.Equal("10", Field<Label>(form, "lblKarma").Text);
+			Assert.Equal(4, Field<ListView>(form, "lstPDNodes").Items.Count);
+
+			Call(form, "btnExecPD_Click", form, EventArgs.Empty);
+
+			// Node 2 is the first open node; the enemy's karma 5 is below nMinKarma 8 (radioPD3).
+			string[] attacks = Requests("events.attackPD", "201");
+			Assert.Equal(4, attacks.Length);
+			Assert.All(attacks, l => Assert.EndsWith("launchId=13 node=2 action=minus", l));
+			Assert.Equal("Косой", Field<Label>(form, "lblEnemy").Text);
+		}
+
+		[Fact]
+		public void PDAlwaysPlusIgnoresLowKarma()
+		{
+			MainForm form = Form("202", "13");
+			Field<RadioButton>(form, "radioPD1").Checked = true;
+
+			Call(form, "btnExecPD_Click", form, EventArgs.Empty);
+
+			Assert.All(Requests("events.attackPD", "202"), l => Assert.EndsWith("action=plus", l));
+		}
+
+		[Fact]
+		public void PDNRestoresEnergyBetweenRuns()
+		{
+			MainForm form = Form("203", "13");
+			Field<NumericUpDown>(form, "nPD").Value = 1;
+
+			Call(form, "btnExecPDN_Click", form, EventArgs.Empty);
+
+			Assert.Single(Requests("events.buyPDPVEEnergy", "203"));
+			Assert.Equal(8, Requests("events.attackPD", "203").Length);
+			Assert.False(Field<bool>(form, "bPackedPD"));
+		}
+
+		[Fact]
+		public void CampStepAttacksTheFirstOpenNode()
+		{
+			MainForm form = Form("204", "12");
+
+			Assert.True((bool)Call(form, "UpdateCollectionPVP"));
+			Assert.Equal("2", Field<Label>(form, "lblCoffee").Text);
+			Assert.True((bool)Call(form, "AutoCollectionPVP"));
+
+			Assert.EndsWith("launchId=12 dngId=1 node=1", Requests("events.attackCollectionPVP", "204").Single());
+		}
+
+		[Fact]
+		public void CampStepStopsWhenNoNodeIsLeft()
+		{
+			MainForm form = Form("205", "12");
+			Call(form, "UpdateCollectionPVP");
+			foreach (MainForm.DungeonNode node in MainForm.DungeonNodeList.Values.Where(n => n.dungeon == "1"))
+				MainForm.collectionPVPEvent.nodes[node.id] = node.eventHealth;
+
+			Assert.False((bool)Call(form, "AutoCollectionPVP"));
+			Assert.Empty(Requests("events.attackCollectionPVP", "205"));
+		}
+
+		[Fact]
+		public void TombStepGoesTowardsTheCheckedItem()
+		{
+			MainForm form = Form("206", "11");
+			CheckedListBox items = Field<CheckedListBox>(form, "chkListItems");
+			foreach (MainForm.TombPVPItem item in MainForm.tombPVPItemList.Values)
+				items.Items.Add(item, item.name == "Кастет");
+
+			// Кастет lies on node 4; from node 1 the way goes through node 2.
+			Assert.True((bool)Call(form, "AutoTraversMap"));
+			Assert.EndsWith("mapId=1 launchId=11 node=2", Requests("events.moveTombPVP", "206").Single());
+		}
+
+		[Fact]
+		public void TombStepWithNothingToCollectMakesNoMove()
+		{
+			MainForm form = Form("207", "11");
+			CheckedListBox items = Field<CheckedListBox>(form, "chkListItems");
+			foreach (MainForm.TombPVPItem item in MainForm.tombPVPItemList.Values)
+				items.Items.Add(item, item.name == "Заточка");
+
+			// Заточка (node 3) is already collected.
+			Assert.False((bool)Call(form, "AutoTraversMap"));
+			Assert.Empty(Requests("events.moveTombPVP", "207"));
+		}
+
+		[Fact]
+		public void TombMapSelectionShowsTheMapAndThePlayer()
+		{
+			MainForm form = Form("208", "11");
+			ComboBox maps = Field<ComboBox>(form, "cbTombMaps");
+			maps.SelectedItem = MainForm.tombPVPMapList["1"];
+
+			Call(form, "cbTombMaps_SelectedIndexChanged", form, EventArgs.Empty);
+
+			Assert.Equal("4", Field<Label>(form, "lblTombMAPCount").Text);
+			Assert.Equal(new object[] { MainForm.tombPVPItemList["1"] }, Field<ListBox>(form, "listItems").Items.Cast<object>());
+			TumbPVPSchema schema = Field<TumbPVPSchema>(form, "tumbPVPSchema");
+			Assert.Same(MainForm.tombPVPMapList["1"], schema.Map);
+			// The player stands on node 1, the top left node, drawn steel blue.
+			using (Bitmap bmp = new Bitmap(schema.Width, schema.Height))
+			{
+				schema.DrawToBitmap(bmp, new Rectangle(0, 0, schema.Width, schema.Height));
+				Assert.Equal(Color.SteelBlue.ToArgb(), bmp.GetPixel(21, 21).ToArgb());
+			}
+		}
+	}
+}
