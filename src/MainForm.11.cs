@@ -959,6 +959,7 @@ namespace BossManager
                     // request body.
                     System.IO.StreamReader readStreamReader = new System.IO.StreamReader(readStream, System.Text.Encoding.UTF8);
                     var ret = readStreamReader.ReadToEnd();
+                    webResponse.Close();
 
                     return ret;
                 }

@@ -19,8 +19,7 @@ namespace BossManager
 	{
 		
 		// Methods
-		[DllImport("user32.dll", EntryPoint = "RegisterWindowMessage", CharSet=CharSet.Auto)]
-		public static extern uint RegisterWindowMessage(string String);
+		public static uint RegisterWindowMessage(string String) { return User32.RegisterWindowMessage(String); }
 	
 		/// <summary>
 		/// PostMessage only queues the message on the target window's thread and returns at once.
@@ -28,8 +27,7 @@ namespace BossManager
 		/// failed. This attribute does not set SetLastError = true, so Marshal.GetLastWin32Error
 		/// does not report why a call failed.
 		/// </summary>
-		[DllImport("user32.dll", EntryPoint = "PostMessage", CharSet=CharSet.Auto)]
-		public static extern bool PostMessage(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
+		public static bool PostMessage(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam) { return User32.PostMessage(hwnd, msg, wParam, lParam); }
 	
 		/// <summary>
 		/// The index picks which window value is read, for example GWL_STYLE (-16) or GWL_EXSTYLE
