@@ -19,24 +19,24 @@ namespace BossManager
             // columnHeader1
             // 
             this.columnHeader1.Text = "Босс";
-            this.columnHeader1.Width = 70;
+            this.columnHeader1.Width = 85;
             // 
             // columnHeader2
             // 
             this.columnHeader2.Text = "";
-            this.columnHeader2.Width = 5;
+            this.columnHeader2.Width = 2;
             // 
             // columnHeader3
             // 
-            this.columnHeader3.Text = "Победы";
+            this.columnHeader3.Text = "поб.";
             this.columnHeader3.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.columnHeader3.Width = 50;
+            this.columnHeader3.Width = 43;
             // 
             // columnHeader4
             // 
-            this.columnHeader4.Text = "Ключи";
+            this.columnHeader4.Text = "кл.";
             this.columnHeader4.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.columnHeader4.Width = 35;
+            this.columnHeader4.Width = 30;
             // 
             // tabPage21
             // 
@@ -137,13 +137,13 @@ namespace BossManager
             // columnHeader64
             // 
             this.columnHeader64.Text = "узел";
-            this.columnHeader64.Width = 110;
+            this.columnHeader64.Width = 105;
             // 
             // columnHeader65
             // 
             this.columnHeader65.Text = "осталось";
             this.columnHeader65.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.columnHeader65.Width = 50;
+            this.columnHeader65.Width = 55;
             // 
             // lblCurrentDungeon
             // 
@@ -478,9 +478,9 @@ namespace BossManager
             // 
             // btnHitSpell6x100
             // 
-            this.btnHitSpell6x100.Location = new System.Drawing.Point(411, 242);
+            this.btnHitSpell6x100.Location = new System.Drawing.Point(410, 242);
             this.btnHitSpell6x100.Name = "btnHitSpell6x100";
-            this.btnHitSpell6x100.Size = new System.Drawing.Size(37, 23);
+            this.btnHitSpell6x100.Size = new System.Drawing.Size(38, 23);
             this.btnHitSpell6x100.TabIndex = 30;
             this.btnHitSpell6x100.Text = "х100";
             this.btnHitSpell6x100.UseVisualStyleBackColor = true;
@@ -488,9 +488,9 @@ namespace BossManager
             // 
             // btnHitSpell5x100
             // 
-            this.btnHitSpell5x100.Location = new System.Drawing.Point(411, 220);
+            this.btnHitSpell5x100.Location = new System.Drawing.Point(410, 220);
             this.btnHitSpell5x100.Name = "btnHitSpell5x100";
-            this.btnHitSpell5x100.Size = new System.Drawing.Size(37, 23);
+            this.btnHitSpell5x100.Size = new System.Drawing.Size(38, 23);
             this.btnHitSpell5x100.TabIndex = 29;
             this.btnHitSpell5x100.Text = "х100";
             this.btnHitSpell5x100.UseVisualStyleBackColor = true;
@@ -498,9 +498,9 @@ namespace BossManager
             // 
             // btnHitSpell4x100
             // 
-            this.btnHitSpell4x100.Location = new System.Drawing.Point(411, 198);
+            this.btnHitSpell4x100.Location = new System.Drawing.Point(410, 198);
             this.btnHitSpell4x100.Name = "btnHitSpell4x100";
-            this.btnHitSpell4x100.Size = new System.Drawing.Size(37, 23);
+            this.btnHitSpell4x100.Size = new System.Drawing.Size(38, 23);
             this.btnHitSpell4x100.TabIndex = 28;
             this.btnHitSpell4x100.Text = "х100";
             this.btnHitSpell4x100.UseVisualStyleBackColor = true;
@@ -508,9 +508,9 @@ namespace BossManager
             // 
             // btnHitSpell6x10
             // 
-            this.btnHitSpell6x10.Location = new System.Drawing.Point(340, 242);
+            this.btnHitSpell6x10.Location = new System.Drawing.Point(410, 242);
             this.btnHitSpell6x10.Name = "btnHitSpell6x10";
-            this.btnHitSpell6x10.Size = new System.Drawing.Size(39, 23);
+            this.btnHitSpell6x10.Size = new System.Drawing.Size(32, 23);
             this.btnHitSpell6x10.TabIndex = 27;
             this.btnHitSpell6x10.Text = "х10";
             this.btnHitSpell6x10.UseVisualStyleBackColor = true;
@@ -518,9 +518,9 @@ namespace BossManager
             // 
             // btnHitSpell5x10
             // 
-            this.btnHitSpell5x10.Location = new System.Drawing.Point(340, 220);
+            this.btnHitSpell5x10.Location = new System.Drawing.Point(410, 220);
             this.btnHitSpell5x10.Name = "btnHitSpell5x10";
-            this.btnHitSpell5x10.Size = new System.Drawing.Size(39, 23);
+            this.btnHitSpell5x10.Size = new System.Drawing.Size(32, 23);
             this.btnHitSpell5x10.TabIndex = 26;
             this.btnHitSpell5x10.Text = "х10";
             this.btnHitSpell5x10.UseVisualStyleBackColor = true;
@@ -528,9 +528,9 @@ namespace BossManager
             // 
             // btnHitSpell4x10
             // 
-            this.btnHitSpell4x10.Location = new System.Drawing.Point(340, 198);
+            this.btnHitSpell4x10.Location = new System.Drawing.Point(410, 198);
             this.btnHitSpell4x10.Name = "btnHitSpell4x10";
-            this.btnHitSpell4x10.Size = new System.Drawing.Size(39, 23);
+            this.btnHitSpell4x10.Size = new System.Drawing.Size(32, 23);
             this.btnHitSpell4x10.TabIndex = 25;
             this.btnHitSpell4x10.Text = "х10";
             this.btnHitSpell4x10.UseVisualStyleBackColor = true;
@@ -568,7 +568,7 @@ namespace BossManager
             // 
             this.btnHitSpell6.Location = new System.Drawing.Point(274, 242);
             this.btnHitSpell6.Name = "btnHitSpell6";
-            this.btnHitSpell6.Size = new System.Drawing.Size(66, 23);
+            this.btnHitSpell6.Size = new System.Drawing.Size(105, 23);
             this.btnHitSpell6.TabIndex = 21;
             this.btnHitSpell6.Text = "яд";
             this.btnHitSpell6.UseVisualStyleBackColor = true;
@@ -578,7 +578,7 @@ namespace BossManager
             // 
             this.btnHitSpell5.Location = new System.Drawing.Point(274, 220);
             this.btnHitSpell5.Name = "btnHitSpell5";
-            this.btnHitSpell5.Size = new System.Drawing.Size(66, 23);
+            this.btnHitSpell5.Size = new System.Drawing.Size(105, 23);
             this.btnHitSpell5.TabIndex = 20;
             this.btnHitSpell5.Text = "самопал";
             this.btnHitSpell5.UseVisualStyleBackColor = true;
@@ -588,7 +588,7 @@ namespace BossManager
             // 
             this.btnHitSpell4.Location = new System.Drawing.Point(274, 198);
             this.btnHitSpell4.Name = "btnHitSpell4";
-            this.btnHitSpell4.Size = new System.Drawing.Size(66, 23);
+            this.btnHitSpell4.Size = new System.Drawing.Size(105, 23);
             this.btnHitSpell4.TabIndex = 19;
             this.btnHitSpell4.Text = "финка";
             this.btnHitSpell4.UseVisualStyleBackColor = true;
@@ -1107,7 +1107,7 @@ namespace BossManager
             // columnHeader10
             // 
             this.columnHeader10.Text = "задание";
-            this.columnHeader10.Width = 260;
+            this.columnHeader10.Width = 240;
             // 
             // columnHeader12
             // 
@@ -1119,7 +1119,7 @@ namespace BossManager
             // 
             this.columnHeader13.Text = "энергия";
             this.columnHeader13.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.columnHeader13.Width = 50;
+            this.columnHeader13.Width = 60;
             // 
             // chkNights
             // 
@@ -1208,13 +1208,13 @@ namespace BossManager
             // columnHeader5
             // 
             this.columnHeader5.Text = "ресурс";
-            this.columnHeader5.Width = 100;
+            this.columnHeader5.Width = 95;
             // 
             // columnHeader6
             // 
             this.columnHeader6.Text = "количество";
             this.columnHeader6.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.columnHeader6.Width = 85;
+            this.columnHeader6.Width = 90;
             // 
             // tabPage3
             // 

@@ -60,7 +60,7 @@ namespace BossManager
 
                 lblEnergy.Text = userInfo.Energy.ToString();
                 ShowSlotGame();
-                lblNewGiftCount.Text = String.Format("Новых подарков: {0}", userInfo.newGiftsCount);
+                lblNewGiftCount.Text = String.Format("Подарков: {0}", userInfo.newGiftsCount);
                 return true;
             }
             catch (Exception ex)

@@ -396,9 +396,9 @@ namespace BossManager
         #region Event job
 
         /// <summary>
-        /// Runs event job cbEventJob nEventJob times in the current event's launch, adding one row
-        /// (job, time, run number) to listEventJob per job done. It stops at the first answer whose
-        /// code is not "0".
+        /// Runs event job cbEventJob nEventJob times in the current event's launch. It stops at the
+        /// first answer whose code is not "0". After the refresh, listEventJob shows the launch's jobs
+        /// again (id, time, count).
         /// </summary>
         public void EventJobThreadStart(object obj)
         {
@@ -431,7 +431,6 @@ namespace BossManager
                         ThreadAddLog(Handle, String.Format("Задание {0}: {1}", job, msg), Color.DarkRed);
                         if (code != "0")
                             break;
-                        listEventJob.Items.Add(new ListViewItem(new string[] { job, DateTime.Now.ToString(), (i + 1).ToString() }));
                     }
                 }
                 catch
@@ -446,6 +445,7 @@ namespace BossManager
                     prEventJob.Value = 0;
                     Cursor.Current = oldCursor;
                     ThreadRefreshParam(Handle);
+                    BeginInvoke(new EventHandler(tabEvents_SelectedIndexChanged), this, EventArgs.Empty);
                 }
             }
             catch (Exception ex)

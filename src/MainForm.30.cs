@@ -13,6 +13,20 @@ namespace BossManager
 
         private void tabEvents_SelectedIndexChanged(object sender, EventArgs e)
         {
+            lstSchedules.Items.Clear();
+            foreach (Schedule schedule in ScheduleList)
+            {
+                if (!EventList.ContainsKey(schedule.eventId)) continue;
+                Event ev = EventList[schedule.eventId];
+                long p = userInfo.eventPoints.ContainsKey(ev.pointsId) ? userInfo.eventPoints[ev.pointsId] : 0;
+                ListViewItem item = new ListViewItem(new string[] { ev.name, string.Format("{0:#,#}", p), ev.Level(p).ToString(),
+                    schedule.dtStart.ToString(), schedule.dtFinish.ToString(), schedule.dtExpires.ToString() });
+                item.Tag = ev;
+                if (schedule == CurrentSchedule)
+                    item.Font = new Font(item.Font, FontStyle.Bold);
+                lstSchedules.Items.Add(item);
+            }
+
             if (ReferenceEquals(tabEvents.SelectedTab, tabPage24) && CurrentSchedule != null && EventList.ContainsKey(CurrentSchedule.eventId))
             {
                 Event ev = EventList[CurrentSchedule.eventId];
@@ -250,7 +264,7 @@ namespace BossManager
                         foreach (PDItem.PDNode n in PDItemList[pdEvent.dungeonId].Nodes)
                         {
                             int health = pdEvent.nodes.ContainsKey(n.id) ? pdEvent.nodes[n.id] : 0;
-                            ListViewItem it = new ListViewItem(new string[] { n.name, n.type, string.Format("{0}/{1}", health, n.healthFull) });
+                            ListViewItem it = new ListViewItem(new string[] { n.name, n.type, health.ToString() });
                             it.Tag = n;
                             if (health == 0)
                             {

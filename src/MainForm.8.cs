@@ -538,6 +538,7 @@ namespace BossManager
             cbTombMaps.SelectedIndexChanged += new EventHandler(cbTombMaps_SelectedIndexChanged);
             cbTombMaps_SelectedIndexChanged(this, EventArgs.Empty);
             this.tabEvents.SelectedIndexChanged += new EventHandler(tabEvents_SelectedIndexChanged);
+            tabEvents_SelectedIndexChanged(this, EventArgs.Empty);
         }
         #region Collection PVP
 

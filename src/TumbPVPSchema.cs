@@ -110,16 +110,20 @@ namespace BossManager
                 }
                 int dx = maxX > minX ? maxX - minX : 1;
                 int dy = maxY > minY ? maxY - minY : 1;
-                // Boxes are 16 px; a margin keeps the edge nodes and their labels inside.
+                // Boxes are 16 px; a margin keeps the edge nodes and their labels inside, and the
+                // top one leaves room for the map name.
+                Font f = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold | FontStyle.Italic);
+                SizeF sfMap = g.MeasureString(map.name, f);
                 int nw = 16;
                 int margin = 20;
+                int top = margin + (int)sfMap.Height;
                 int w = ClientSize.Width - 2 * margin;
-                int h = ClientSize.Height - 2 * margin;
+                int h = ClientSize.Height - margin - top;
 
                 Dictionary<string, Point> pointMap = new Dictionary<string, Point>();
                 foreach (MainForm.TombPVPMap.Node node in map.nodeList.Values)
                 {
-                    Point center = new Point(margin + (node.x - minX) * w / dx, margin + (node.y - minY) * h / dy);
+                    Point center = new Point(margin + (node.x - minX) * w / dx, top + (node.y - minY) * h / dy);
                     pointMap.Add(node.id, center);
                     rcMap.Add(node.id, new Rectangle(center.X - nw / 2, center.Y - nw / 2, nw, nw));
                 }
@@ -172,8 +176,6 @@ namespace BossManager
                 selPen.Dispose();
 
                 // map name
-                Font f = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold | FontStyle.Italic);
-                SizeF sfMap = g.MeasureString(map.name, f);
                 g.FillRectangle(Brushes.LightCyan, new Rectangle(ClientRectangle.Right - sfMap.ToSize().Width, 0, sfMap.ToSize().Width, sfMap.ToSize().Height));
                 g.DrawRectangle(Pens.DarkGray, new Rectangle(ClientRectangle.Right - sfMap.ToSize().Width, 0, sfMap.ToSize().Width, sfMap.ToSize().Height));
                 g.DrawString(map.name, f, Brushes.DarkSlateBlue, ClientRectangle.Right - sfMap.ToSize().Width, 0);

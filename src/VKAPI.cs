@@ -105,8 +105,8 @@ namespace BossManager
 		private static string access_token;
 
 		/// <summary>
-		/// One VK API method call (POST, so long texts fit). Returns the reply as XML (root/response or root/error), or
-		/// null when VK API is off or the request failed.
+		/// One VK API method call (POST, so long texts fit). Returns the reply as XML (root/response, or root/error
+		/// for the caller to read), or null when VK API is off or the request failed (logged).
 		/// </summary>
 		private static XmlDocument Call(string method, string args)
 		{
@@ -121,15 +121,13 @@ namespace BossManager
 				{
 					wc.Encoding = Encoding.UTF8;
 					wc.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-					XmlDocument doc = JSONHelper.ConvertJSONToXML(wc.UploadString(ApiUrl + method, data));
-					if (doc != null && doc.SelectSingleNode("root/error") != null)
-						MainForm.ThreadAddLogUrlError(ApiUrl + method, XmlUtil.GetString(doc, "root/error/error_msg", ""));
-					return doc;
+					return JSONHelper.ConvertJSONToXML(wc.UploadString(ApiUrl + method, data));
 				}
 			}
 			catch (Exception ex)
 			{
-				MainForm.ThreadAddLogUrlError(ApiUrl + method, ex.Message);
+				if (MainForm.mainForm != null)
+					MainForm.ThreadAddLogUrlError(ApiUrl + method, ex.Message);
 				return null;
 			}
 		}
@@ -198,7 +196,8 @@ namespace BossManager
 			}
 			catch (Exception ex)
 			{
-				MainForm.ThreadAddLogUrlError(OAuthUrl, ex.Message);
+				if (MainForm.mainForm != null)
+					MainForm.ThreadAddLogUrlError(OAuthUrl, ex.Message);
 				access_token = null;
 			}
 			if (access_token == "")

@@ -36,6 +36,8 @@ def parse(raw):
 
 
 def reply(method, params):
+    if method == 'getInfo':  # a fresh profile: doCityAction counts down again from here
+        energy.pop(params.get('user'), None)
     for ext in ('.xml', '.json', '.txt'):
         path = os.path.join(REPLIES, method + ext)
         if method and '/' not in method and os.path.isfile(path):
@@ -48,7 +50,7 @@ def reply(method, params):
             if method in ('events.moveTombPVP', 'events.attackCollectionPVP', 'events.attackPD'):
                 with lock:
                     m = moves[params.get('user')] = moves.get(params.get('user'), 3) - 1
-                body = body.replace('{code}', '0' if m >= 0 else '1').replace('{left}', str(max(m, 0)))
+                body = body.replace('{code}', '0' if m >= 0 else '1').replace('{msg}', 'ходов осталось: %d' % m if m >= 0 else 'ходов больше нет')
             elif method.startswith('events.buy'):
                 moves.pop(params.get('user'), None)
             return body

@@ -2,8 +2,8 @@
 # the reply files in stubs/vk/<name>.json (the VK API's JSON shape {"response": ...}); /oauth/ hands
 # out a token (no credentials, nothing stored). Called by standin.py: handle(path, params).
 # Data-driven: a file {"by": PARAM, "replies": {VALUE: reply, "*": default}} picks its reply by a
-# request param; users.get filters users.json by user_ids; item lists are filtered by list_id,
-# cut to ids without fields, and paged by offset/count.
+# request param; users.get filters users.json by user_ids; item lists are filtered by list_id and
+# paged by offset/count; friends.get without fields gives ids only.
 import json, os
 
 HERE = os.path.join(os.path.dirname(os.path.abspath(__file__)), 'vk')
@@ -33,7 +33,7 @@ def method(name, params):
         items = resp['items']
         if 'list_id' in params:
             items = [u for u in items if int(params['list_id']) in u.get('lists', [])]
-        if 'fields' not in params:
+        if name == 'friends.get' and 'fields' not in params:
             items = [u['id'] if isinstance(u, dict) else u for u in items]
         off = int(params.get('offset', 0))
         data = {'response': dict(resp, count=len(items), items=items[off:off + int(params.get('count', len(items)))])}

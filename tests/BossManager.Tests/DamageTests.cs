@@ -262,11 +262,12 @@ namespace BossManager.Tests
 			// The bounds count to the second: midnight belongs to both days.
 			Hit(today, "1", 30);
 			Hit(today.AddHours(1), "1", 4);
-			StartTests.NewForm();
+			Assert.True(StartTests.NewForm().Load(StartTests.GetInfo()));
+			VKAPI.ApiUrl = "http://" + MainForm.ip + "/method/";
+			VKAPI.useVKAPI = true;
 
-			using (var info = new UserInfoForm(new VKAPI.UserInfo { uid = "1", FullName = "Тестовый Зэк" }, false, false, "", null))
+			using (var info = new UserInfoForm("1"))
 			{
-				info.Show();
 				Func<string, string> text = name => ((Label)typeof(UserInfoForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).Text;
 				Assert.Equal(34.ToString("#,#"), text("lblTodayDamage"));
 				Assert.Equal(230.ToString("#,#"), text("lblYesterdayDamage"));
@@ -282,14 +283,14 @@ namespace BossManager.Tests
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
 			try
 			{
-				Hit(Day.AddHours(7).AddMinutes(5), "11", 100);
-				Assert.Equal(100L, DamageController.getTotalDamage(Day)["11"]);
+				Hit(Day.AddHours(7).AddMinutes(5), "11", 300);
+				Assert.Equal(300L, DamageController.getTotalDamage(Day)["11"]);
 			}
 			finally
 			{
 				Thread.CurrentThread.CurrentCulture = old;
 			}
-			Assert.Equal(100, DamageController.getDamage(Day.AddHours(7), Day.AddHours(8), "11"));
+			Assert.Equal(300, DamageController.getDamage(Day.AddHours(7), Day.AddHours(8), "11"));
 		}
 
 		[Fact]

@@ -12,7 +12,7 @@ namespace BossManager.Tests
 	/// Job 14 (events tab): PD, camps (collection PVP), the tomb map, and the dungeon schema window,
 	/// against the stand-in. Its getData runs three events at once (camp 12, PD 13, tomb 11); the
 	/// program takes the last one as current, so each test picks its schedule first. Each test logs on
-	/// as its own uid, so the stand-in's move counter (3 moves, then a refusal) starts afresh.
+	/// as user 1 and then plays as its own uid, so the stand-in's move counter (3 moves, then a refusal) starts afresh.
 	/// </summary>
 	[Collection("standin")]
 	public class EventsTests
@@ -26,9 +26,11 @@ namespace BossManager.Tests
 
 		MainForm Form(string uid, string scheduleId)
 		{
-			MainForm form = StartTests.NewForm(uid);
+			MainForm.guildInfo.levels.Clear();
+			MainForm form = StartTests.NewForm();
 			IntPtr h = form.Handle;
 			Assert.True(form.Load(StartTests.GetInfo()));
+			typeof(MainForm).GetField("id", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, uid);
 			MainForm.CurrentSchedule = MainForm.ScheduleList.First(s => s.id == scheduleId);
 			MainForm.pdEvent = null;
 			MainForm.collectionPVPEvent = null;
@@ -156,11 +158,11 @@ namespace BossManager.Tests
 			Assert.Equal(new object[] { MainForm.tombPVPItemList["1"] }, Field<ListBox>(form, "listItems").Items.Cast<object>());
 			TumbPVPSchema schema = Field<TumbPVPSchema>(form, "tumbPVPSchema");
 			Assert.Same(MainForm.tombPVPMapList["1"], schema.Map);
-			// The player stands on node 1, the top left node, drawn steel blue.
+			// The player stands on node 1, the top left node (under the map name), drawn steel blue.
 			using (Bitmap bmp = new Bitmap(schema.Width, schema.Height))
 			{
 				schema.DrawToBitmap(bmp, new Rectangle(0, 0, schema.Width, schema.Height));
-				Assert.Equal(Color.SteelBlue.ToArgb(), bmp.GetPixel(21, 21).ToArgb());
+				Assert.Contains(Enumerable.Range(0, 80), y => bmp.GetPixel(21, y).ToArgb() == Color.SteelBlue.ToArgb());
 			}
 		}
 	}

@@ -22,8 +22,9 @@ namespace BossManager.Tests
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		readonly StandInFixture standin;
-		readonly MainForm form = new MainForm();
+		MainForm form = new MainForm();
 		readonly bool oldUseVK = VKAPI.useVKAPI;
+		readonly object oldUserInfo = typeof(MainForm).GetField("userInfo", Any).GetValue(null);
 
 		public MiscTests(StandInFixture standin)
 		{
@@ -39,6 +40,7 @@ namespace BossManager.Tests
 		{
 			MainForm.ip = "127.0.0.1:" + standin.Port;
 			VKAPI.useVKAPI = oldUseVK;
+			typeof(MainForm).GetField("userInfo", Any).SetValue(null, oldUserInfo);
 			form.Dispose();
 		}
 
@@ -79,8 +81,11 @@ namespace BossManager.Tests
 			}
 		}
 
-		/// <summary>Runs act against a server that answers every request with body; returns the request count.</summary>
-		static int Refusing(string body, Action act)
+		/// <summary>
+		/// Runs act against a server that answers every request with body; returns the count of requests
+		/// for method (the refresh after a loop posts others).
+		/// </summary>
+		static int Refusing(string method, string body, Action act)
 		{
 			var tcp = new TcpListener(IPAddress.Loopback, 0);
 			tcp.Start();
@@ -97,7 +102,8 @@ namespace BossManager.Tests
 					while (true)
 					{
 						HttpListenerContext c = listener.GetContext();
-						Interlocked.Increment(ref count);
+						if (new StreamReader(c.Request.InputStream).ReadToEnd().StartsWith("method=" + method + "&"))
+							Interlocked.Increment(ref count);
 						byte[] b = Encoding.UTF8.GetBytes(body);
 						c.Response.OutputStream.Write(b, 0, b.Length);
 						c.Response.Close();
@@ -128,7 +134,7 @@ namespace BossManager.Tests
 		{
 			Get<TextBox>("txtCollideUID").Text = "42";
 			Set("nCollideCount", 3);
-			int requests = Refusing("<result><response><code>1</code><msg>нельзя</msg></response></result>",
+			int requests = Refusing("collide", "<result><response><code>1</code><msg>нельзя</msg></response></result>",
 				() => Press("btnCollide_Click", "trCollide"));
 			Assert.Equal(1, requests);
 			Assert.Contains("Наезд на 42 (1): нельзя", Log);
@@ -150,7 +156,7 @@ namespace BossManager.Tests
 		public void ExpectorateGoesOnAfterARefusedVote()
 		{
 			Get<TextBox>("txtUIDList").Text = "5\r\n6";
-			int requests = Refusing("<result><response><code>1</code><msg>уже</msg></response></result>",
+			int requests = Refusing("voteForFriend", "<result><response><code>1</code><msg>уже</msg></response></result>",
 				() => Press("btnExpectorate_Click", "trExpectorate"));
 			Assert.Equal(2, requests);
 		}
@@ -211,17 +217,21 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void EventJobRunsAndListsEachJobDone()
+		public void EventJobRunsTheJobAndListsTheLaunchsJobs()
 		{
-			MainForm.CurrentSchedule = new MainForm.Schedule { id = "11" };
+			form.Dispose();
+			form = StartTests.NewForm();
+			IntPtr h = form.Handle;
+			Assert.True(form.Load(StartTests.GetInfo()));
+			MainForm.CurrentSchedule = MainForm.ScheduleList.First(s => s.id == "11");
 			Get<ComboBox>("cbEventJob").SelectedIndex = 1;
 			Set("nEventJob", 2);
+			Get<ListView>("listEventJob").Items.Clear();
 			var served = Served(() => Press("btnEventJob_Click", "trEventJob"));
 			Assert.Equal(2, served.Count(l => l.StartsWith("events.doJob ") && l.Contains("jobId=2") && l.Contains("launchId=11")));
-			var rows = Get<ListView>("listEventJob").Items;
-			Assert.Equal(2, rows.Count);
-			Assert.Equal("2", rows[1].SubItems[2].Text);
 			Assert.Contains("Задание 2: Задание выполнено", Log);
+			var rows = Get<ListView>("listEventJob").Items.Cast<ListViewItem>().Select(i => i.Text + "/" + i.SubItems[2].Text);
+			Assert.Equal(new[] { "1/1", "2/0" }, rows);
 		}
 
 		[Fact]
@@ -237,7 +247,7 @@ namespace BossManager.Tests
 		public void UseBuffIsFalseWhenRefused()
 		{
 			bool ok = true;
-			Refusing("<result><response><code>2</code><msg>кд</msg></response></result>", () => ok = form.UseBuff("16"));
+			Refusing("useFlask", "<result><response><code>2</code><msg>кд</msg></response></result>", () => ok = form.UseBuff("16"));
 			Assert.False(ok);
 		}
 	}

@@ -39,6 +39,10 @@ namespace BossManager.Tests
 			MainForm.CollectionItemsList.Clear();
 			MainForm.CraftZonesList.Clear();
 			MainForm.AchievementList.Clear();
+			MainForm.chestRaceInfo.taskInfo.Clear();
+			MainForm.chestRaceInfo.keys.Clear();
+			MainForm.chestRaceInfo.chests.Clear();
+			MainForm.guildInfo.levels.Clear();
 			MainForm.cityInfoMap.Clear();
 			typeof(MainForm).GetField("id", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, uid);
 			typeof(MainForm).GetField("auth_key", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "key");
@@ -107,7 +111,7 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void LoadRejectsAnEmptyOrBrokenReplyAndKeepsTheProfile()
+		public void LoadRejectsAnEmptyOrBrokenReply()
 		{
 			MainForm form = NewForm();
 			MainForm.userInfo = null;

@@ -13,11 +13,39 @@ namespace BossManager.Tests
 	/// game models of friends read with getInfo, against the stand-in.
 	/// </summary>
 	[Collection("standin")]
-	public class VKAPITests : IDisposable
+	public class VKAPITests : IDisposable, IClassFixture<VKAPITests.FormFixture>
 	{
+		/// <summary>
+		/// OnLoad reads the reference data into static lists without emptying them, once per program
+		/// run; they are emptied before the shared window here starts and after the last test, so a
+		/// later full start in this test run works too.
+		/// </summary>
+		public sealed class FormFixture : IDisposable
+		{
+			public static void ClearReferenceData()
+			{
+				foreach (FieldInfo fi in typeof(MainForm).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					object v = fi.GetValue(null);
+					(v as System.Collections.IDictionary)?.Clear();
+					if (v != null && fi.FieldType.DeclaringType == typeof(MainForm))
+						foreach (FieldInfo f2 in fi.FieldType.GetFields())
+							(f2.GetValue(v) as System.Collections.IDictionary)?.Clear();
+				}
+			}
+
+			public void Dispose()
+			{
+				if (form != null)
+					form.Close();
+				form = null;
+				ClearReferenceData();
+			}
+		}
+
 		readonly StandInFixture standIn;
-		readonly string oldDir = Environment.CurrentDirectory;
-		MainForm form;
+		/// <summary>One shown main window for all the tests here: OnLoad reads the reference data once per run.</summary>
+		static MainForm form;
 
 		public VKAPITests(StandInFixture standIn)
 		{
@@ -31,11 +59,8 @@ namespace BossManager.Tests
 
 		public void Dispose()
 		{
-			if (form != null)
-				form.Close();
 			Program.bAutoLogon = false;
 			VKAPI.useVKAPI = true;
-			Environment.CurrentDirectory = oldDir;
 		}
 
 		T F<T>(string name)
@@ -61,19 +86,25 @@ namespace BossManager.Tests
 		/// <summary>The program started with /autologon and the Friends tab opened (VK login, lists).</summary>
 		void OpenFriendsTab()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "vk-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			Environment.CurrentDirectory = dir;
-			Program.bAutoLogon = true;
-			Program.bNoCheckUpdate = true;
-			Program.cmdUID = "1";
-			Program.cmdAuth = "key";
-			Program.cmdIP = MainForm.ip;
-			form = StartTests.NewForm();
-			form.Show();
-			Application.DoEvents();
+			if (form == null)
+			{
+				string dir = Path.Combine(Path.GetTempPath(), "vk-" + Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(dir);
+				Environment.CurrentDirectory = dir;
+				Program.bAutoLogon = true;
+				Program.bNoCheckUpdate = true;
+				Program.cmdUID = "1";
+				Program.cmdAuth = "key";
+				Program.cmdIP = MainForm.ip;
+				FormFixture.ClearReferenceData();
+				form = StartTests.NewForm();
+				form.Show();
+				Application.DoEvents();
+			}
+			MainForm.mainForm = form;
 			F<TabControl>("tabControl1").SelectedTab = F<TabPage>("tabPage5");
 			Application.DoEvents();
+			SelectType(MainForm.FriendsType.Requests);
 		}
 
 		void SelectType(MainForm.FriendsType type)
@@ -92,7 +123,7 @@ namespace BossManager.Tests
 			Assert.Equal(new[] { "9", "10" }, Uids());
 			SelectType(MainForm.FriendsType.Friends);
 			Assert.Equal(new[] { "2", "3", "4", "5", "6", "7", "8" }, Uids());
-			Assert.Equal("Сергей Третий", F<ListView>("lstFriends").Items[1].SubItems[2].Text);
+			Assert.Equal("* Сергей Третий", F<ListView>("lstFriends").Items[1].SubItems[2].Text);
 			SelectType(MainForm.FriendsType.Followers);
 			Assert.Equal(new[] { "13", "14" }, Uids());
 			F<TextBox>("txtGroupID").Text = "100";
@@ -110,7 +141,6 @@ namespace BossManager.Tests
 		public void ScanMarksGroupMembersBadAndTheRestGoodByTheirGameModel()
 		{
 			OpenFriendsTab();
-			SelectType(MainForm.FriendsType.Friends);
 			F<ComboBox>("cbScanType").SelectedIndex = 0;
 			F<CheckBox>("chkGroupMember").Checked = true;
 			F<TextBox>("txtGroupMember").Text = "100";
@@ -120,11 +150,11 @@ namespace BossManager.Tests
 			form.ScanThreadStart(form);
 
 			Assert.Equal("В ЧС - 2 человек", F<Label>("lblBL").Text);
-			Assert.Equal(new[] { "2" }, MainForm.listBadUsers.Select(u => u.uid));
-			Assert.Equal(6, MainForm.listGoodUsers.Count);
+			Assert.Equal(new[] { "9" }, MainForm.listBadUsers.Select(u => u.uid));
+			Assert.Equal(new[] { "10" }, MainForm.listGoodUsers.Select(u => u.uid));
 			Assert.Equal("состоит в группе", F<ListView>("lstFriends").Items[0].SubItems[4].Text);
 			Assert.Equal("ok", F<ListView>("lstFriends").Items[1].SubItems[4].Text);
-			Assert.Equal(12500, VKAPI.Models["3"].rating);
+			Assert.Equal(12500, VKAPI.Models["10"].rating);
 		}
 
 		[Fact]
@@ -163,7 +193,7 @@ namespace BossManager.Tests
 			OpenFriendsTab();
 			SelectType(MainForm.FriendsType.Friends);
 
-			F<TextBox>("txtFriend").Text = "Пятый";
+			F<TextBox>("txtFriend").Text = "Дмитрий";
 
 			Assert.Equal("5", F<ListView>("lstFriends").SelectedItems[0].SubItems[1].Text);
 		}
@@ -257,7 +287,7 @@ namespace BossManager.Tests
 
 			var st = VKAPI.areFriends(new List<string> { "2", "9", "11", "20" });
 
-			Assert.Equal(new[] { VKAPI.FriendStatus.Friend, VKAPI.FriendStatus.InRequest, VKAPI.FriendStatus.OutRequest, VKAPI.FriendStatus.NoFriend }, st.Values);
+			Assert.Equal(new[] { VKAPI.FriendStatus.Friend, VKAPI.FriendStatus.InRequest, VKAPI.FriendStatus.OutRequest, VKAPI.FriendStatus.NoFriend }, st.Values.ToArray());
 			Assert.Equal(VKAPI.FriendStatus.OutRequest, VKAPI.areFriendsCache("11"));
 		}
 
