@@ -209,9 +209,12 @@ namespace BossManager.Tests
 		[Fact]
 		public void CraftBoosterIsBoughtOneAtATime()
 		{
+			MainForm.Buff old;
+			MainForm.BuffsList.TryGetValue("16", out old);
 			MainForm.BuffsList["16"] = new MainForm.Buff { id = "16", name = "Ствол" };
 			Set("nCrafrCount", 2);
 			var served = Served(() => Press("btnCraftBuyBooster_Click", "trCraftBuyBooster"));
+			if (old != null) MainForm.BuffsList["16"] = old; else MainForm.BuffsList.Remove("16");
 			Assert.Equal(2, served.Count(l => l.StartsWith("buyFlask ") && l.Contains("flask_id=16") && l.Contains("amount=1")));
 			Assert.Contains("Ствол:1 : Куплено", Log);
 		}

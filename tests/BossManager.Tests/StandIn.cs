@@ -50,6 +50,8 @@ namespace BossManager.Tests
 				}
 			}
 			MainForm.ip = "127.0.0.1:" + Port;
+			VKAPI.ApiUrl = "http://127.0.0.1:" + Port + "/method/";
+			VKAPI.OAuthUrl = "http://127.0.0.1:" + Port + "/oauth/";
 		}
 
 		public void Dispose()
