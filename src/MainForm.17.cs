@@ -306,6 +306,8 @@ namespace BossManager
                         break;
                     }
             }
+            if (status != null && status.Left == combo && status.Right == combo)
+                result = 2; //the last cheat got the combo
             // The game is always finished after playing, whether or not the combination was
             // reached and even when a cheat reply failed.
             cardGameFinish();

@@ -192,9 +192,10 @@ namespace BossManager
 
                     foreach (Control c in OptionControls())
                     {
-                        string s = XmlUtil.GetString(doc, "data/options/" + c.Name, null);
-                        if (s == null)
+                        XmlNode n = doc.SelectSingleNode("data/options/" + c.Name);
+                        if (n == null)
                             continue;
+                        string s = n.InnerText;
                         if (c is CheckBox) ((CheckBox)c).Checked = s == "true";
                         else if (c is RadioButton) ((RadioButton)c).Checked = s == "true";
                         else if (c is NumericUpDown) ((NumericUpDown)c).Value = decimal.Parse(s);

@@ -13,6 +13,8 @@ logfile = None
 lock = threading.Lock()
 energy = {}  # doCityAction: energy left per user, so the client's "while energy != 0" loop ends
 moves = {}  # events.* moves: steps left per user (3, refilled by events.buy*), so the event move loops end
+combos = {}  # hitBoss on a combo boss (2-4): the user's right hits since startBattle, so a combo can finish
+COMBO = ['3', '1']  # the one combo known here: солнышко, глаз (spell ids)
 
 
 def log(line):
@@ -38,6 +40,8 @@ def parse(raw):
 def reply(method, params):
     if method == 'getInfo':  # a fresh profile: doCityAction counts down again from here
         energy.pop(params.get('user'), None)
+    if method == 'startBattle':
+        combos.pop(params.get('user'), None)
     for ext in ('.xml', '.json', '.txt'):
         path = os.path.join(REPLIES, method + ext)
         if method and '/' not in method and os.path.isfile(path):
@@ -53,6 +57,13 @@ def reply(method, params):
                 body = body.replace('{code}', '0' if m >= 0 else '1').replace('{msg}', 'ходов осталось: %d' % m if m >= 0 else 'ходов больше нет')
             elif method.startswith('events.buy'):
                 moves.pop(params.get('user'), None)
+            if method == 'hitBoss' and params.get('boss_id') in ('2', '3', '4'):
+                with lock:  # a wrong hit breaks the chain; the whole combo is rewarded and starts over
+                    h = combos.get(params.get('user'), []) + [params.get('spell_id')]
+                    h = h if h == COMBO[:len(h)] else []
+                    combos[params.get('user')] = h if h != COMBO else []
+                body = body.replace('</result>', '<spell_combo><hits_log>%s</hits_log>%s</spell_combo></result>'
+                                    % (','.join(h), '<rewards><reward>1</reward></rewards>' if h == COMBO else ''))
             return body
     log('unknown method ' + method)
     return '<result>0</result>'

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
@@ -29,7 +28,7 @@ namespace BossManager.Tests
 		{
 			Directory.CreateDirectory(dir);
 			Environment.CurrentDirectory = dir;
-			FriendsAll(null);
+			MainForm.listFriendsAll = null;
 			// A boss result screen clears the snapshot of the previous battle screen.
 			DamageController.Register(Day, Doc("<data><screen>boss</screen></data>"));
 		}
@@ -38,11 +37,6 @@ namespace BossManager.Tests
 		{
 			Environment.CurrentDirectory = oldDir;
 			try { Directory.Delete(dir, true); } catch (IOException) { }
-		}
-
-		static void FriendsAll(Dictionary<string, int> friends)
-		{
-			typeof(MainForm).GetField("listFriendsAll", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, friends);
 		}
 
 		static object Call(MainForm form, string name)
@@ -99,7 +93,7 @@ namespace BossManager.Tests
 		{
 			MainForm form = StartTests.NewForm();
 			Assert.True(form.Load(StartTests.GetInfo()));
-			FriendsAll(null);
+			MainForm.listFriendsAll = null;
 			Field<CheckBox>(form, "chkShowDamage").Checked = true;
 
 			Call(form, "GetBoss");
@@ -138,14 +132,14 @@ namespace BossManager.Tests
 		[Fact]
 		public void NonFriendUnder1000IsNotRecordedOnceTheFriendsListIsLoaded()
 		{
-			FriendsAll(new Dictionary<string, int> { { "11", 0 } });
+			MainForm.listFriendsAll = new Dictionary<string, int> { { "11", 0 } };
 			try
 			{
 				DamageController.Register(Day.AddHours(9), Battle("11", "10", "77", "999", "78", "1000"));
 			}
 			finally
 			{
-				FriendsAll(null);
+				MainForm.listFriendsAll = null;
 			}
 			Assert.Equal(10, DamageController.getDamage(Day, Day.AddDays(1), "11"));
 			Assert.Equal(0, DamageController.getDamage(Day, Day.AddDays(1), "77"));

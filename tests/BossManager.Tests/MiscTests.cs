@@ -85,7 +85,7 @@ namespace BossManager.Tests
 		/// Runs act against a server that answers every request with body; returns the count of requests
 		/// for method (the refresh after a loop posts others).
 		/// </summary>
-		static int Refusing(string method, string body, Action act)
+		internal static int Refusing(string method, string body, Action act)
 		{
 			var tcp = new TcpListener(IPAddress.Loopback, 0);
 			tcp.Start();

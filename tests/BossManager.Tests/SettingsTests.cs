@@ -21,7 +21,7 @@ namespace BossManager.Tests
 		readonly string dir = Path.Combine(Path.GetTempPath(), "set-" + Guid.NewGuid().ToString("N"));
 		static readonly int TodayKey = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Today.DayOfWeek;
 
-		public SettingsTests()
+		public SettingsTests(StandInFixture standIn)
 		{
 			Directory.CreateDirectory(dir);
 			Environment.CurrentDirectory = dir;

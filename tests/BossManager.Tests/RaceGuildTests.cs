@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BossManager.Tests
+{
+	/// <summary>
+	/// Jobs 10 (tab "Зарубы": chest race) and 11 (tab "Бригада": members, join requests, other guilds,
+	/// dungeons, defense spells), through the handlers the tabs' buttons, lists and menus run. The
+	/// stand-in's guild has the members 1, 2 and 3, so the form logs on as user 1.
+	/// </summary>
+	[Collection("standin")]
+	public class RaceGuildTests : IDisposable
+	{
+		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		readonly StandInFixture standIn;
+		readonly MainForm form;
+		readonly bool oldUseVK = VKAPI.useVKAPI;
+
+		public RaceGuildTests(StandInFixture standIn)
+		{
+			this.standIn = standIn;
+			MainForm.ip = "127.0.0.1:" + standIn.Port;
+			// Without the VK API a player's name is his uid.
+			VKAPI.useVKAPI = false;
+			form = StartTests.NewForm();
+			// Windows Forms under Mono selects items, sorts and switches tabs only in controls that
+			// have their window, which a form that is not shown makes on demand.
+			foreach (string control in new[] { "tabGuild", "lstGuildList", "lstGuildRequests", "lstGuilsSearchResult" })
+				Field<Control>(control).Handle.ToString();
+			Assert.True(form.Load(StartTests.GetInfo()));
+		}
+
+		public void Dispose()
+		{
+			MainForm.ip = "127.0.0.1:" + standIn.Port;
+			VKAPI.useVKAPI = oldUseVK;
+			form.Dispose();
+		}
+
+		T Field<T>(string name) => StartTests.Field<T>(form, name);
+
+		object Call(string method, params object[] args) => typeof(MainForm).GetMethod(method, Any).Invoke(form, args);
+
+		void Press(string handler, object sender = null)
+		{
+			Call(handler, sender ?? form, EventArgs.Empty);
+			Application.DoEvents();
+		}
+
+		string Log => string.Join("\n", Field<ListView>("lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
+
+		static string[] Column(ListView list, int column) => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
+
+		/// <summary>The stand-in's log lines (method and params) for the requests act made.</summary>
+		List<string> Served(Action act)
+		{
+			long start = new FileInfo(standIn.LogFile).Length;
+			act();
+			using (var fs = new FileStream(standIn.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+			{
+				fs.Seek(start, SeekOrigin.Begin);
+				return new StreamReader(fs, Encoding.UTF8).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+			}
+		}
+
+		/// <summary>
+		/// Runs act with the game reached through a relay to the stand-in that answers method with reply
+		/// instead (the stand-in's replies are fixed).
+		/// </summary>
+		void Answering(string method, string reply, Action act)
+		{
+			var tcp = new TcpListener(IPAddress.Loopback, 0);
+			tcp.Start();
+			int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
+			tcp.Stop();
+			var listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			string target = "http://127.0.0.1:" + standIn.Port;
+			var relay = new Thread(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						HttpListenerContext c = listener.GetContext();
+						byte[] body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
+						byte[] answer = Encoding.ASCII.GetString(body).StartsWith("method=" + method + "&")
+							? Encoding.UTF8.GetBytes(reply)
+							: new WebClient().UploadData(target + c.Request.RawUrl, body);
+						c.Response.OutputStream.Write(answer, 0, answer.Length);
+						c.Response.Close();
+					}
+				}
+				catch (Exception) { }
+			});
+			relay.IsBackground = true;
+			relay.Start();
+			MainForm.ip = "127.0.0.1:" + port;
+			try { act(); }
+			finally { listener.Stop(); }
+		}
+
+		/// <summary>Presses "Проверить зарубы" and waits for the check's thread.</summary>
+		void RunRace()
+		{
+			typeof(MainForm).GetField("chestRaceTimer", Any).SetValue(form, new System.Windows.Forms.Timer());
+			Press("btnDoChestRace_Click");
+			Thread t = Field<Thread>("trChestRace");
+			while (t.IsAlive)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			Application.DoEvents();
+		}
+
+		// ---- chest race ----
+
+		[Fact]
+		public void RaceRefreshListsTasksOpponentsAndWins()
+		{
+			Press("btnChestRaceRefresh_Click");
+
+			ListView tasks = Field<ListView>("listChestRaceTask");
+			Assert.Equal(new[] { "Подарите 5 подарков", "Попросите 3 друзей о помощи", "Отправьте 2 предметов", "Выполните 10 движух в Бутырке", "Всего" }, Column(tasks, 0));
+			Assert.Equal(new[] { "40%", "0%", "50%", "40%", "35%" }, Column(tasks, 2));
+			Assert.Equal(new[] { "Кабан", "Сиплый", "Лысый" }, Column(Field<ListView>("listChestRaceOpponents"), 0));
+			Assert.Equal(new[] { "50%", "25%", "10%" }, Column(Field<ListView>("listChestRaceOpponents"), 2));
+			Assert.Equal("Побед:17  Перстней:3  Слитков:4", Field<Label>("lblWinsCount").Text);
+			Assert.Equal("Уровень: 3, осталось 80 опыта", Field<Label>("lblCRLevel").Text);
+		}
+
+		[Fact]
+		public void RaceStartLogsTheServersAnswer()
+		{
+			var served = Served(() => Press("btnChestRaceStart_Click"));
+
+			Assert.Single(served, l => l.StartsWith("chestRace.accept "));
+			Assert.Contains("Начало заруба: 0: ok", Log);
+		}
+
+		[Fact]
+		public void RaceClaimLogsTheServersAnswer()
+		{
+			var served = Served(() => Press("btnChestRaceClaim_Click"));
+
+			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
+			Assert.Contains("Получение награды: 0: ok", Log);
+		}
+
+		[Fact]
+		public void RaceRunDoesTheOpenTasksThenSpendsEnergyInTheTaskCity()
+		{
+			Assert.True((bool)Call("LoadCities"));
+			Field<CheckBox>("chkDoAskItems").Checked = true;
+			Field<CheckBox>("chkSendItems").Checked = true;
+			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
+
+			var served = Served(RunRace);
+
+			Assert.Contains(served, l => l.StartsWith("sendPresent "));
+			Assert.Contains(served, l => l.StartsWith("collectionsRequestFriendsHelp "));
+			Assert.Contains(served, l => l.StartsWith("collectionsSendGiftToFriend "));
+			Assert.Contains(served, l => l.StartsWith("doCityAction ") && l.Contains("city=1"));
+			Assert.Contains("Проверяем задание: Подарите 5 подарков", Log);
+			Assert.Contains("Выполняем движуху в зоне Бутырка", Log);
+			Assert.Contains("Проверка зарубов завершена", Log);
+			Assert.True(Field<Button>("btnDoChestRace").Enabled);
+		}
+
+		[Fact]
+		public void RaceKeysAreBoughtUpToTheirCap()
+		{
+			var served = Served(() => Call("AutoBuyKeyGastr"));
+			Application.DoEvents();
+
+			Assert.Equal(3, served.Count(l => l.StartsWith("chestRace.buyKey keyId=7 amount=1 ")));
+			Assert.Contains("Гастролер, покупка ключа:ok", Log);
+		}
+
+		[Fact]
+		public void LostRaceIsClaimedWithoutDoingItsTasks()
+		{
+			string lost = File.ReadAllText(Path.Combine(standIn.Root, "stubs", "replies", "chestRace.get.json")).Replace("\"progress\":\"0.5\"", "\"progress\":\"1\"");
+			Field<CheckBox>("chkClaimChestRace").Checked = true;
+
+			List<string> served = null;
+			Answering("chestRace.get", lost, () => served = Served(RunRace));
+
+			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
+			Assert.DoesNotContain(served, l => l.StartsWith("sendPresent "));
+			Assert.Contains("Проиграли заруб", Log);
+		}
+
+		[Fact]
+		public void RaceRefreshRefusedKeepsTheLists()
+		{
+			Answering("chestRace.get", "{\"code\":\"1\",\"msg\":\"нет заруба\"}", () => Press("btnChestRaceRefresh_Click"));
+
+			Assert.Empty(Field<ListView>("listChestRaceTask").Items);
+			Assert.Contains("Получение данных о зарубе: нет заруба", Log);
+		}
+
+		[Fact]
+		public void RaceKeyIsNotBoughtAtItsCap()
+		{
+			MainForm.userInfo.chestKeys["7"] = 5;
+			Field<ComboBox>("cbBossKey").SelectedIndex = 6;
+			Field<NumericUpDown>("nKeyCount").Value = 2;
+
+			var served = Served(() => Press("btnBuyKey_Click"));
+
+			Assert.DoesNotContain(served, l => l.StartsWith("chestRace.buyKey "));
+			Assert.Contains("Уже есть лимит на ключи:5", Log);
+		}
+
+		// ---- guild ----
+
+		/// <summary>Refreshes the member list of tab "Бригада".</summary>
+		ListView Members()
+		{
+			Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage10");
+			Press("btnRefreshGuildList_Click");
+			return Field<ListView>("lstGuildList");
+		}
+
+		[Fact]
+		public void MemberListShowsActivityAndSortsByTheClickedColumn()
+		{
+			ListView list = Members();
+			Assert.Equal(new[] { "2", "3", "1" }, Column(list, 1));
+			Assert.Equal(new[] { "95%", "40%", "120%" }, Column(list, 4));
+
+			Call("lstGuildList_ColumnClick", list, new ColumnClickEventArgs(4));
+
+			Assert.Equal(new[] { "120%", "95%", "40%" }, Column(list, 4));
+			Assert.Equal(new[] { "1", "2", "3" }, Column(list, 0));
+		}
+
+		[Fact]
+		public void DeletedMembersLeaveTheListAndTheGuild()
+		{
+			ListView list = Members();
+			list.Items[0].Selected = true;
+			list.Items[1].Selected = true;
+
+			var served = Served(() => Press("click_GuldMemberDelete", new ToolStripMenuItem()));
+
+			Assert.Equal(new[] { "member=2", "member=3" }, served.Where(l => l.StartsWith("guild.deleteGuildMember ")).Select(l => l.Split(' ')[2]));
+			Assert.Equal(new[] { "1" }, Column(list, 1));
+			Assert.Equal(new[] { "1" }, MainForm.userInfo.playerGuild.members.Keys);
+			Assert.Contains("Удалили из бригады 3 :ok", Log);
+		}
+
+		[Fact]
+		public void RefusedDeleteKeepsTheMember()
+		{
+			ListView list = Members();
+			list.Items[0].Selected = true;
+
+			Answering("guild.deleteGuildMember", "{\"code\":1,\"msg\":\"нельзя\"}", () => Press("click_GuldMemberDelete", new ToolStripMenuItem()));
+
+			Assert.Equal(3, list.Items.Count);
+			Assert.True(MainForm.userInfo.playerGuild.members.ContainsKey("2"));
+			Assert.Contains("Удалили из бригады 2 :нельзя", Log);
+		}
+
+		[Fact]
+		public void PromotedMemberShowsTheNewRank()
+		{
+			ListView list = Members();
+			list.Items[1].Selected = true;
+			var rank = MainForm.userInfo.playerGuild.ranks["2"];
+
+			var served = Served(() => Press("click_GuldMemberRank", new ToolStripMenuItem { Tag = rank }));
+
+			Assert.Single(served, l => l.StartsWith("guild.promoteGuildMember ") && l.Contains("member=3 rank=2"));
+			Assert.Equal(new[] { "3", "2", "Смотрящий" }, new[] { 1, 2, 3 }.Select(c => list.Items[1].SubItems[c].Text));
+			Assert.Equal("2", MainForm.userInfo.playerGuild.members["3"].rankId);
+			Assert.Contains("Изменение ранга для 3 - Смотрящий:ok", Log);
+		}
+
+		[Fact]
+		public void JoinRequestsAreAcceptedOrDeclinedAndListedAgain()
+		{
+			var served = Served(() => Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage11"));
+			ListView list = Field<ListView>("lstGuildRequests");
+			Assert.Single(served, l => l.StartsWith("guild.getJoinRequests "));
+			Assert.Equal(new[] { "12", "5" }, Column(list, 1));
+
+			list.Items[0].Selected = true;
+			served = Served(() => Press("click_AcceptGuildRequest"));
+			list.Items[1].Selected = true;
+			served.AddRange(Served(() => Press("click_RejectGuildRequest")));
+			served = served.Where(l => l.StartsWith("guild.")).ToList();
+
+			Assert.Equal(new[] { "guild.acceptJoinRequest", "guild.getJoinRequests", "guild.declineJoinRequest", "guild.getJoinRequests" }, served.Select(l => l.Split(' ')[0]));
+			Assert.Contains("request={\"poison\":10,\"talents\":12,\"craft\":30,\"expire\":2000000000,\"uid\":\"8\",\"achieves\":150,\"gun\":20,\"knife\":40}", served[0]);
+			Assert.Contains("\"uid\":\"9\"", served[2]);
+			Assert.Contains("Подтверждаем запрос от 8", Log);
+			Assert.Contains("Удаляем запрос от 9", Log);
+		}
+
+		[Fact]
+		public void OtherGuildsAreListedFoundByNameViewedAndSaved()
+		{
+			var served = Served(() => Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage12"));
+			ListView list = Field<ListView>("lstGuilsSearchResult");
+			Assert.Single(served, l => l.StartsWith("guild.search ") && l.EndsWith(" ids=[21,22]"));
+			Assert.Equal(new[] { "Бригада Соседей", "Вольные" }, Column(list, 1));
+			Assert.Equal(System.Drawing.Color.Blue, list.Items[0].ForeColor);
+
+			Field<TextBox>("txtGuildid").Text = "Вольные";
+			served = Served(() => Press("btnGuildSearch_Click"));
+			Assert.Single(served, l => l.StartsWith("guild.search ") && l.Contains(" name="));
+			Assert.Equal(2, list.Items.Count);
+
+			list.Items[0].Selected = true;
+			served = Served(() => Press("click_ShowGuildList"));
+			Assert.Single(served, l => l.StartsWith("guild.view ") && l.Contains("guildId=21"));
+			Assert.Equal(new[] { "10", "11", "12" }, Field<VKAPI.UserInfo[]>("arrTempUsersList").Select(u => u.uid));
+			Assert.Equal("Бригада Бригада Соседей", Field<ComboBox>("cbFriendsType").Items[10]);
+
+			// The save dialog is answered the way its user would: a file name typed in, then Save.
+			string file = Path.Combine(Path.GetTempPath(), "guild-" + Guid.NewGuid().ToString("N") + ".txt");
+			var answer = new System.Windows.Forms.Timer { Interval = 300 };
+			answer.Tick += (s, e) =>
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+				if (dialog == null)
+					return;
+				answer.Stop();
+				var controls = All(dialog).ToList();
+				controls.OfType<ComboBox>().First(c => c.Text == "Бригада Бригада Соседей.txt").Text = file;
+				controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+			};
+			answer.Start();
+			Press("click_SaveGuildList");
+			answer.Stop();
+			Assert.Equal(new[] { "http://vk.com/id10 1 300", "http://vk.com/id11 2 150", "http://vk.com/id12 3 20" }, File.ReadAllLines(file));
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void DungeonsShowGuildWinsNodesLeftAndCampRatings()
+		{
+			Assert.Equal(new[] { "Карцер 3", "Лазарет 1" }, Field<ListView>("lstDungeon").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+			ListView nodes = Field<ListView>("lstDungeonNodes");
+			Assert.Equal(new[] { "Дверь карцера 0", "Надзиратель 2", "Начальник карцера 3" }, nodes.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+			Assert.Equal(new[] { "LightGray", "LightSteelBlue", "DarkRed" }, nodes.Items.Cast<ListViewItem>().Select(i => i.BackColor.Name));
+
+			nodes.Items[1].Focused = true;
+			Press("lstDungeonNodes_DoubleClick");
+			var queued = (MainForm.BossQueue)Field<ListBox>("listBox1").Items[0];
+			Assert.Equal("node 2 Надзиратель", queued.type + " " + queued.id + " " + queued.name);
+
+			Field<CheckBox>("chkInfoFromDungeon").Checked = true;
+			ListView list = Members();
+			Assert.Equal("Захватов", list.Columns[6].Text);
+			Assert.Equal(new[] { "1", "4", "12000", "3" }, new[] { 1, 6, 7, 8 }.Select(c => list.Items[2].SubItems[c].Text));
+			Assert.StartsWith("Лагерь: Карцер начат ", Field<Label>("lblTotalDailyGuildDamage").Text);
+		}
+
+		[Fact]
+		public void DefenseSpellIsBoughtInTheChosenAmount()
+		{
+			Call("RefreshDefenseSpell");
+			Field<ComboBox>("cbDefenseSpells").SelectedIndex = 1;
+			Field<NumericUpDown>("nDefenseSpell").Value = 3;
+
+			var served = Served(() => Press("btnBuyDefenseSpell_Click"));
+
+			Assert.StartsWith("guild.buyDungeonDefenseSpell spell=2 user=1 amount=3", served[0]);
+			Assert.Contains(served, l => l.StartsWith("getInfo "));
+			Assert.Contains("Покупка Засов:3 : 0", Log);
+		}
+
+		static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+	}
+}
