@@ -26,7 +26,6 @@ namespace BossManager.Tests
 
 		MainForm Form(string uid, string scheduleId)
 		{
-			MainForm.guildInfo.levels.Clear();
 			MainForm form = StartTests.NewForm();
 			IntPtr h = form.Handle;
 			Assert.True(form.Load(StartTests.GetInfo()));

@@ -96,7 +96,9 @@ namespace BossManager.Tests
 		public void PollVoteSendsAllFlushTokensToTheBossOptionThenRefreshes()
 		{
 			typeof(MainForm).GetMethod("LoadFlushInfo", Any).Invoke(form, null);
-			Field<ListView>("listView1").Items.Cast<ListViewItem>().First(i => ((MainForm.BossInfo)i.Tag).id == "2").Selected = true;
+			ListView listView1 = Field<ListView>("listView1");
+			IntPtr h = listView1.Handle;
+			listView1.Items.Cast<ListViewItem>().First(i => ((MainForm.BossInfo)i.Tag).id == "2").Selected = true;
 
 			var served = Served(() => Press("voteFlush_Click"));
 
@@ -206,6 +208,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void SolveGuessesEachHitInTurnReplayingTheKnownOnesAfterAMiss()
 		{
+			Press("btLoad_Click"); // as OnLoad: the settings are saved only once loaded
 			ComboOn();
 
 			var served = Served(() => Press("btComboSolve_Click"));
@@ -221,7 +224,7 @@ namespace BossManager.Tests
 		{
 			ComboOn("btHisCombo3_Click", "btHisCombo1_Click");
 			var stop = new Timer { Interval = 1 };
-			stop.Tick += (s, e) => { stop.Stop(); Field<Button>("btnStopCombo").PerformClick(); };
+			stop.Tick += (s, e) => { stop.Stop(); typeof(MainForm).GetMethod("btnStopCombo_Click", Any).Invoke(form, new object[] { form, e }); };
 			stop.Start();
 
 			var served = Served(() => Press("btComboExec_Click"));
