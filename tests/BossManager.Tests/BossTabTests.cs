@@ -70,44 +70,6 @@ namespace BossManager.Tests
 			Press("listView1_DoubleClick");
 		}
 
-		/// <summary>
-		/// Runs act with the game reached through a relay to the stand-in that answers getBoss with an
-		/// idle screen (the stand-in always shows a running battle), so Start takes the queue.
-		/// </summary>
-		void WithIdleBoss(Action act)
-		{
-			var tcp = new TcpListener(IPAddress.Loopback, 0);
-			tcp.Start();
-			int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
-			tcp.Stop();
-			var listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			string target = "http://127.0.0.1:" + standIn.Port;
-			var relay = new Thread(() =>
-			{
-				try
-				{
-					while (true)
-					{
-						HttpListenerContext c = listener.GetContext();
-						byte[] body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
-						byte[] reply = Encoding.ASCII.GetString(body).StartsWith("method=getBoss&")
-							? Encoding.UTF8.GetBytes("<data><screen>main</screen></data>")
-							: new WebClient().UploadData(target + c.Request.RawUrl, body);
-						c.Response.OutputStream.Write(reply, 0, reply.Length);
-						c.Response.Close();
-					}
-				}
-				catch (Exception) { }
-			});
-			relay.IsBackground = true;
-			relay.Start();
-			MainForm.ip = "127.0.0.1:" + port;
-			try { act(); }
-			finally { listener.Stop(); }
-		}
-
 		[Fact]
 		public void StartAttacksTheQueuedBossThenStopsOnAnEmptyQueue()
 		{
@@ -117,7 +79,8 @@ namespace BossManager.Tests
 			Field<NumericUpDown>("nBattleRefreshPeriod").Value = 1;
 
 			List<string> served = null;
-			WithIdleBoss(() => served = Served(() => Press("btStartF_Click")));
+			// The stand-in always shows a running battle: getBoss answers idle here, so Start takes the queue.
+			StandInFixture.With(new Dictionary<string, string> { { "getBoss", "<data><screen>main</screen></data>" } }, () => served = Served(() => Press("btStartF_Click")));
 
 			Assert.Single(served, l => l.StartsWith("startBattle ") && l.Contains("boss_id=2") && l.Contains("mode=simple") && l.Contains("type=boss"));
 			Assert.Empty(listBox1.Items);

@@ -88,50 +88,6 @@ namespace BossManager.Tests
 			}
 		}
 
-		/// <summary>
-		/// Runs act with the game reached through a relay that answers the given methods with the given
-		/// bodies and hands every other request on to the stand-in; returns the bodies it answered itself.
-		/// </summary>
-		List<string> With(Dictionary<string, string> replies, Action act)
-		{
-			var answered = new List<string>();
-			var tcp = new TcpListener(IPAddress.Loopback, 0);
-			tcp.Start();
-			int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
-			tcp.Stop();
-			var listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			string target = "http://127.0.0.1:" + standIn.Port;
-			var relay = new Thread(() =>
-			{
-				try
-				{
-					while (true)
-					{
-						HttpListenerContext c = listener.GetContext();
-						byte[] body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
-						string post = WebUtility.UrlDecode(Encoding.ASCII.GetString(body));
-						string method = post.Split('&')[0].Replace("method=", "");
-						if (replies.ContainsKey(method))
-							lock (answered) answered.Add(post);
-						byte[] reply = replies.ContainsKey(method)
-							? Encoding.UTF8.GetBytes(replies[method])
-							: new WebClient().UploadData(target + c.Request.RawUrl, body);
-						c.Response.OutputStream.Write(reply, 0, reply.Length);
-						c.Response.Close();
-					}
-				}
-				catch (Exception) { }
-			});
-			relay.IsBackground = true;
-			relay.Start();
-			MainForm.ip = "127.0.0.1:" + port;
-			try { act(); }
-			finally { listener.Stop(); MainForm.ip = "127.0.0.1:" + standIn.Port; }
-			return answered;
-		}
-
 		[Theory]
 		[InlineData("btnCollect_Click", "chkCollectSigs", "office ", "getidea=3", "сбор сигарет - Собрано 3 подписи 600")]
 		[InlineData("btnCollect_Click", "chkCollectMoney", "getAllBuildingsRewards ", "user=1", "Собрано 1200 сигарет 40 авторитета 15 уважения")]
@@ -205,7 +161,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RefusedDailyBonusKeepsItsDayForTheNextTry()
 		{
-			var claims = With(new Dictionary<string, string> { { "dailyBonus.claim", "{\"code\":5,\"msg\":\"рано\"}" } },
+			var claims = StandInFixture.With(new Dictionary<string, string> { { "dailyBonus.claim", "{\"code\":5,\"msg\":\"рано\"}" } },
 				() => { Call("CollectDailyBonus"); Call("CollectDailyBonus"); Wait(); });
 
 			Assert.Equal(2, claims.Count(b => b.Contains("&count=4")));
@@ -218,7 +174,7 @@ namespace BossManager.Tests
 		public void NoProfitYetLogsTheWaitAndCollectsNothing()
 		{
 			var served = new List<string>();
-			With(new Dictionary<string, string> { { "getAllBuildingsRewardsInfo", "<data><timetoprofit>3725</timetoprofit><money>0</money><rating>0</rating><love>0</love></data>" } },
+			StandInFixture.With(new Dictionary<string, string> { { "getAllBuildingsRewardsInfo", "<data><timetoprofit>3725</timetoprofit><money>0</money><rating>0</rating><love>0</love></data>" } },
 				() => served = Served(() => Assert.False((bool)Call("CollectProfit"))));
 
 			Assert.Contains("до прибыли - 1:02:05", Log);
@@ -228,7 +184,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RefusedPresentStopsTakingAndCountsOnlyTakenEnergy()
 		{
-			var taken = With(new Dictionary<string, string> { { "usePresent", "<result><response><code>1</code><msg>лимит</msg></response></result>" } },
+			var taken = StandInFixture.With(new Dictionary<string, string> { { "usePresent", "<result><response><code>1</code><msg>лимит</msg></response></result>" } },
 				() => { Call("UsePresent"); Wait(); });
 
 			Assert.Single(taken);
@@ -240,7 +196,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void SpecialOfferNotBoughtSaysSo()
 		{
-			Assert.Single(With(new Dictionary<string, string> { { "acceptSpecialOffer", "false" } }, () => Call("BuyAction")));
+			Assert.Single(StandInFixture.With(new Dictionary<string, string> { { "acceptSpecialOffer", "false" } }, () => Call("BuyAction")));
 
 			Assert.Contains("Барыга говорит: Мешок сахара со скидкой", Log);
 			Assert.Contains("Акция от барыги: какой-то облом", Log);

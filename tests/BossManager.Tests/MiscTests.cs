@@ -81,43 +81,6 @@ namespace BossManager.Tests
 			}
 		}
 
-		/// <summary>
-		/// Runs act against a server that answers every request with body; returns the count of requests
-		/// for method (the refresh after a loop posts others).
-		/// </summary>
-		internal static int Refusing(string method, string body, Action act)
-		{
-			var tcp = new TcpListener(IPAddress.Loopback, 0);
-			tcp.Start();
-			int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
-			tcp.Stop();
-			var listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			int count = 0;
-			var server = new Thread(() =>
-			{
-				try
-				{
-					while (true)
-					{
-						HttpListenerContext c = listener.GetContext();
-						if (new StreamReader(c.Request.InputStream).ReadToEnd().StartsWith("method=" + method + "&"))
-							Interlocked.Increment(ref count);
-						byte[] b = Encoding.UTF8.GetBytes(body);
-						c.Response.OutputStream.Write(b, 0, b.Length);
-						c.Response.Close();
-					}
-				}
-				catch (Exception) { }
-			});
-			server.Start();
-			MainForm.ip = "127.0.0.1:" + port;
-			try { act(); }
-			finally { listener.Stop(); }
-			return count;
-		}
-
 		[Fact]
 		public void CollideVisitsTheUidCountTimes()
 		{
@@ -134,8 +97,8 @@ namespace BossManager.Tests
 		{
 			Get<TextBox>("txtCollideUID").Text = "42";
 			Set("nCollideCount", 3);
-			int requests = Refusing("collide", "<result><response><code>1</code><msg>нельзя</msg></response></result>",
-				() => Press("btnCollide_Click", "trCollide"));
+			int requests = StandInFixture.With(new Dictionary<string, string> { { "collide", "<result><response><code>1</code><msg>нельзя</msg></response></result>" } },
+				() => Press("btnCollide_Click", "trCollide")).Count;
 			Assert.Equal(1, requests);
 			Assert.Contains("Наезд на 42 (1): нельзя", Log);
 		}
@@ -156,8 +119,8 @@ namespace BossManager.Tests
 		public void ExpectorateGoesOnAfterARefusedVote()
 		{
 			Get<TextBox>("txtUIDList").Text = "5\r\n6";
-			int requests = Refusing("voteForFriend", "<result><response><code>1</code><msg>уже</msg></response></result>",
-				() => Press("btnExpectorate_Click", "trExpectorate"));
+			int requests = StandInFixture.With(new Dictionary<string, string> { { "voteForFriend", "<result><response><code>1</code><msg>уже</msg></response></result>" } },
+				() => Press("btnExpectorate_Click", "trExpectorate")).Count;
 			Assert.Equal(2, requests);
 		}
 
@@ -250,7 +213,7 @@ namespace BossManager.Tests
 		public void UseBuffIsFalseWhenRefused()
 		{
 			bool ok = true;
-			Refusing("useFlask", "<result><response><code>2</code><msg>кд</msg></response></result>", () => ok = form.UseBuff("16"));
+			StandInFixture.With(new Dictionary<string, string> { { "useFlask", "<result><response><code>2</code><msg>кд</msg></response></result>" } }, () => ok = form.UseBuff("16"));
 			Assert.False(ok);
 		}
 	}

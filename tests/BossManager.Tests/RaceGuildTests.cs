@@ -72,44 +72,6 @@ namespace BossManager.Tests
 			}
 		}
 
-		/// <summary>
-		/// Runs act with the game reached through a relay to the stand-in that answers method with reply
-		/// instead (the stand-in's replies are fixed).
-		/// </summary>
-		void Answering(string method, string reply, Action act)
-		{
-			var tcp = new TcpListener(IPAddress.Loopback, 0);
-			tcp.Start();
-			int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
-			tcp.Stop();
-			var listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			string target = "http://127.0.0.1:" + standIn.Port;
-			var relay = new Thread(() =>
-			{
-				try
-				{
-					while (true)
-					{
-						HttpListenerContext c = listener.GetContext();
-						byte[] body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
-						byte[] answer = Encoding.ASCII.GetString(body).StartsWith("method=" + method + "&")
-							? Encoding.UTF8.GetBytes(reply)
-							: new WebClient().UploadData(target + c.Request.RawUrl, body);
-						c.Response.OutputStream.Write(answer, 0, answer.Length);
-						c.Response.Close();
-					}
-				}
-				catch (Exception) { }
-			});
-			relay.IsBackground = true;
-			relay.Start();
-			MainForm.ip = "127.0.0.1:" + port;
-			try { act(); }
-			finally { listener.Stop(); }
-		}
-
 		/// <summary>Presses "Проверить зарубы" and waits for the check's thread.</summary>
 		void RunRace()
 		{
@@ -195,7 +157,7 @@ namespace BossManager.Tests
 			Field<CheckBox>("chkClaimChestRace").Checked = true;
 
 			List<string> served = null;
-			Answering("chestRace.get", lost, () => served = Served(RunRace));
+			StandInFixture.With(new Dictionary<string, string> { { "chestRace.get", lost } }, () => served = Served(RunRace));
 
 			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
 			Assert.DoesNotContain(served, l => l.StartsWith("sendPresent "));
@@ -205,7 +167,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RaceRefreshRefusedKeepsTheLists()
 		{
-			Answering("chestRace.get", "{\"code\":\"1\",\"msg\":\"нет заруба\"}", () => Press("btnChestRaceRefresh_Click"));
+			StandInFixture.With(new Dictionary<string, string> { { "chestRace.get", "{\"code\":\"1\",\"msg\":\"нет заруба\"}" } }, () => Press("btnChestRaceRefresh_Click"));
 
 			Assert.Empty(Field<ListView>("listChestRaceTask").Items);
 			Assert.Contains("Получение данных о зарубе: нет заруба", Log);
@@ -268,7 +230,7 @@ namespace BossManager.Tests
 			ListView list = Members();
 			list.Items[0].Selected = true;
 
-			Answering("guild.deleteGuildMember", "{\"code\":1,\"msg\":\"нельзя\"}", () => Press("click_GuldMemberDelete", new ToolStripMenuItem()));
+			StandInFixture.With(new Dictionary<string, string> { { "guild.deleteGuildMember", "{\"code\":1,\"msg\":\"нельзя\"}" } }, () => Press("click_GuldMemberDelete", new ToolStripMenuItem()));
 
 			Assert.Equal(3, list.Items.Count);
 			Assert.True(MainForm.userInfo.playerGuild.members.ContainsKey("2"));

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -49,9 +51,55 @@ namespace BossManager.Tests
 					Thread.Sleep(100);
 				}
 			}
-			MainForm.ip = "127.0.0.1:" + Port;
+			address = "127.0.0.1:" + Port;
+			MainForm.ip = address;
 			VKAPI.ApiUrl = "http://127.0.0.1:" + Port + "/method/";
 			VKAPI.OAuthUrl = "http://127.0.0.1:" + Port + "/oauth/";
+		}
+
+		static string address;
+
+		/// <summary>
+		/// Runs act with the game reached through a relay that answers the given methods with the given
+		/// bodies and hands every other request on to the stand-in; returns the requests it answered itself.
+		/// </summary>
+		public static List<string> With(Dictionary<string, string> replies, Action act)
+		{
+			var answered = new List<string>();
+			var tcp = new TcpListener(IPAddress.Loopback, 0);
+			tcp.Start();
+			int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
+			tcp.Stop();
+			var listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			var relay = new Thread(() =>
+			{
+				try
+				{
+					while (true)
+					{
+						HttpListenerContext c = listener.GetContext();
+						byte[] body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
+						string post = WebUtility.UrlDecode(Encoding.ASCII.GetString(body));
+						string method = post.Split('&')[0].Replace("method=", "");
+						if (replies.ContainsKey(method))
+							lock (answered) answered.Add(post);
+						byte[] reply = replies.ContainsKey(method)
+							? Encoding.UTF8.GetBytes(replies[method])
+							: new WebClient().UploadData("http://" + address + c.Request.RawUrl, body);
+						c.Response.OutputStream.Write(reply, 0, reply.Length);
+						c.Response.Close();
+					}
+				}
+				catch (Exception) { }
+			});
+			relay.IsBackground = true;
+			relay.Start();
+			MainForm.ip = "127.0.0.1:" + port;
+			try { act(); }
+			finally { listener.Stop(); MainForm.ip = address; }
+			return answered;
 		}
 
 		public void Dispose()
