@@ -113,7 +113,7 @@ namespace BossManager.Tests
 				"{\"id\":\"7\",\"startTS\":1700000500,\"options\":[{\"id\":\"71\",\"bossId\":\"1\",\"border\":9,\"votes\":1}]}," +
 				"{\"id\":\"5\",\"startTS\":1700000000,\"options\":[{\"id\":\"51\",\"bossId\":\"1\",\"border\":5,\"votes\":5}]}]}}";
 
-			MiscTests.Refusing("effectPolls.getUpdate", reply, () => typeof(MainForm).GetMethod("LoadFlushInfo", Any).Invoke(form, null));
+			StandInFixture.With(new Dictionary<string, string> { { "effectPolls.getUpdate", reply } }, () => typeof(MainForm).GetMethod("LoadFlushInfo", Any).Invoke(form, null));
 
 			Assert.Equal(("7", "71", 9L), (Polls["1"].pollId, Polls["1"].optionId, Polls["1"].border));
 		}

@@ -114,12 +114,22 @@ namespace BossManager.Tests
 		public void LoadRejectsAnEmptyOrBrokenReply()
 		{
 			MainForm form = NewForm();
+			UserInfo old = MainForm.userInfo;
 			MainForm.userInfo = null;
-
-			Assert.False(form.Load(""));
-			Assert.False(form.Load("<data><user>"));
-			Assert.False(form.Load("<result>0</result>"));
-			Assert.Null(MainForm.userInfo);
+			try
+			{
+				Assert.False(form.Load(""));
+				Assert.False(form.Load("<data><user>"));
+				Assert.False(form.Load("<result>0</result>"));
+				Assert.Null(MainForm.userInfo);
+			}
+			finally
+			{
+				// A window left open reads userInfo on every clock tick; under Mono the exception calls
+				// Application.Exit, which closes every window, also the next one while OnLoad runs.
+				MainForm.userInfo = old;
+				form.Dispose();
+			}
 		}
 
 		[Fact]
