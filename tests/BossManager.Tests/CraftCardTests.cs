@@ -64,6 +64,8 @@ namespace BossManager.Tests
 		{
 			Get<TabControl>("tabControl1").SelectedTab = Get<TabPage>("tabPage7");
 			Call("tabControl1_SelectedIndexChanged");
+			// Mono's ListView reports no selected items until its handle exists.
+			IntPtr slots = Get<ListView>("lstSlotItems").Handle, items = Get<ListView>("lstPlayerCraft").Handle;
 		}
 
 		/// <summary>Selects slot row and owned item row and presses "&lt;&lt;".</summary>
@@ -207,15 +209,16 @@ namespace BossManager.Tests
 		[Fact]
 		public void FreeCardGameBuysNothingWhenTodaysGameIsUsed()
 		{
-			int buys = MiscTests.Refusing("cardGameBuy", "<data><canPlay>0</canPlay><gamePrice>5</gamePrice></data>",
-				() => { form.FreeCardPlay(); Wait("trCardPlay"); });
+			var served = Served(() => StandInFixture.With(new Dictionary<string, string> { { "cardGameInit", "<data><canPlay>0</canPlay><gamePrice>5</gamePrice></data>" } },
+				() => { form.FreeCardPlay(); Wait("trCardPlay"); }));
 
-			Assert.Equal(0, buys);
+			Assert.DoesNotContain(served, l => l.StartsWith("cardGame"));
 			Assert.Contains("Сегодня уже играли в карты", Log);
 		}
 
+		/// <summary>The main window shown with /autologon: its info tab text, then the tray icon's clicks once it is hidden.</summary>
 		[Fact]
-		public void InfoTabShowsTheEmbeddedText()
+		public void ShownWindowHasTheInfoTextAndComesBackFromTheTray()
 		{
 			string oldDir = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "info-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -228,9 +231,16 @@ namespace BossManager.Tests
 			{
 				shown.Show();
 				Application.DoEvents();
+				string info = StartTests.Field<RichTextBox>(shown, "richAsIs").Text;
+				Assert.StartsWith("BossManager\n", info);
+				Assert.Contains("Помощник для игры", info);
 
-				Assert.StartsWith("BossManager\n", StartTests.Field<RichTextBox>(shown, "richAsIs").Text);
-				Assert.Contains("Помощник для игры", StartTests.Field<RichTextBox>(shown, "richAsIs").Text);
+				shown.Hide();
+				typeof(MainForm).GetMethod("notifyIconBM_Click", Any).Invoke(shown, new object[] { null, EventArgs.Empty });
+				Assert.False(shown.Visible);
+				typeof(MainForm).GetMethod("notifyIconBM_DoubleClick", Any).Invoke(shown, new object[] { null, EventArgs.Empty });
+				Assert.True(shown.Visible);
+				Assert.Equal(FormWindowState.Normal, shown.WindowState);
 			}
 			finally
 			{
@@ -238,19 +248,6 @@ namespace BossManager.Tests
 				shown.Close();
 				Environment.CurrentDirectory = oldDir;
 			}
-		}
-
-		[Fact]
-		public void TrayIconDoubleClickBringsTheHiddenWindowBack()
-		{
-			form.Show();
-			form.Hide();
-			Call("notifyIconBM_Click");
-			Assert.False(form.Visible);
-
-			Call("notifyIconBM_DoubleClick");
-			Assert.True(form.Visible);
-			Assert.Equal(FormWindowState.Normal, form.WindowState);
 		}
 
 		[Fact]
