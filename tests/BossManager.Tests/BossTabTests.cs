@@ -50,18 +50,6 @@ namespace BossManager.Tests
 
 		string Log => string.Join("\n", Field<ListView>("lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-		/// <summary>The stand-in's log lines (method and params) for the requests act made.</summary>
-		List<string> Served(Action act)
-		{
-			long start = new FileInfo(standIn.LogFile).Length;
-			act();
-			using (var fs = new FileStream(standIn.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-			{
-				fs.Seek(start, SeekOrigin.Begin);
-				return new StreamReader(fs, Encoding.UTF8).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-			}
-		}
-
 		/// <summary>Double-clicks the boss in the bosses list, which queues it.</summary>
 		void Queue(string boss)
 		{
@@ -80,7 +68,7 @@ namespace BossManager.Tests
 
 			List<string> served = null;
 			// The stand-in always shows a running battle: getBoss answers idle here, so Start takes the queue.
-			StandInFixture.With(new Dictionary<string, string> { { "getBoss", "<data><screen>main</screen></data>" } }, () => served = Served(() => Press("btStartF_Click")));
+			StandInFixture.With(new Dictionary<string, string> { { "getBoss", "<data><screen>main</screen></data>" } }, () => served = standIn.Served(() => Press("btStartF_Click")));
 
 			Assert.Single(served, l => l.StartsWith("startBattle ") && l.Contains("boss_id=2") && l.Contains("mode=simple") && l.Contains("type=boss"));
 			Assert.Empty(listBox1.Items);
@@ -95,7 +83,7 @@ namespace BossManager.Tests
 		{
 			typeof(MainForm).GetMethod("GetBoss", Any).Invoke(form, null);
 
-			var served = Served(() => Press("btnHitSpell1_Click"));
+			var served = standIn.Served(() => Press("btnHitSpell1_Click"));
 
 			Assert.Contains(served, l => l.StartsWith("hitBoss ") && l.Contains("spell_id=1 amount=1 boss_id=1"));
 			Assert.Contains("глаз:1:15 Удар прошёл", Log);
@@ -104,7 +92,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RestoreBuysBackTheFourBaseHitsForFree()
 		{
-			var served = Served(() => Press("btnBuySpell1_Click"));
+			var served = standIn.Served(() => Press("btnBuySpell1_Click"));
 
 			Assert.Equal(new[] { "7", "1", "3", "2" }, served.Where(l => l.StartsWith("buySpell ") && l.Contains("buy_type=free"))
 				.Select(l => l.Split(' ').First(p => p.StartsWith("spell_id=")).Substring(9)));
@@ -117,7 +105,7 @@ namespace BossManager.Tests
 			Field<ComboBox>("cbBossKey").SelectedIndex = 3;
 			Field<NumericUpDown>("nKeyCount").Value = 2;
 
-			var served = Served(() => Press("btnBuyKey_Click"));
+			var served = standIn.Served(() => Press("btnBuyKey_Click"));
 
 			Assert.Equal(2, served.Count(l => l.StartsWith("buyKey key_id=6 ")));
 			Assert.Contains("Покупка ключа №6 - 2 шт.", Log);
@@ -130,7 +118,7 @@ namespace BossManager.Tests
 			Field<NumericUpDown>("nKeyCount").Value = 1;
 			Assert.Equal(7, cbBossKey.Items.Count);
 
-			var served = Served(() =>
+			var served = standIn.Served(() =>
 			{
 				for (int i = 0; i < cbBossKey.Items.Count; i++)
 				{
@@ -173,7 +161,7 @@ namespace BossManager.Tests
 			ComboBox cbBuffs = Field<ComboBox>("cbBuffs");
 			cbBuffs.SelectedItem = cbBuffs.Items.Cast<MainForm.Buff>().First(b => b.id == "1");
 
-			var served = Served(() => Press("btnUseBuff_Click"));
+			var served = standIn.Served(() => Press("btnUseBuff_Click"));
 
 			Assert.StartsWith("useFlask flask_id=1 ", served[0]);
 			Assert.Contains(served, l => l.StartsWith("getInfo "));

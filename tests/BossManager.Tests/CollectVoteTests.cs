@@ -76,18 +76,6 @@ namespace BossManager.Tests
 
 		string Log => string.Join("\n", Field<ListView>("lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-		/// <summary>The stand-in's log lines (method and params) for the requests act made.</summary>
-		List<string> Served(Action act)
-		{
-			long start = new FileInfo(standIn.LogFile).Length;
-			act();
-			using (var fs = new FileStream(standIn.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-			{
-				fs.Seek(start, SeekOrigin.Begin);
-				return new StreamReader(fs, Encoding.UTF8).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-			}
-		}
-
 		[Theory]
 		[InlineData("btnCollect_Click", "chkCollectSigs", "office ", "getidea=3", "сбор сигарет - Собрано 3 подписи 600")]
 		[InlineData("btnCollect_Click", "chkCollectMoney", "getAllBuildingsRewards ", "user=1", "Собрано 1200 сигарет 40 авторитета 15 уважения")]
@@ -105,7 +93,7 @@ namespace BossManager.Tests
 			Check(option);
 			typeof(MainForm).GetField("daylyTimer", Any).SetValue(form, new System.Windows.Forms.Timer());
 
-			var served = Served(() => Press(handler));
+			var served = standIn.Served(() => Press(handler));
 			Field<System.Windows.Forms.Timer>("daylyTimer").Dispose();
 
 			Assert.Contains(served, l => l.StartsWith(method) && l.Contains(param));
@@ -121,7 +109,7 @@ namespace BossManager.Tests
 			ListView friends = Field<ListView>("lstFriends");
 			Assert.Equal(7, friends.Items.Count);
 
-			var served = Served(() => Press("btnVote5_Click"));
+			var served = standIn.Served(() => Press("btnVote5_Click"));
 
 			Assert.Equal(7, served.Count(l => l.StartsWith("voteForFriend ") && l.Contains("vote=5")));
 			Assert.Contains(served, l => l.Contains("username=Иван Первый model_id=1 friend_uid=8 vote=5"));
@@ -137,7 +125,7 @@ namespace BossManager.Tests
 			Field<TextBox>("txtCollideUID").Text = "42";
 			typeof(MainForm).GetField("daylyTimer", Any).SetValue(form, new System.Windows.Forms.Timer());
 
-			var served = Served(() => Press("daylyTimer_Tick"));
+			var served = standIn.Served(() => Press("daylyTimer_Tick"));
 			Field<System.Windows.Forms.Timer>("daylyTimer").Dispose();
 
 			Assert.Equal(new[] { "friend_uid=11 vote=2", "friend_uid=12 vote=2" },
@@ -151,7 +139,7 @@ namespace BossManager.Tests
 		{
 			Check("chkReply5VoteOnly");
 
-			var served = Served(() => { Call("ReplyToVote"); Wait(); });
+			var served = standIn.Served(() => { Call("ReplyToVote"); Wait(); });
 
 			Assert.Equal(new[] { "friend_uid=2 vote=5" },
 				served.Where(l => l.StartsWith("voteForFriend ")).Select(l => l.Substring(l.IndexOf("friend_uid")).Replace(" sex=0", "")));
@@ -175,7 +163,7 @@ namespace BossManager.Tests
 		{
 			var served = new List<string>();
 			StandInFixture.With(new Dictionary<string, string> { { "getAllBuildingsRewardsInfo", "<data><timetoprofit>3725</timetoprofit><money>0</money><rating>0</rating><love>0</love></data>" } },
-				() => served = Served(() => Assert.False((bool)Call("CollectProfit"))));
+				() => served = standIn.Served(() => Assert.False((bool)Call("CollectProfit"))));
 
 			Assert.Contains("до прибыли - 1:02:05", Log);
 			Assert.DoesNotContain(served, l => l.StartsWith("getAllBuildingsRewards "));

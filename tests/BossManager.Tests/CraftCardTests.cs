@@ -50,14 +50,6 @@ namespace BossManager.Tests
 
 		string Log => string.Join("\n", Get<ListView>("lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-		/// <summary>The stand-in's log lines written while act ran.</summary>
-		List<string> Served(Action act)
-		{
-			int before = File.ReadAllLines(standin.LogFile).Length;
-			act();
-			return File.ReadAllLines(standin.LogFile).Skip(before).ToList();
-		}
-
 		static string[] Rows(ListView list) => list.Items.Cast<ListViewItem>().Select(i => string.Join("/", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
 
 		void OpenCraftTab()
@@ -161,7 +153,7 @@ namespace BossManager.Tests
 		{
 			OpenCraftTab();
 			PutIn(1, "Одеяло");
-			var served = Served(() => Call("btnSaveCraftSlots_Click"));
+			var served = standin.Served(() => Call("btnSaveCraftSlots_Click"));
 			Application.DoEvents();
 
 			Assert.Contains("craftSetSlotItems user=1 slot_items=[{\"item\":17,\"slot\":1},{\"item\":18,\"slot\":2}]", served);
@@ -175,7 +167,7 @@ namespace BossManager.Tests
 		public void EmptySlotsAreSavedAsAnEmptyList()
 		{
 			MainForm.userInfo.slotItemList.Clear();
-			var served = Served(() => Call("btnSaveCraftSlots_Click"));
+			var served = standin.Served(() => Call("btnSaveCraftSlots_Click"));
 
 			Assert.Contains("craftSetSlotItems user=1 slot_items=[]", served);
 		}
@@ -185,7 +177,7 @@ namespace BossManager.Tests
 		{
 			Get<ComboBox>("cbCardCombo").SelectedItem = "A";
 			Get<NumericUpDown>("nCardCount").Value = 2;
-			var served = Served(() => { Call("btnCardPlay_Click"); Wait("trCardPlay"); });
+			var served = standin.Served(() => { Call("btnCardPlay_Click"); Wait("trCardPlay"); });
 
 			Assert.Equal(new[] { "cardGameInit", "cardGamePlay", "cardGameCheat", "cardGameFinish" },
 				served.Select(l => l.Split(' ')[0]).Where(m => m.StartsWith("cardGame")));
@@ -200,7 +192,7 @@ namespace BossManager.Tests
 		{
 			Get<ComboBox>("cbCardCombo").SelectedItem = "ничего";
 			Get<NumericUpDown>("nCardCount").Value = 1;
-			var served = Served(() => { Call("btnCardPlay_Click"); Wait("trCardPlay"); });
+			var served = standin.Served(() => { Call("btnCardPlay_Click"); Wait("trCardPlay"); });
 
 			Assert.DoesNotContain(served, l => l.StartsWith("cardGameCheat "));
 			Assert.Contains("Выпала комбинация: HQ - S10", Log);
@@ -209,7 +201,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void FreeCardGameBuysNothingWhenTodaysGameIsUsed()
 		{
-			var served = Served(() => StandInFixture.With(new Dictionary<string, string> { { "cardGameInit", "<data><canPlay>0</canPlay><gamePrice>5</gamePrice></data>" } },
+			var served = standin.Served(() => StandInFixture.With(new Dictionary<string, string> { { "cardGameInit", "<data><canPlay>0</canPlay><gamePrice>5</gamePrice></data>" } },
 				() => { form.FreeCardPlay(); Wait("trCardPlay"); }));
 
 			Assert.DoesNotContain(served, l => l.StartsWith("cardGame"));

@@ -69,24 +69,12 @@ namespace BossManager.Tests
 
 		string Log => string.Join("\n", Get<ListView>("lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-		/// <summary>The stand-in's log lines (method and params) for the requests act made.</summary>
-		List<string> Served(Action act)
-		{
-			long start = File.Exists(standin.LogFile) ? new FileInfo(standin.LogFile).Length : 0;
-			act();
-			using (var fs = new FileStream(standin.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-			{
-				fs.Seek(start, SeekOrigin.Begin);
-				return new StreamReader(fs, Encoding.UTF8).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-			}
-		}
-
 		[Fact]
 		public void CollideVisitsTheUidCountTimes()
 		{
 			Get<TextBox>("txtCollideUID").Text = "42";
 			Set("nCollideCount", 3);
-			var served = Served(() => Press("btnCollide_Click", "trCollide"));
+			var served = standin.Served(() => Press("btnCollide_Click", "trCollide"));
 			Assert.Equal(3, served.Count(l => l.StartsWith("collide ") && l.Contains("friend_uid=42")));
 			Assert.Contains("Наезд на 42 (3): Наехали", Log);
 			Assert.True(Get<Button>("btnCollide").Enabled);
@@ -107,7 +95,7 @@ namespace BossManager.Tests
 		public void ExpectorateVotes2ToEveryUidOfTheList()
 		{
 			Get<TextBox>("txtUIDList").Text = "5\r\n\r\n6";
-			var served = Served(() => Press("btnExpectorate_Click", "trExpectorate"));
+			var served = standin.Served(() => Press("btnExpectorate_Click", "trExpectorate"));
 			var votes = served.Where(l => l.StartsWith("voteForFriend ") && l.Contains("vote=2")).ToList();
 			Assert.Equal(2, votes.Count);
 			Assert.Contains("friend_uid=5", votes[0]);
@@ -128,7 +116,7 @@ namespace BossManager.Tests
 		public void DailyVoteQueueVotesAndRotatesTheList()
 		{
 			Get<TextBox>("txtUIDList").Text = "5\r\n6\r\n7";
-			var served = Served(() => form.ProcessVote2Queue(1));
+			var served = standin.Served(() => form.ProcessVote2Queue(1));
 			Assert.Single(served, l => l.StartsWith("voteForFriend ") && l.Contains("friend_uid=5") && l.Contains("vote=2"));
 			Assert.Equal(new[] { "6", "7", "5" }, Get<TextBox>("txtUIDList").Lines);
 		}
@@ -138,7 +126,7 @@ namespace BossManager.Tests
 		{
 			Set("nSlotGameCount", 2);
 			Set("nSlotGameCost", 3);
-			var served = Served(() => Press("btnSlotGamePlay_Click", "trSlotGamePlay"));
+			var served = standin.Served(() => Press("btnSlotGamePlay_Click", "trSlotGamePlay"));
 			Assert.Equal(2, served.Count(l => l.StartsWith("slotGame.play ") && l.Contains("bet=3")));
 			Assert.Contains("Фартовый, ставка 3", Log);
 		}
@@ -150,7 +138,7 @@ namespace BossManager.Tests
 			info.energySlotGame = 5;
 			typeof(MainForm).GetField("userInfo", Any).SetValue(null, info);
 			Set("nSlotGameCost", 2);
-			var served = Served(() => { form.SlotGamePlay(); Wait("trSlotGamePlay"); });
+			var served = standin.Served(() => { form.SlotGamePlay(); Wait("trSlotGamePlay"); });
 			Assert.Equal(2, served.Count(l => l.StartsWith("slotGame.play ") && l.Contains("bet=2")));
 		}
 
@@ -159,7 +147,7 @@ namespace BossManager.Tests
 		{
 			Set("nRedMatch", 2);
 			Set("nPinkMatch", 1);
-			var served = Served(() =>
+			var served = standin.Served(() =>
 			{
 				Press("btnRedMastchExchange_Click", "trRedMatchExchange");
 				Press("btnPinkMastchExchange_Click", "trPinkMatchExchange");
@@ -176,7 +164,7 @@ namespace BossManager.Tests
 			MainForm.BuffsList.TryGetValue("16", out old);
 			MainForm.BuffsList["16"] = new MainForm.Buff { id = "16", name = "Ствол" };
 			Set("nCrafrCount", 2);
-			var served = Served(() => Press("btnCraftBuyBooster_Click", "trCraftBuyBooster"));
+			var served = standin.Served(() => Press("btnCraftBuyBooster_Click", "trCraftBuyBooster"));
 			if (old != null) MainForm.BuffsList["16"] = old; else MainForm.BuffsList.Remove("16");
 			Assert.Equal(2, served.Count(l => l.StartsWith("buyFlask ") && l.Contains("flask_id=16") && l.Contains("amount=1")));
 			Assert.Contains("Ствол:1 : Куплено", Log);
@@ -193,7 +181,7 @@ namespace BossManager.Tests
 			Get<ComboBox>("cbEventJob").SelectedIndex = 1;
 			Set("nEventJob", 2);
 			Get<ListView>("listEventJob").Items.Clear();
-			var served = Served(() => Press("btnEventJob_Click", "trEventJob"));
+			var served = standin.Served(() => Press("btnEventJob_Click", "trEventJob"));
 			Assert.Equal(2, served.Count(l => l.StartsWith("events.doJob ") && l.Contains("jobId=2") && l.Contains("launchId=11")));
 			Assert.Contains("Задание 2: Задание выполнено", Log);
 			var rows = Get<ListView>("listEventJob").Items.Cast<ListViewItem>().Select(i => i.Text + "/" + i.SubItems[2].Text);
@@ -204,7 +192,7 @@ namespace BossManager.Tests
 		public void UseBuffActivatesTheFlask()
 		{
 			bool ok = false;
-			var served = Served(() => ok = form.UseBuff("16"));
+			var served = standin.Served(() => ok = form.UseBuff("16"));
 			Assert.True(ok);
 			Assert.Single(served, l => l.StartsWith("useFlask ") && l.Contains("flask_id=16"));
 		}

@@ -54,13 +54,6 @@ namespace BossManager.Tests
 
 		string Log => string.Join("\n", Field<ListView>("lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-		List<string> Served(Action act)
-		{
-			int n = File.ReadAllLines(standIn.LogFile).Length;
-			act();
-			return File.ReadAllLines(standIn.LogFile).Skip(n).ToList();
-		}
-
 		/// <summary>The spell ids of the hits served, in order.</summary>
 		static IEnumerable<string> Hits(List<string> served) =>
 			served.Where(l => l.StartsWith("hitBoss ")).Select(l => l.Split(' ').First(p => p.StartsWith("spell_id=")).Substring(9));
@@ -82,7 +75,7 @@ namespace BossManager.Tests
 			Field<Label>("lblEnergy").Text = "";
 			Field<ListView>("lstRes").Items.Clear();
 
-			var served = Served(() => Press("btRefresh_Click"));
+			var served = standIn.Served(() => Press("btRefresh_Click"));
 
 			Assert.Equal(new[] { "getInfo", "effectPolls.getUpdate", "guild.getUpdate" },
 				served.Select(l => l.Split(' ')[0]).Where(m => m == "getInfo" || m.EndsWith("getUpdate")));
@@ -100,7 +93,7 @@ namespace BossManager.Tests
 			IntPtr h = listView1.Handle;
 			listView1.Items.Cast<ListViewItem>().First(i => ((MainForm.BossInfo)i.Tag).id == "2").Selected = true;
 
-			var served = Served(() => Press("voteFlush_Click"));
+			var served = standIn.Served(() => Press("voteFlush_Click"));
 
 			Assert.Equal("bossPolls.addVotes user=1 amount=3 optionId=2 pollId=1", served[0]);
 			Assert.Contains(served, l => l.StartsWith("getInfo "));
@@ -126,7 +119,7 @@ namespace BossManager.Tests
 			Field<NumericUpDown>("nBuffCount").Value = 2;
 			Assert.True(Field<Button>("btnBuyBuff").Enabled);
 
-			var served = Served(() => Press("btnBuyBuff_Click"));
+			var served = standIn.Served(() => Press("btnBuyBuff_Click"));
 
 			Assert.Equal("buyFlask flask_id=1 user=1 amount=2", served[0]);
 			Assert.Contains(served, l => l.StartsWith("getInfo "));
@@ -145,7 +138,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void QuestBagSkipsTheThreeTasksThenClaimsIt()
 		{
-			var served = Served(() => Press("btnQuest_Click"));
+			var served = standIn.Served(() => Press("btnQuest_Click"));
 
 			Assert.Equal(new[] { "quest.skip unit=3 task=0", "quest.skip unit=3 task=1", "quest.skip unit=3 task=2", "quest.claim unit=3" },
 				served.Where(l => l.StartsWith("quest.")).Select(l => l.Replace(" user=1", "")));
@@ -175,7 +168,7 @@ namespace BossManager.Tests
 		{
 			ComboOn("btHisCombo3_Click", "btHisCombo1_Click", "btHisCombo2_Click");
 
-			var served = Served(() => Press("btComboExec_Click"));
+			var served = standIn.Served(() => Press("btComboExec_Click"));
 
 			Assert.Contains(served, l => l.StartsWith("startBattle mode=simple combo=4 buff=0 boss_id=2 "));
 			Assert.Equal(new[] { "3", "1" }, Hits(served));
@@ -189,7 +182,7 @@ namespace BossManager.Tests
 		{
 			ComboOn("btHisCombo3_Click", "btHisCombo2_Click", "btHisCombo1_Click");
 
-			var served = Served(() => Press("btComboExec_Click"));
+			var served = standIn.Served(() => Press("btComboExec_Click"));
 
 			Assert.Equal(new[] { "3", "2" }, Hits(served));
 			Assert.Contains("неправильный удар - 2 - ухо", Log);
@@ -211,7 +204,7 @@ namespace BossManager.Tests
 			Press("btLoad_Click"); // as OnLoad: the settings are saved only once loaded
 			ComboOn();
 
-			var served = Served(() => Press("btComboSolve_Click"));
+			var served = standIn.Served(() => Press("btComboSolve_Click"));
 
 			Assert.Equal(new[] { "2", "3", "2", "3", "3", "3", "1" }, Hits(served));
 			Assert.Equal(new[] { "солнышко", "глаз" }, Field<ListBox>("lstComboList").Items.Cast<string>());
@@ -227,7 +220,7 @@ namespace BossManager.Tests
 			stop.Tick += (s, e) => { stop.Stop(); typeof(MainForm).GetMethod("btnStopCombo_Click", Any).Invoke(form, new object[] { form, e }); };
 			stop.Start();
 
-			var served = Served(() => Press("btComboExec_Click"));
+			var served = standIn.Served(() => Press("btComboExec_Click"));
 
 			Assert.True(Hits(served).Count() < 2);
 			Assert.Contains("Выполнение комбо остановлено", Log);

@@ -60,18 +60,6 @@ namespace BossManager.Tests
 
 		static string[] Column(ListView list, int column) => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
 
-		/// <summary>The stand-in's log lines (method and params) for the requests act made.</summary>
-		List<string> Served(Action act)
-		{
-			long start = new FileInfo(standIn.LogFile).Length;
-			act();
-			using (var fs = new FileStream(standIn.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-			{
-				fs.Seek(start, SeekOrigin.Begin);
-				return new StreamReader(fs, Encoding.UTF8).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-			}
-		}
-
 		/// <summary>Presses "Проверить зарубы" and waits for the check's thread.</summary>
 		void RunRace()
 		{
@@ -105,7 +93,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RaceStartLogsTheServersAnswer()
 		{
-			var served = Served(() => Press("btnChestRaceStart_Click"));
+			var served = standIn.Served(() => Press("btnChestRaceStart_Click"));
 
 			Assert.Single(served, l => l.StartsWith("chestRace.accept "));
 			Assert.Contains("Начало заруба: 0: ok", Log);
@@ -114,7 +102,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RaceClaimLogsTheServersAnswer()
 		{
-			var served = Served(() => Press("btnChestRaceClaim_Click"));
+			var served = standIn.Served(() => Press("btnChestRaceClaim_Click"));
 
 			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
 			Assert.Contains("Получение награды: 0: ok", Log);
@@ -128,7 +116,7 @@ namespace BossManager.Tests
 			Field<CheckBox>("chkSendItems").Checked = true;
 			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
 
-			var served = Served(RunRace);
+			var served = standIn.Served(RunRace);
 
 			Assert.Contains(served, l => l.StartsWith("sendPresent "));
 			Assert.Contains(served, l => l.StartsWith("collectionsRequestFriendsHelp "));
@@ -143,7 +131,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RaceKeysAreBoughtUpToTheirCap()
 		{
-			var served = Served(() => Call("AutoBuyKeyGastr"));
+			var served = standIn.Served(() => Call("AutoBuyKeyGastr"));
 			Application.DoEvents();
 
 			Assert.Equal(3, served.Count(l => l.StartsWith("chestRace.buyKey keyId=7 amount=1 ")));
@@ -157,7 +145,7 @@ namespace BossManager.Tests
 			Field<CheckBox>("chkClaimChestRace").Checked = true;
 
 			List<string> served = null;
-			StandInFixture.With(new Dictionary<string, string> { { "chestRace.get", lost } }, () => served = Served(RunRace));
+			StandInFixture.With(new Dictionary<string, string> { { "chestRace.get", lost } }, () => served = standIn.Served(RunRace));
 
 			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
 			Assert.DoesNotContain(served, l => l.StartsWith("sendPresent "));
@@ -180,7 +168,7 @@ namespace BossManager.Tests
 			Field<ComboBox>("cbBossKey").SelectedIndex = 6;
 			Field<NumericUpDown>("nKeyCount").Value = 2;
 
-			var served = Served(() => Press("btnBuyKey_Click"));
+			var served = standIn.Served(() => Press("btnBuyKey_Click"));
 
 			Assert.DoesNotContain(served, l => l.StartsWith("chestRace.buyKey "));
 			Assert.Contains("Уже есть лимит на ключи:5", Log);
@@ -216,7 +204,7 @@ namespace BossManager.Tests
 			list.Items[0].Selected = true;
 			list.Items[1].Selected = true;
 
-			var served = Served(() => Press("click_GuldMemberDelete", new ToolStripMenuItem()));
+			var served = standIn.Served(() => Press("click_GuldMemberDelete", new ToolStripMenuItem()));
 
 			Assert.Equal(new[] { "member=2", "member=3" }, served.Where(l => l.StartsWith("guild.deleteGuildMember ")).Select(l => l.Split(' ')[2]));
 			Assert.Equal(new[] { "1" }, Column(list, 1));
@@ -244,7 +232,7 @@ namespace BossManager.Tests
 			list.Items[1].Selected = true;
 			var rank = MainForm.userInfo.playerGuild.ranks["2"];
 
-			var served = Served(() => Press("click_GuldMemberRank", new ToolStripMenuItem { Tag = rank }));
+			var served = standIn.Served(() => Press("click_GuldMemberRank", new ToolStripMenuItem { Tag = rank }));
 
 			Assert.Single(served, l => l.StartsWith("guild.promoteGuildMember ") && l.Contains("member=3 rank=2"));
 			Assert.Equal(new[] { "3", "2", "Смотрящий" }, new[] { 1, 2, 3 }.Select(c => list.Items[1].SubItems[c].Text));
@@ -255,15 +243,15 @@ namespace BossManager.Tests
 		[Fact]
 		public void JoinRequestsAreAcceptedOrDeclinedAndListedAgain()
 		{
-			var served = Served(() => Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage11"));
+			var served = standIn.Served(() => Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage11"));
 			ListView list = Field<ListView>("lstGuildRequests");
 			Assert.Single(served, l => l.StartsWith("guild.getJoinRequests "));
 			Assert.Equal(new[] { "12", "5" }, Column(list, 1));
 
 			list.Items[0].Selected = true;
-			served = Served(() => Press("click_AcceptGuildRequest"));
+			served = standIn.Served(() => Press("click_AcceptGuildRequest"));
 			list.Items[1].Selected = true;
-			served.AddRange(Served(() => Press("click_RejectGuildRequest")));
+			served.AddRange(standIn.Served(() => Press("click_RejectGuildRequest")));
 			served = served.Where(l => l.StartsWith("guild.")).ToList();
 
 			Assert.Equal(new[] { "guild.acceptJoinRequest", "guild.getJoinRequests", "guild.declineJoinRequest", "guild.getJoinRequests" }, served.Select(l => l.Split(' ')[0]));
@@ -276,19 +264,19 @@ namespace BossManager.Tests
 		[Fact]
 		public void OtherGuildsAreListedFoundByNameViewedAndSaved()
 		{
-			var served = Served(() => Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage12"));
+			var served = standIn.Served(() => Field<TabControl>("tabGuild").SelectedTab = Field<TabPage>("tabPage12"));
 			ListView list = Field<ListView>("lstGuilsSearchResult");
 			Assert.Single(served, l => l.StartsWith("guild.search ") && l.EndsWith(" ids=[21,22]"));
 			Assert.Equal(new[] { "Бригада Соседей", "Вольные" }, Column(list, 1));
 			Assert.Equal(System.Drawing.Color.Blue, list.Items[0].ForeColor);
 
 			Field<TextBox>("txtGuildid").Text = "Вольные";
-			served = Served(() => Press("btnGuildSearch_Click"));
+			served = standIn.Served(() => Press("btnGuildSearch_Click"));
 			Assert.Single(served, l => l.StartsWith("guild.search ") && l.Contains(" name="));
 			Assert.Equal(2, list.Items.Count);
 
 			list.Items[0].Selected = true;
-			served = Served(() => Press("click_ShowGuildList"));
+			served = standIn.Served(() => Press("click_ShowGuildList"));
 			Assert.Single(served, l => l.StartsWith("guild.view ") && l.Contains("guildId=21"));
 			Assert.Equal(new[] { "10", "11", "12" }, Field<VKAPI.UserInfo[]>("arrTempUsersList").Select(u => u.uid));
 			Assert.Equal("Бригада Бригада Соседей", Field<ComboBox>("cbFriendsType").Items[10]);
@@ -340,7 +328,7 @@ namespace BossManager.Tests
 			Field<ComboBox>("cbDefenseSpells").SelectedIndex = 1;
 			Field<NumericUpDown>("nDefenseSpell").Value = 3;
 
-			var served = Served(() => Press("btnBuyDefenseSpell_Click"));
+			var served = standIn.Served(() => Press("btnBuyDefenseSpell_Click"));
 
 			Assert.StartsWith("guild.buyDungeonDefenseSpell spell=2 user=1 amount=3", served[0]);
 			Assert.Contains(served, l => l.StartsWith("getInfo "));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -55,6 +56,18 @@ namespace BossManager.Tests
 			MainForm.ip = address;
 			VKAPI.ApiUrl = "http://127.0.0.1:" + Port + "/method/";
 			VKAPI.OAuthUrl = "http://127.0.0.1:" + Port + "/oauth/";
+		}
+
+		/// <summary>The stand-in's log lines (method and params) for the requests act made.</summary>
+		public List<string> Served(Action act)
+		{
+			long start = File.Exists(LogFile) ? new FileInfo(LogFile).Length : 0;
+			act();
+			using (var fs = new FileStream(LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+			{
+				fs.Seek(start, SeekOrigin.Begin);
+				return new StreamReader(fs, Encoding.UTF8).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+			}
 		}
 
 		static string address;
