@@ -62,38 +62,7 @@ namespace BossManager
                 doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", "yes"));
                 XmlElement data = doc.CreateElement("data");
                 doc.AppendChild(data);
-                XmlElement bosses = doc.CreateElement("bossQueue");
-                data.AppendChild(bosses);
-                for (int i = 0; i < listBox1.Items.Count; i++)
-                {
-                    BossQueue boss = listBox1.Items[i] as BossQueue;
-                    XmlElement el = doc.CreateElement("boss");
-                    XmlAttribute at = doc.CreateAttribute("id");
-                    at.Value = boss.id;
-                    el.Attributes.Append(at);
-                    at = doc.CreateAttribute("mode");
-                    at.Value = boss.mode.ToString();
-                    el.Attributes.Append(at);
-                    at = doc.CreateAttribute("guild_mode");
-                    at.Value = boss.guild_mode ? "true" : "false";
-                    el.Attributes.Append(at);
-                    at = doc.CreateAttribute("repeat1");
-                    at.Value = boss.repeat1 == true ? "true" : "false";
-                    el.Attributes.Append(at);
-                    at = doc.CreateAttribute("repeat2");
-                    at.Value = boss.repeat2 == true ? "true" : "false";
-                    el.Attributes.Append(at);
-                    at = doc.CreateAttribute("repeat3");
-                    at.Value = boss.repeat3 == true ? "true" : "false";
-                    el.Attributes.Append(at);
-                    at = doc.CreateAttribute("type");
-                    at.Value = boss.type;
-                    el.Attributes.Append(at);
-                    // The name is stored as inner text. Loading with add-to-top ignores it and
-                    // uses the lookup lists.
-                    el.InnerText = boss.name;
-                    bosses.AppendChild(el);
-                }
+                SaveBossQueue(doc, data);
                 // A relative path resolves against the current working directory. Save and load
                 // use the same file name.
                 doc.Save(file);
@@ -105,6 +74,47 @@ namespace BossManager
             finally
             {
                 Cursor.Current = old;
+            }
+        }
+
+        /// <summary>
+        /// Adds the attack queue (listBox1) to data as bossQueue/boss, the format the load handlers
+        /// and btLoad_Click read back.
+        /// </summary>
+        private void SaveBossQueue(XmlDocument doc, XmlElement data)
+        {
+            XmlElement bosses = doc.CreateElement("bossQueue");
+            data.AppendChild(bosses);
+            for (int i = 0; i < listBox1.Items.Count; i++)
+            {
+                BossQueue boss = listBox1.Items[i] as BossQueue;
+                XmlElement el = doc.CreateElement("boss");
+                XmlAttribute at = doc.CreateAttribute("id");
+                at.Value = boss.id;
+                el.Attributes.Append(at);
+                at = doc.CreateAttribute("mode");
+                at.Value = boss.mode.ToString();
+                el.Attributes.Append(at);
+                at = doc.CreateAttribute("guild_mode");
+                at.Value = boss.guild_mode ? "true" : "false";
+                el.Attributes.Append(at);
+                at = doc.CreateAttribute("repeat1");
+                at.Value = boss.repeat1 == true ? "true" : "false";
+                el.Attributes.Append(at);
+                at = doc.CreateAttribute("repeat2");
+                at.Value = boss.repeat2 == true ? "true" : "false";
+                el.Attributes.Append(at);
+                at = doc.CreateAttribute("repeat3");
+                at.Value = boss.repeat3 == true ? "true" : "false";
+                el.Attributes.Append(at);
+                at = doc.CreateAttribute("type");
+                at.Value = boss.type;
+                el.Attributes.Append(at);
+                el.SetAttribute("combo_mode", boss.comboMode.ToString());
+                // The name is stored as inner text. Loading with add-to-top ignores it and
+                // uses the lookup lists.
+                el.InnerText = boss.name;
+                bosses.AppendChild(el);
             }
         }
 

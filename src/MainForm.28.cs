@@ -114,20 +114,7 @@ namespace BossManager
                     AddSetting(doc, options, c.Name, s);
                 }
 
-                // The queue in the format of btnSaveAttackForMissionList_Click, plus the combo mode.
-                XmlElement bosses = AddSetting(doc, data, "bossQueue", null);
-                foreach (BossQueue boss in listBox1.Items)
-                {
-                    XmlElement el = AddSetting(doc, bosses, "boss", boss.name);
-                    el.SetAttribute("id", boss.id);
-                    el.SetAttribute("mode", boss.mode.ToString());
-                    el.SetAttribute("guild_mode", boss.guild_mode ? "true" : "false");
-                    el.SetAttribute("repeat1", boss.repeat1 ? "true" : "false");
-                    el.SetAttribute("repeat2", boss.repeat2 ? "true" : "false");
-                    el.SetAttribute("repeat3", boss.repeat3 ? "true" : "false");
-                    el.SetAttribute("type", boss.type);
-                    el.SetAttribute("combo_mode", boss.comboMode.ToString());
-                }
+                SaveBossQueue(doc, data);
                 List<string> hits = new List<string>();
                 foreach (string hit in lstComboList.Items)
                     hits.Add(hit);
