@@ -470,104 +470,7 @@ namespace BossManager
 				BossInfoList.Add(id, info);
 			}
 
-			listView1.Items.Clear();
-			ListViewItem item0 = null;
-			foreach (BossInfo bi in BossInfoList.GetPrisonerList())
-			{
-				UserInfo.PlayerWin winInfo = null;
-				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
-					winInfo = userInfo.ListPlayerWin[bi.id];
-
-				string s1 = "0";
-				if (bossAttackList.ContainsKey(bi.id))
-				{
-					int n = bossAttackList[bi.id];
-					s1 = n.ToString();
-				}
-
-				item0 = new ListViewItem(
-					new string[] 
-					{ 
-						bi.name, 
-						"", 
-						winInfo == null ? "" : winInfo.winCount + "/" + s1,
-						winInfo == null ? "" : winInfo.droppedKeys
-					});
-				// winCount must convert to Int32, or Convert throws.
-				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
-				// Icon tier from the win count: under 10 gives 0, 10–49 gives 1, 50–99 gives 2,
-				// 100 or more gives 3. Example: 50 wins gives icon 2.
-				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
-				item0.Tag = bi;
-				item0.Group = listView1.Groups["prisoners"];
-				listView1.Items.Add(item0);
-				cbChestRaceBoss.Items.Add(bi);
-				cbGuildMissionBoss.Items.Add(bi);
-			}
-			// This is set after the prisoners are added and before guardians and recidivists, so
-			// at least one prisoner boss must exist.
-			cbChestRaceBoss.SelectedIndex = 0;
-
-			foreach (BossInfo bi in BossInfoList.GetGuardianList())
-			{
-				UserInfo.PlayerWin winInfo = null;
-				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
-					winInfo = userInfo.ListPlayerWin[bi.id];
-
-				string s1 = "0";
-				if (bossAttackList.ContainsKey(bi.id))
-				{
-					int n = bossAttackList[bi.id];
-					s1 = n.ToString();
-				}
-
-				item0 = new ListViewItem(
-					new string[]
-					{ 
-						bi.name, 
-						"", 
-						winInfo == null ? "" : winInfo.winCount + "/" + s1,
-						winInfo == null ? "" : winInfo.droppedKeys
-					});
-				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
-				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
-				item0.Tag = bi;
-				item0.Group = listView1.Groups["guardians"];
-				listView1.Items.Add(item0);
-				cbChestRaceBoss.Items.Add(bi);
-				cbGuildMissionBoss.Items.Add(bi);
-			}
-
-			// Рецидивисты
-			foreach (BossInfo bi in BossInfoList.GetRecidivistList())
-			{
-				UserInfo.PlayerWin winInfo = null;
-				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
-					winInfo = userInfo.ListPlayerWin[bi.id];
-
-				string s1 = "0";
-				if (bossAttackList.ContainsKey(bi.id))
-				{
-					int n = bossAttackList[bi.id];
-					s1 = n.ToString();
-				}
-
-				item0 = new ListViewItem(
-					new string[]
-					{ 
-						bi.name, 
-						"", 
-						winInfo == null ? "" : winInfo.winCount + "/" + s1,
-						winInfo == null ? "" : winInfo.droppedKeys
-					});
-				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
-				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
-				item0.Tag = bi;
-				item0.Group = listView1.Groups["recidivists"];
-				listView1.Items.Add(item0);
-				cbChestRaceBoss.Items.Add(bi);
-				cbGuildMissionBoss.Items.Add(bi);
-			}
+			ShowBossList();
 
 			XmlNodeList backsList = xmlData.SelectNodes("root/backs/item");
 			foreach (XmlNode n in backsList)
@@ -847,6 +750,112 @@ namespace BossManager
 
 			
 			return true;
+		}
+
+		/// <summary>
+		/// Fills the bosses list from userInfo's wins and keys; LoadData and each later Load call it.
+		/// The chest race and guild mission boss lists are filled on the first call only.
+		/// </summary>
+		void ShowBossList()
+		{
+			listView1.Items.Clear();
+			ListViewItem item0 = null;
+			foreach (BossInfo bi in BossInfoList.GetPrisonerList())
+			{
+				UserInfo.PlayerWin winInfo = null;
+				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
+					winInfo = userInfo.ListPlayerWin[bi.id];
+
+				string s1 = "0";
+				if (bossAttackList.ContainsKey(bi.id))
+				{
+					int n = bossAttackList[bi.id];
+					s1 = n.ToString();
+				}
+
+				item0 = new ListViewItem(
+					new string[] 
+					{ 
+						bi.name, 
+						"", 
+						winInfo == null ? "" : winInfo.winCount + "/" + s1,
+						winInfo == null ? "" : winInfo.droppedKeys
+					});
+				// winCount must convert to Int32, or Convert throws.
+				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
+				// Icon tier from the win count: under 10 gives 0, 10–49 gives 1, 50–99 gives 2,
+				// 100 or more gives 3. Example: 50 wins gives icon 2.
+				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
+				item0.Tag = bi;
+				item0.Group = listView1.Groups["prisoners"];
+				listView1.Items.Add(item0);
+				if (!bDataLoaded) cbChestRaceBoss.Items.Add(bi);
+				if (!bDataLoaded) cbGuildMissionBoss.Items.Add(bi);
+			}
+			// This is set after the prisoners are added and before guardians and recidivists, so
+			// at least one prisoner boss must exist.
+			if (!bDataLoaded) cbChestRaceBoss.SelectedIndex = 0;
+
+			foreach (BossInfo bi in BossInfoList.GetGuardianList())
+			{
+				UserInfo.PlayerWin winInfo = null;
+				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
+					winInfo = userInfo.ListPlayerWin[bi.id];
+
+				string s1 = "0";
+				if (bossAttackList.ContainsKey(bi.id))
+				{
+					int n = bossAttackList[bi.id];
+					s1 = n.ToString();
+				}
+
+				item0 = new ListViewItem(
+					new string[]
+					{ 
+						bi.name, 
+						"", 
+						winInfo == null ? "" : winInfo.winCount + "/" + s1,
+						winInfo == null ? "" : winInfo.droppedKeys
+					});
+				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
+				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
+				item0.Tag = bi;
+				item0.Group = listView1.Groups["guardians"];
+				listView1.Items.Add(item0);
+				if (!bDataLoaded) cbChestRaceBoss.Items.Add(bi);
+				if (!bDataLoaded) cbGuildMissionBoss.Items.Add(bi);
+			}
+
+			// Рецидивисты
+			foreach (BossInfo bi in BossInfoList.GetRecidivistList())
+			{
+				UserInfo.PlayerWin winInfo = null;
+				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
+					winInfo = userInfo.ListPlayerWin[bi.id];
+
+				string s1 = "0";
+				if (bossAttackList.ContainsKey(bi.id))
+				{
+					int n = bossAttackList[bi.id];
+					s1 = n.ToString();
+				}
+
+				item0 = new ListViewItem(
+					new string[]
+					{ 
+						bi.name, 
+						"", 
+						winInfo == null ? "" : winInfo.winCount + "/" + s1,
+						winInfo == null ? "" : winInfo.droppedKeys
+					});
+				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
+				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
+				item0.Tag = bi;
+				item0.Group = listView1.Groups["recidivists"];
+				listView1.Items.Add(item0);
+				if (!bDataLoaded) cbChestRaceBoss.Items.Add(bi);
+				if (!bDataLoaded) cbGuildMissionBoss.Items.Add(bi);
+			}
 		}
 	}
 }

@@ -13,9 +13,9 @@ namespace BossManager
 
         /// <summary>
         /// Takes a getInfo reply (from the logon dialog or btRefresh): builds userInfo, shows the
-        /// resources, loads the reference data on the first call only (LoadData can't run twice),
-        /// then the buffs and counters. Returns false on an empty or broken reply or when LoadData
-        /// fails; userInfo then keeps its previous value.
+        /// resources, loads the reference data on the first call only (LoadData can't run twice)
+        /// and on later calls rebuilds the bosses list, then the buffs and counters. Returns false on
+        /// an empty or broken reply or when LoadData fails; userInfo then keeps its previous value.
         /// </summary>
         public new bool Load(string xml)
         {
@@ -46,6 +46,8 @@ namespace BossManager
                         return false;
                     bDataLoaded = true;
                 }
+                else
+                    ShowBossList();
 
                 // One row per buff (name, state, time left), kept up to date by WndProc; the count
                 // of the player's flasks shows in the name of cbBuffs.

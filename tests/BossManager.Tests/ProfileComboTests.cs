@@ -75,10 +75,17 @@ namespace BossManager.Tests
 			Field<Label>("lblEnergy").Text = "";
 			Field<ListView>("lstRes").Items.Clear();
 
-			var served = standIn.Served(() => Press("btRefresh_Click"));
+			// The server's wins and keys of boss 1 changed since logon.
+			string info = StartTests.GetInfo().Replace("<droppedKeys>2</droppedKeys><winCount>57</winCount>", "<droppedKeys>4</droppedKeys><winCount>61</winCount>");
+			List<string> answered = null;
+			var served = standIn.Served(() => answered = StandInFixture.With(new Dictionary<string, string> { { "getInfo", info } }, () => Press("btRefresh_Click")));
 
-			Assert.Equal(new[] { "getInfo", "effectPolls.getUpdate", "guild.getUpdate" },
+			Assert.Single(answered);
+			Assert.Equal(new[] { "effectPolls.getUpdate", "guild.getUpdate" },
 				served.Select(l => l.Split(' ')[0]).Where(m => m == "getInfo" || m.EndsWith("getUpdate")));
+			ListViewItem boss = Field<ListView>("listView1").Items.Cast<ListViewItem>().Single(i => ((MainForm.BossInfo)i.Tag).id == "1");
+			Assert.Equal(("61/0", "4"), (boss.SubItems[2].Text, boss.SubItems[3].Text));
+			Assert.Equal(Field<ListView>("listView1").Items.Count, Field<ComboBox>("cbChestRaceBoss").Items.Count);
 			Assert.Equal("12", Field<Label>("lblEnergy").Text);
 			Assert.Contains(Field<ListView>("lstRes").Items.Cast<ListViewItem>(), i => i.Text == "Шпроты" && i.SubItems[1].Text == "3");
 			Assert.Equal((1000L, 250L, "1"), (Polls["1"].border, Polls["1"].votes, Polls["1"].optionId));
