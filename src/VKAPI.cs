@@ -277,7 +277,7 @@ namespace BossManager
 			return ui == null ? null : ui.uid;
 		}
 
-		private const string friendFields = "fields=online,lists";
+		private const string friendFields = "fields=online,lists,photo_100,status,common_count";
 
 		public static UserInfo[] getFriends(string uid = null)
 		{

@@ -89,7 +89,10 @@ class Handler(BaseHTTPRequestHandler):
                 import vk
             except ImportError:
                 return self.answer(404, 'text/plain', b'no vk stand-in')
-            return self.answer(*vk.handle(url.path, params))
+            return self.answer(*vk.handle(url.path, params, self.headers.get('Host')))
+        if url.path == '/photo.ico':  # the VK users' photo (stubs/vk/users.json)
+            with open(os.path.join(HERE, '..', 'src', 'BM.ico'), 'rb') as f:
+                return self.answer(200, 'image/x-icon', f.read())
         if url.path == '/pbm/version':
             log('version')
             with open(os.path.join(REPLIES, 'version.txt'), encoding='utf-8') as f:

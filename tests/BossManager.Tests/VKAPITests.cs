@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -158,6 +159,28 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void ScanByMutualFriendsDeletesOnlyFriendsWithFewer()
+		{
+			OpenFriendsTab();
+			SelectType(MainForm.FriendsType.Friends);
+			F<ComboBox>("cbScanType").SelectedIndex = 0;
+			F<CheckBox>("chkGroupMember").Checked = false;
+			F<CheckBox>("chkRating").Checked = false;
+			F<CheckBox>("chkMutualsCount").Checked = true;
+			F<NumericUpDown>("nMutualsCount").Value = 3;
+			try
+			{
+				form.ScanThreadStart(form);
+				var served = standIn.Served(() => form.DeleteBadThreadStart(form.Handle));
+
+				Assert.Equal(new[] { "2", "5", "6", "7" }, MainForm.listBadUsers.Select(u => u.uid));
+				Assert.Equal("мало общих - 2", F<ListView>("lstFriends").Items[0].SubItems[4].Text);
+				Assert.Equal(new[] { "2", "5", "6", "7" }, served.Where(l => l.StartsWith("vk /method/friends.delete ")).Select(l => Regex.Match(l, "'user_id': '(\\d+)'").Groups[1].Value));
+			}
+			finally { F<CheckBox>("chkMutualsCount").Checked = false; }
+		}
+
+		[Fact]
 		public void AddGoodSendsRequestsAndDeleteBadRemovesFromFriends()
 		{
 			OpenFriendsTab();
@@ -229,10 +252,12 @@ namespace BossManager.Tests
 			using (UserInfoForm uif = new UserInfoForm(ui, false, true, "", null))
 			{
 				typeof(UserInfoForm).GetMethod("LoadData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uif, null);
-				Label status = (Label)typeof(UserInfoForm).GetField("lblFriendStatus", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uif);
+				T Of<T>(string name) => (T)typeof(UserInfoForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uif);
 
 				Assert.Equal("Сергей Третий", uif.Text);
-				Assert.Equal("друг", status.Text);
+				Assert.Equal("друг", Of<Label>("lblFriendStatus").Text);
+				Assert.Equal(("сижу", "3"), (Of<Label>("lblActivity").Text, Of<Label>("lblMutual").Text));
+				Assert.NotNull(Of<PictureBox>("photo").Image);
 			}
 		}
 
