@@ -245,6 +245,9 @@ namespace BossManager
                             slots[XmlUtil.GetAttributeString(slot, "id")] = slot.InnerText;
                         arrCraftSlotsProfilesList[XmlUtil.GetAttributeString(p, "name")] = slots;
                     }
+                    cbCraftSlotsProfiles.Items.Clear();
+                    foreach (string key in arrCraftSlotsProfilesList.Keys)
+                        cbCraftSlotsProfiles.Items.Add(key);
                     UpdateProfilesCB();
 
                     LoadSettingsList(doc, "data/whiteList/uid", WhiteList);

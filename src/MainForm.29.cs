@@ -126,6 +126,7 @@ namespace BossManager
                 try
                 {
                     string[] uids = txtUIDList.Lines;
+                    if (uids.Length == 0) return;
                     VKAPI.UserInfo info = VKAPI.getUsers((string[])new string[] { id })[0];
 
                     progressBarExpectorate.Minimum = 0;
@@ -347,6 +348,7 @@ namespace BossManager
                 try
                 {
                     int steps = (int)nCrafrCount.Value;
+                    if (steps == 0) return;
                     Buff booster = BuffsList["16"];
 
                     prCraftBuyBooster.Minimum = 0;

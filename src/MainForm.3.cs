@@ -632,6 +632,9 @@ namespace BossManager {
 			ContextMenuStrip cms = new ContextMenuStrip();
 			var item2 = new ToolStripMenuItem(string.Format("Схемы лагерей"),null,click_DungeonSchema);
 			cms.Items.Add(item2);
+			var itemStart = new ToolStripMenuItem(string.Format("Напасть на лагерь {0}",dungeon.name),null,click_DungeonStart);
+			itemStart.Tag = dungeon;
+			cms.Items.Add(itemStart);
 			cms.Show(lstDungeon,e.X,e.Y);
 		}
 

@@ -171,6 +171,29 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void NothingToDoEndsWithoutAFault()
+		{
+			foreach (string f in new[] { "fatal_CraftBuyBoosterThreadStart.log", "fatal_ExpectorateThreadStart.log" })
+				File.Delete(f);
+			Set("nCrafrCount", 0);
+			Get<TextBox>("txtUIDList").Text = "";
+			// The progress bars divide by their range only once they have their window.
+			foreach (string bar in new[] { "prCraftBuyBooster", "progressBarExpectorate" })
+				Get<Control>(bar).Handle.ToString();
+
+			var served = standin.Served(() =>
+			{
+				Press("btnCraftBuyBooster_Click", "trCraftBuyBooster");
+				Press("btnExpectorate_Click", "trExpectorate");
+			});
+
+			Assert.DoesNotContain(served, l => l.StartsWith("buyFlask ") || l.StartsWith("voteForFriend "));
+			Assert.False(File.Exists("fatal_CraftBuyBoosterThreadStart.log"));
+			Assert.False(File.Exists("fatal_ExpectorateThreadStart.log"));
+			Assert.True(Get<Button>("btnCraftBuyBooster").Enabled && Get<Button>("btnExpectorate").Enabled);
+		}
+
+		[Fact]
 		public void EventJobRunsTheJobAndListsTheLaunchsJobs()
 		{
 			form.Dispose();

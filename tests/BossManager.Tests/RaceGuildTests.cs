@@ -322,6 +322,25 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void CampMenuStartsTheClickedCamp()
+		{
+			ListView camps = Field<ListView>("lstDungeon");
+			camps.Handle.ToString();
+			camps.Items[1].Selected = true;
+
+			Call("lstDungeon_MouseClick", camps, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+			// The menu is made and shown by the handler; Mono's ToolStripManager keeps every tool strip.
+			var strips = (List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			var menu = strips.Select(w => w.Target).OfType<ContextMenuStrip>().Last(m => m.Visible);
+			var served = standIn.Served(() => menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Напасть на лагерь Лазарет").PerformClick());
+			menu.Close();
+			Application.DoEvents();
+
+			Assert.StartsWith("guild.startDungeon user=1 dungeon=" + ((MainForm.Dungeon)camps.Items[1].Tag).id, served[0]);
+			Assert.Contains("Напали на лагерь Лазарет :0", Log);
+		}
+
+		[Fact]
 		public void DefenseSpellIsBoughtInTheChosenAmount()
 		{
 			Call("RefreshDefenseSpell");

@@ -107,6 +107,30 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void LoadBringsADeletedCraftProfileBackToTheList()
+		{
+			MainForm form = Start();
+			void Press(string handler) => typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+			try
+			{
+				form.arrCraftSlotsProfilesList["p1"] = new Dictionary<string, string> { { "1", "17" } };
+				Press("btSave_Click");
+				ComboBox profiles = F<ComboBox>(form, "cbCraftSlotsProfiles");
+				profiles.Text = "p1";
+				Press("btnDelCraftSlotProfile_Click");
+				Assert.Empty(profiles.Items);
+
+				Press("btLoad_Click");
+
+				Assert.Equal(new[] { "p1" }, profiles.Items.Cast<string>());
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void GetGuildMissionTakesTodaysProfileElseTheMainOne()
 		{
 			var main = new MainForm.GuildMission();
