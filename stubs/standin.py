@@ -2,6 +2,7 @@
 # Stand-in for the game server, the update server and the VK API, which can't be had here.
 # It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
 # rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
+# It also keeps each player's battle (getBoss, startBattle, hitBoss, retreatBattle).
 import os, sys, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
@@ -40,8 +41,6 @@ def parse(raw):
 def reply(method, params):
     if method == 'getInfo':  # a fresh profile: doCityAction counts down again from here
         energy.pop(params.get('user'), None)
-    if method == 'startBattle':
-        combos.pop(params.get('user'), None)
     for ext in ('.xml', '.json', '.txt'):
         path = os.path.join(REPLIES, method + ext)
         if method and '/' not in method and os.path.isfile(path):
@@ -57,16 +56,95 @@ def reply(method, params):
                 body = body.replace('{code}', '0' if m >= 0 else '1').replace('{msg}', 'ходов осталось: %d' % m if m >= 0 else 'ходов больше нет')
             elif method.startswith('events.buy'):
                 moves.pop(params.get('user'), None)
-            if method == 'hitBoss' and params.get('boss_id') in ('2', '3', '4'):
-                with lock:  # a wrong hit breaks the chain; the whole combo is rewarded and starts over
-                    h = combos.get(params.get('user'), []) + [params.get('spell_id')]
-                    h = h if h == COMBO[:len(h)] else []
-                    combos[params.get('user')] = h if h != COMBO else []
-                body = body.replace('</result>', '<spell_combo><hits_log>%s</hits_log>%s</spell_combo></result>'
-                                    % (','.join(h), '<rewards><reward>1</reward></rewards>' if h == COMBO else ''))
+            if method in FIGHT:
+                body = fight(method, params, body)
             return body
     log('unknown method ' + method)
     return '<result>0</result>'
+
+
+# Fights: one battle per player, from startBattle until its result screen has been shown once.
+import json, time
+FIGHT = ('getBoss', 'startBattle', 'hitBoss', 'retreatBattle')
+DAMAGE = {'1': 15, '2': 10, '3': 20, '4': 100, '5': 200, '6': 300, '7': 25}  # a hit's damage by spell id
+GUILD = ('1', '2', '3')  # the guild of getInfo.xml: two of its other players hit the boss at each getBoss
+SHARE = (20, 10)  # ... each by this percentage of the boss's health
+battles = {}  # user: {id, type, name, h_full, start, end, status, damage {uid: total}, spells {id: total}, events}
+
+
+def targets():
+    with open(os.path.join(REPLIES, 'getData.json'), encoding='utf-8') as f:
+        data = json.load(f)
+    t = {('boss', b['id']): (b['name'], int(b['health'])) for b in data['bosses']}
+    t.update({('node', n['id']): (n['name'], int(n['health'])) for n in data['guilds']['dungeonNodes']})
+    return t
+
+
+def strike(b, uid, damage):
+    b['damage'][uid] = b['damage'].get(uid, 0) + damage
+    if sum(b['damage'].values()) >= b['h_full'] and 'end' not in b:
+        b.update(end=int(time.time()), status='win')
+
+
+def fight(method, params, body):
+    user, now = params.get('user'), int(time.time())
+    with lock:
+        b = battles.get(user)
+        running = b is not None and 'end' not in b
+        f = {'code': '0', 'msg': '', 'damage': '', 'combo': '', 'screen': '<screen>main</screen>'}
+        if method == 'startBattle':
+            target = targets().get((params.get('type', 'boss'), params.get('boss_id')))
+            if running or target is None:
+                f.update(code='1', msg='Бой уже идёт' if running else 'Нет такого босса')
+            else:
+                battles[user] = dict(id=params['boss_id'], type=params.get('type', 'boss'), name=target[0], h_full=target[1],
+                                     start=now, damage={}, spells={}, events=[])
+                combos.pop(user, None)
+                f['msg'] = 'Бой начат'
+        elif method == 'retreatBattle':
+            if running:
+                b.update(end=now, status='retreat')
+            f.update(code='0' if running else '1', msg='Отступили' if running else 'Боя нет')
+        elif method == 'hitBoss':
+            if not running or b['id'] != params.get('boss_id'):
+                f.update(code='1', msg='Боя нет')
+            else:
+                spell = params.get('spell_id')
+                d = DAMAGE.get(spell, 0) * int(params.get('amount') or 1)
+                b['spells'][spell] = b['spells'].get(spell, 0) + d
+                strike(b, user, d)
+                f.update(damage='<damage>%d</damage>' % d, msg='Удар прошёл' if 'end' not in b else 'Босс повержен')
+                if b['type'] == 'boss' and b['id'] in ('2', '3', '4'):
+                    # a wrong hit breaks the chain; the whole combo is rewarded and starts over
+                    h = combos.get(user, []) + [spell]
+                    h = h if h == COMBO[:len(h)] else []
+                    combos[user] = h if h != COMBO else []
+                    f['combo'] = '<spell_combo><hits_log>%s</hits_log>%s</spell_combo>' % (
+                        ','.join(h), '<rewards><reward>1</reward></rewards>' if h == COMBO else '')
+        elif running:  # getBoss: the other players hit first
+            for uid, share in zip([u for u in GUILD if u != user][-2:], SHARE):
+                d = b['h_full'] * share // 100
+                b['events'].insert(0, (uid, d))
+                strike(b, uid, d)
+        if method == 'getBoss' and b is not None:
+            rating = ''.join('<friend><uid>%s</uid><damage>%d</damage></friend>' % kv
+                             for kv in sorted(b['damage'].items(), key=lambda kv: -kv[1]))
+            h_now = b['h_full'] - sum(b['damage'].values())
+            if 'end' not in b:
+                f['screen'] = ('<screen>battle</screen><boss><id>%s</id><type>%s</type><h_full>%d</h_full><h_now>%d</h_now>'
+                               '<battle_time>%d</battle_time><hit_log>%s</hit_log></boss><latest_events><friends_rating>%s'
+                               '</friends_rating><events>%s</events></latest_events><my_damage>%s</my_damage>') % (
+                    b['id'], b['type'], b['h_full'], h_now, now - b['start'], ','.join(combos.get(user, [])), rating,
+                    ''.join('<friend><uid>%s</uid><damage>%d</damage></friend>' % e for e in b['events']),
+                    ''.join('<spell>%d</spell>' % b['spells'][k] for k in sorted(b['spells'])))
+            else:  # the result, once
+                f['screen'] = ('<screen>boss</screen><battle_result><status>%s</status><h_full>%d</h_full><h_now>%d</h_now>'
+                               '<length>%d</length><finish_ts>%d</finish_ts><name>%s</name><friends_rating>%s</friends_rating>'
+                               '</battle_result>') % (b['status'], b['h_full'], h_now, b['end'] - b['start'], b['end'], b['name'], rating)
+                del battles[user]
+    for k, v in f.items():
+        body = body.replace('{%s}' % k, v)
+    return body
 
 
 class Handler(BaseHTTPRequestHandler):

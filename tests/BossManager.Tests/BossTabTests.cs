@@ -59,34 +59,45 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void StartAttacksTheQueuedBossThenStopsOnAnEmptyQueue()
+		public void StartAttacksTheQueuedBossPollsItsBattleToTheResultThenStopsOnAnEmptyQueue()
 		{
 			Queue("Бугор");
 			ListBox listBox1 = Field<ListBox>("listBox1");
 			Assert.Equal("Бугор ", listBox1.Items[0].ToString());
 			Field<NumericUpDown>("nBattleRefreshPeriod").Value = 1;
+			// Stops a fight that never ends.
+			var stop = new System.Windows.Forms.Timer { Interval = 60000 };
+			stop.Tick += (s, e) => Press("btStop_Click");
+			stop.Start();
 
-			List<string> served = null;
-			// The stand-in always shows a running battle: getBoss answers idle here, so Start takes the queue.
-			StandInFixture.With(new Dictionary<string, string> { { "getBoss", "<data><screen>main</screen></data>" } }, () => served = standIn.Served(() => Press("btStartF_Click")));
+			var served = standIn.Served(() => Press("btStartF_Click"));
+			stop.Stop();
 
 			Assert.Single(served, l => l.StartsWith("startBattle ") && l.Contains("boss_id=2") && l.Contains("mode=simple") && l.Contains("type=boss"));
 			Assert.Empty(listBox1.Items);
 			Assert.Contains("Бугор: simple: Бой начат", Log);
+			// The other players of the guild beat the boss in the polls that follow.
+			Assert.Contains("Босс Бугор - победа", Log);
 			Assert.Contains("Никого нет", Log);
 			Assert.True(Field<Button>("btStartF").Enabled);
 			Assert.False(Field<Button>("btStop").Enabled);
 		}
 
 		[Fact]
-		public void HitButtonHitsTheBossOfTheBattle()
+		public void HitButtonHitsTheBossOfTheBattleAndRetreatEndsItAsALoss()
 		{
-			typeof(MainForm).GetMethod("GetBoss", Any).Invoke(form, null);
+			Queue("Шнырь Петя");
+			typeof(MainForm).GetMethod("StartBoss", Any).Invoke(form, new object[] { null, null });
 
 			var served = standIn.Served(() => Press("btnHitSpell1_Click"));
+			typeof(MainForm).GetMethod("GetBoss", Any).Invoke(form, null);
 
 			Assert.Contains(served, l => l.StartsWith("hitBoss ") && l.Contains("spell_id=1 amount=1 boss_id=1"));
 			Assert.Contains("глаз:1:15 Удар прошёл", Log);
+			Assert.Equal("15", Field<Label>("lblMyDamage").Text);
+			typeof(MainForm).GetMethod("RetreatBattle", Any).Invoke(form, new object[] { false });
+			typeof(MainForm).GetMethod("GetBoss", Any).Invoke(form, null);
+			Assert.Contains("Босс Шнырь Петя - проигрыш (" + 685.ToString("#,#") + ")", Log);
 		}
 
 		[Fact]

@@ -89,20 +89,31 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void PollingTheBossRecordsFriendsDamageOnce()
+		public void PollingAFightRecordsEachOtherPlayersHitOnceAndTheRestAtItsResult()
 		{
 			MainForm form = StartTests.NewForm();
 			Assert.True(form.Load(StartTests.GetInfo()));
-			MainForm.listFriendsAll = null;
 			Field<CheckBox>(form, "chkShowDamage").Checked = true;
+			ListView bosses = Field<ListView>(form, "listView1");
+			bosses.Items.Cast<ListViewItem>().First(i => i.Text == "Шнырь Петя").Focused = true;
+			Call(form, "listView1_DoubleClick");
+			typeof(MainForm).GetMethod("StartBoss", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
+			Call(form, "btnHitSpell1_Click");
+			// With the friends list (loaded by the hit) a non-friend's damage under 1000 is not recorded.
+			MainForm.listFriendsAll = null;
 
+			// Each poll shows the hits of players 2 and 3 so far; the second also shows the first's.
 			Call(form, "GetBoss");
-			// The next poll shows the same events, which are already recorded.
 			Call(form, "GetBoss");
-
-			Assert.Equal(95, DamageController.getDamage(DateTime.Now.Date, DateTime.Now.Date.AddDays(1), "2"));
-			Assert.Equal(55, DamageController.getDamage(DateTime.Now.Date, DateTime.Now.Date.AddDays(1), "3"));
 			Assert.Contains("<uid>2</uid>", File.ReadAllText("damage_info.xml"));
+			typeof(MainForm).GetMethod("RetreatBattle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
+			Call(form, "GetBoss");
+
+			DateTime today = DateTime.Now.Date;
+			Assert.Equal(400, DamageController.getDamage(today, today.AddDays(1), "2"));
+			Assert.Equal(200, DamageController.getDamage(today, today.AddDays(1), "3"));
+			// The player's own hit is not among the events: the result's total records it.
+			Assert.Equal(15, DamageController.getDamage(today, today.AddDays(1), "1"));
 		}
 
 		[Fact]

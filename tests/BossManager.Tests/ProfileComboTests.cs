@@ -39,6 +39,8 @@ namespace BossManager.Tests
 		public void Dispose()
 		{
 			MainForm.ip = "127.0.0.1:" + standIn.Port;
+			// The player's battle ends with the test, so the next one can start his.
+			typeof(MainForm).GetMethod("RetreatBattle", Any).Invoke(form, new object[] { false });
 			VKAPI.useVKAPI = oldUseVK;
 			Environment.CurrentDirectory = oldDir;
 			form.Dispose();
