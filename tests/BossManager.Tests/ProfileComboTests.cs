@@ -180,6 +180,32 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void ComboQueuedOnLyutyIsStartedAndPlayedByTheAttackLoop()
+		{
+			ComboOn("btHisCombo3_Click", "btHisCombo1_Click");
+			Field<ComboBox>("cbComboBoss").SelectedIndex = 2;
+			Field<NumericUpDown>("nBattleRefreshPeriod").Value = 1;
+			// The "added to the queue" box is closed as soon as it shows.
+			var ok = new Timer { Interval = 50 };
+			ok.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close(); };
+			ok.Start();
+			Press("btnAddToQueue_Click");
+			ok.Stop();
+			// Stops a fight that never ends.
+			var stop = new Timer { Interval = 60000 };
+			stop.Tick += (s, e) => Press("btStop_Click");
+			stop.Start();
+
+			var served = standIn.Served(() => Press("btStartF_Click"));
+			stop.Stop();
+
+			Assert.Contains(served, l => l.StartsWith("startBattle mode=simple combo=10 buff=0 boss_id=4 "));
+			Assert.Equal(new[] { "3", "1" }, Hits(served));
+			Assert.Contains("Комбо выполнено!", Log);
+			Assert.Contains("Босс Лютый - победа", Log);
+		}
+
+		[Fact]
 		public void ExecuteStopsAtAWrongHit()
 		{
 			ComboOn("btHisCombo3_Click", "btHisCombo2_Click", "btHisCombo1_Click");
