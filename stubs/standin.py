@@ -2,7 +2,8 @@
 # Stand-in for the game server, the update server and the VK API, which can't be had here.
 # It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
 # rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
-# It also keeps each player's battle (getBoss, startBattle, hitBoss, retreatBattle).
+# It also keeps each player's battle (getBoss, startBattle, hitBoss, retreatBattle) and, as the damage sync
+# server (/guild/update/bm.php), the guild damage the players upload.
 import os, sys, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
@@ -147,6 +148,26 @@ def fight(method, params, body):
     return body
 
 
+# Damage sync (<sync server>/guild/update/bm.php): keeps the guild damage the players upload.
+synced = {}  # uploader uid: time of his last upload
+damages = {}  # member uid: {date: the highest damage an upload gave for that day}
+
+
+def sync(params):
+    import xml.etree.ElementTree as ET
+    users = ET.fromstring(params.get('data', '<data/>')).iter('user')
+    with lock:
+        synced[params.get('uid')] = int(time.time())
+        for user in users:
+            days = damages.setdefault(user.findtext('uid'), {})
+            for h in user.iter('history'):
+                days[h.findtext('date')] = max(days.get(h.findtext('date'), 0), int(h.findtext('damage') or 0))
+        return '<data><updates>%s</updates><users>%s</users></data>' % (
+            ''.join('<update><uid>%s</uid><ts>%d</ts></update>' % kv for kv in synced.items()),
+            ''.join('<user><uid>%s</uid>%s</user>' % (uid, ''.join('<history><date>%s</date><damage>%d</damage></history>' % dd
+                                                                   for dd in days.items())) for uid, days in damages.items()))
+
+
 class Handler(BaseHTTPRequestHandler):
     def answer(self, status, ctype, body):
         self.send_response(status)
@@ -173,6 +194,9 @@ class Handler(BaseHTTPRequestHandler):
             with open(os.path.join(REPLIES, 'version.txt'), encoding='utf-8') as f:
                 return self.answer(200, 'text/plain; charset=utf-8', f.read().strip().encode('utf-8'))
         params = parse(raw)
+        if url.path == '/guild/update/bm.php':
+            log('sync uid=%s days=%s' % (params.get('uid'), params.get('days')))
+            return self.answer(200, 'text/plain; charset=utf-8', sync(params).encode('utf-8'))
         method = params.get('method', '')
         log(method + ' ' + ' '.join('%s=%s' % kv for kv in params.items() if kv[0] not in ('method', 'key')))
         self.answer(200, 'text/plain; charset=utf-8', reply(method, params).encode('utf-8'))

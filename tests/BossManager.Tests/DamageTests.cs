@@ -117,6 +117,38 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void SyncMergesTheGuildDamageOtherPlayersUploaded()
+		{
+			MainForm form = StartTests.NewForm();
+			Assert.True(form.Load(StartTests.GetInfo()));
+			Call(form, "LoadGuildList");
+			string sync = "http://" + MainForm.ip;
+			// Player 2's program uploaded 700 of player 3's damage today.
+			string upload = "<data><users><user><uid>3</uid><history><date>" + DateTime.Now.Date.ToShortDateString() +
+				"</date><damage>700</damage></history></user></users></data>";
+			MainForm.Post(sync + "/guild/update/bm.php", "data=" + Uri.EscapeDataString(upload) + "&days=1&uid=2");
+			Field<TextBox>(form, "txtSyncServer").Text = sync;
+			bool useVK = VKAPI.useVKAPI;
+			VKAPI.useVKAPI = true;
+			VKAPI.OAuthUrl = sync + "/oauth/";
+			VKAPI.ApiUrl = sync + "/method/";
+			try
+			{
+				Call(form, "btnSyncGuildDamage_Click");
+			}
+			finally
+			{
+				VKAPI.useVKAPI = useVK;
+			}
+
+			Application.DoEvents();
+			Assert.Equal(700, MainForm.GetGuildMemberDamage("3"));
+			string log = string.Join("\n", Field<ListView>(form, "lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
+			Assert.Contains("Пётр Второй обновлял(а) урон", log);
+			Assert.Contains("Данные об уроне синхронизированы!", log);
+		}
+
+		[Fact]
 		public void BattleScreenRecordsOnlyEventsAheadOfThePreviousOnes()
 		{
 			DateTime t = Day.AddHours(10);
