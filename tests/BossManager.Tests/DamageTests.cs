@@ -89,20 +89,63 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void PollingTheBossRecordsFriendsDamageOnce()
+		public void PollingAFightRecordsEachOtherPlayersHitOnceAndTheRestAtItsResult()
 		{
 			MainForm form = StartTests.NewForm();
 			Assert.True(form.Load(StartTests.GetInfo()));
-			MainForm.listFriendsAll = null;
 			Field<CheckBox>(form, "chkShowDamage").Checked = true;
+			ListView bosses = Field<ListView>(form, "listView1");
+			bosses.Items.Cast<ListViewItem>().First(i => i.Text == "Шнырь Петя").Focused = true;
+			Call(form, "listView1_DoubleClick");
+			typeof(MainForm).GetMethod("StartBoss", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
+			Call(form, "btnHitSpell1_Click");
+			// With the friends list (loaded by the hit) a non-friend's damage under 1000 is not recorded.
+			MainForm.listFriendsAll = null;
 
+			// Each poll shows the hits of players 2 and 3 so far; the second also shows the first's.
 			Call(form, "GetBoss");
-			// The next poll shows the same events, which are already recorded.
 			Call(form, "GetBoss");
-
-			Assert.Equal(95, DamageController.getDamage(DateTime.Now.Date, DateTime.Now.Date.AddDays(1), "2"));
-			Assert.Equal(55, DamageController.getDamage(DateTime.Now.Date, DateTime.Now.Date.AddDays(1), "3"));
 			Assert.Contains("<uid>2</uid>", File.ReadAllText("damage_info.xml"));
+			typeof(MainForm).GetMethod("RetreatBattle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
+			Call(form, "GetBoss");
+
+			DateTime today = DateTime.Now.Date;
+			Assert.Equal(400, DamageController.getDamage(today, today.AddDays(1), "2"));
+			Assert.Equal(200, DamageController.getDamage(today, today.AddDays(1), "3"));
+			// The player's own hit is not among the events: the result's total records it.
+			Assert.Equal(15, DamageController.getDamage(today, today.AddDays(1), "1"));
+		}
+
+		[Fact]
+		public void SyncMergesTheGuildDamageOtherPlayersUploaded()
+		{
+			MainForm form = StartTests.NewForm();
+			Assert.True(form.Load(StartTests.GetInfo()));
+			Call(form, "LoadGuildList");
+			string sync = "http://" + MainForm.ip;
+			// Player 2's program uploaded 700 of player 3's damage today.
+			string upload = "<data><users><user><uid>3</uid><history><date>" + DateTime.Now.Date.ToShortDateString() +
+				"</date><damage>700</damage></history></user></users></data>";
+			MainForm.Post(sync + "/guild/update/bm.php", "data=" + Uri.EscapeDataString(upload) + "&days=1&uid=2");
+			Field<TextBox>(form, "txtSyncServer").Text = sync;
+			bool useVK = VKAPI.useVKAPI;
+			VKAPI.useVKAPI = true;
+			VKAPI.OAuthUrl = sync + "/oauth/";
+			VKAPI.ApiUrl = sync + "/method/";
+			try
+			{
+				Call(form, "btnSyncGuildDamage_Click");
+			}
+			finally
+			{
+				VKAPI.useVKAPI = useVK;
+			}
+
+			Application.DoEvents();
+			Assert.Equal(700, MainForm.GetGuildMemberDamage("3"));
+			string log = string.Join("\n", Field<ListView>(form, "lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
+			Assert.Contains("Пётр Второй обновлял(а) урон", log);
+			Assert.Contains("Данные об уроне синхронизированы!", log);
 		}
 
 		[Fact]

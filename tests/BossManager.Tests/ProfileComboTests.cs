@@ -39,6 +39,8 @@ namespace BossManager.Tests
 		public void Dispose()
 		{
 			MainForm.ip = "127.0.0.1:" + standIn.Port;
+			// The player's battle ends with the test, so the next one can start his.
+			typeof(MainForm).GetMethod("RetreatBattle", Any).Invoke(form, new object[] { false });
 			VKAPI.useVKAPI = oldUseVK;
 			Environment.CurrentDirectory = oldDir;
 			form.Dispose();
@@ -182,6 +184,32 @@ namespace BossManager.Tests
 			Assert.Contains(served, l => l.StartsWith("buySpell spell_id=3 ") && l.EndsWith("buy_type=free"));
 			Assert.Contains("Комбо выполнено!", Log);
 			Assert.True(Field<Button>("btComboExec").Enabled);
+		}
+
+		[Fact]
+		public void ComboQueuedOnLyutyIsStartedAndPlayedByTheAttackLoop()
+		{
+			ComboOn("btHisCombo3_Click", "btHisCombo1_Click");
+			Field<ComboBox>("cbComboBoss").SelectedIndex = 2;
+			Field<NumericUpDown>("nBattleRefreshPeriod").Value = 1;
+			// The "added to the queue" box is closed as soon as it shows.
+			var ok = new Timer { Interval = 50 };
+			ok.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close(); };
+			ok.Start();
+			Press("btnAddToQueue_Click");
+			ok.Stop();
+			// Stops a fight that never ends.
+			var stop = new Timer { Interval = 60000 };
+			stop.Tick += (s, e) => Press("btStop_Click");
+			stop.Start();
+
+			var served = standIn.Served(() => Press("btStartF_Click"));
+			stop.Stop();
+
+			Assert.Contains(served, l => l.StartsWith("startBattle mode=simple combo=10 buff=0 boss_id=4 "));
+			Assert.Equal(new[] { "3", "1" }, Hits(served));
+			Assert.Contains("Комбо выполнено!", Log);
+			Assert.Contains("Босс Лютый - победа", Log);
 		}
 
 		[Fact]
