@@ -2,7 +2,8 @@
 # Stand-in for the game server, the update server and the VK API, which can't be had here.
 # It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
 # rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
-import os, sys, threading
+# A little state per player shapes some replies: see the functions after reply().
+import json, os, sys, threading, time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
 
@@ -47,6 +48,8 @@ def reply(method, params):
         if method and '/' not in method and os.path.isfile(path):
             with open(path, encoding='utf-8') as f:
                 body = f.read()
+            if method in PER_PLAYER:
+                body = PER_PLAYER[method](body, params)
             if method == 'doCityAction':
                 with lock:
                     e = energy[params.get('user')] = max(energy.get(params.get('user'), 4) - 1, 0)
@@ -67,6 +70,27 @@ def reply(method, params):
             return body
     log('unknown method ' + method)
     return '<result>0</result>'
+
+
+# ---- events: state per player ----
+
+def events_now(body, params):
+    """getData: the player's event runs now, the others follow a week apart. The schedules, in id order, go to
+    the players in turn (uid 1 the tomb, 2 the camps, 3 PD, 4 the tomb ...); each moves in time with its maps
+    and dungeons."""
+    data = json.loads(body)
+    schedules = sorted(data['events']['schedule'], key=lambda s: s['id'])
+    mine = (int(params.get('user')) - 1) % len(schedules)
+    for k, s in enumerate(schedules):
+        shift = int(time.time()) - 86400 + (k - mine) % len(schedules) * 7 * 86400 - s['start']
+        for x in [s] + s['maps'] + s['dungeons']:
+            for key in ('start', 'finish', 'end', 'expires'):
+                if key in x:
+                    x[key] += shift
+    return json.dumps(data, ensure_ascii=False)
+
+
+PER_PLAYER = {'getData': events_now}
 
 
 class Handler(BaseHTTPRequestHandler):

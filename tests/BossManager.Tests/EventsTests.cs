@@ -10,9 +10,9 @@ namespace BossManager.Tests
 {
 	/// <summary>
 	/// Job 14 (events tab): PD, camps (collection PVP), the tomb map, and the dungeon schema window,
-	/// against the stand-in. Its getData runs three events at once (camp 12, PD 13, tomb 11); the
-	/// program takes the last one as current, so each test picks its schedule first. Each test logs on
-	/// as user 1 and then plays as its own uid, so the stand-in's move counter (3 moves, then a refusal) starts afresh.
+	/// against the stand-in, whose getData runs the event of the player who logs on: player 1 the tomb
+	/// (schedule 11), 2 the camps (12), 3 PD (13). Each test logs on as that player and then plays as its
+	/// own uid, so the stand-in's move counter (3 moves, then a refusal) starts afresh.
 	/// </summary>
 	[Collection("standin")]
 	public class EventsTests
@@ -24,13 +24,14 @@ namespace BossManager.Tests
 			this.standIn = standIn;
 		}
 
-		MainForm Form(string uid, string scheduleId)
+		const string Tomb = "1", Camps = "2", PD = "3";
+
+		MainForm Form(string uid, string player)
 		{
-			MainForm form = StartTests.NewForm();
+			MainForm form = StartTests.NewForm(player);
 			IntPtr h = form.Handle;
 			Assert.True(form.Load(StartTests.GetInfo()));
 			typeof(MainForm).GetField("id", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, uid);
-			MainForm.CurrentSchedule = MainForm.ScheduleList.First(s => s.id == scheduleId);
 			MainForm.pdEvent = null;
 			MainForm.collectionPVPEvent = null;
 			return form;
@@ -54,7 +55,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void PDPageShowsTheDungeonAndExecMinusesLowKarmaUntilRefused()
 		{
-			MainForm form = Form("201", "13");
+			MainForm form = Form("201", PD);
 
 			Assert.True((bool)Call(form, "UpdatePD"));
 			Assert.Equal("Котельная", Field<Label>(form, "lblPDDungeon").Text);
@@ -73,7 +74,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void PDAlwaysPlusIgnoresLowKarma()
 		{
-			MainForm form = Form("202", "13");
+			MainForm form = Form("202", PD);
 			Field<RadioButton>(form, "radioPD1").Checked = true;
 
 			Call(form, "btnExecPD_Click", form, EventArgs.Empty);
@@ -84,7 +85,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void PDNRestoresEnergyBetweenRuns()
 		{
-			MainForm form = Form("203", "13");
+			MainForm form = Form("203", PD);
 			Field<NumericUpDown>(form, "nPD").Value = 1;
 
 			Call(form, "btnExecPDN_Click", form, EventArgs.Empty);
@@ -97,7 +98,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void CampStepAttacksTheFirstOpenNode()
 		{
-			MainForm form = Form("204", "12");
+			MainForm form = Form("204", Camps);
 
 			Assert.True((bool)Call(form, "UpdateCollectionPVP"));
 			Assert.Equal("2", Field<Label>(form, "lblCoffee").Text);
@@ -109,7 +110,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void CampStepStopsWhenNoNodeIsLeft()
 		{
-			MainForm form = Form("205", "12");
+			MainForm form = Form("205", Camps);
 			Call(form, "UpdateCollectionPVP");
 			foreach (MainForm.DungeonNode node in MainForm.DungeonNodeList.Values.Where(n => n.dungeon == "1"))
 				MainForm.collectionPVPEvent.nodes[node.id] = node.eventHealth;
@@ -121,7 +122,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void TombStepGoesTowardsTheCheckedItem()
 		{
-			MainForm form = Form("206", "11");
+			MainForm form = Form("206", Tomb);
 			CheckedListBox items = Field<CheckedListBox>(form, "chkListItems");
 			foreach (MainForm.TombPVPItem item in MainForm.tombPVPItemList.Values)
 				items.Items.Add(item, item.name == "Кастет");
@@ -134,7 +135,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void TombStepWithNothingToCollectMakesNoMove()
 		{
-			MainForm form = Form("207", "11");
+			MainForm form = Form("207", Tomb);
 			CheckedListBox items = Field<CheckedListBox>(form, "chkListItems");
 			foreach (MainForm.TombPVPItem item in MainForm.tombPVPItemList.Values)
 				items.Items.Add(item, item.name == "Заточка");
@@ -147,7 +148,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void TombMapSelectionShowsTheMapAndThePlayer()
 		{
-			MainForm form = Form("208", "11");
+			MainForm form = Form("208", Tomb);
 			ComboBox maps = Field<ComboBox>(form, "cbTombMaps");
 			maps.SelectedItem = MainForm.tombPVPMapList["1"];
 

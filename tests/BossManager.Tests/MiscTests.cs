@@ -177,7 +177,6 @@ namespace BossManager.Tests
 			form = StartTests.NewForm();
 			IntPtr h = form.Handle;
 			Assert.True(form.Load(StartTests.GetInfo()));
-			MainForm.CurrentSchedule = MainForm.ScheduleList.First(s => s.id == "11");
 			Get<ComboBox>("cbEventJob").SelectedIndex = 1;
 			Set("nEventJob", 2);
 			Get<ListView>("listEventJob").Items.Clear();
