@@ -39,6 +39,7 @@ def parse(raw):
 
 
 def reply(method, params):
+    race_work(method, params)
     if method == 'getInfo':  # a fresh profile: doCityAction counts down again from here
         energy.pop(params.get('user'), None)
     if method == 'startBattle':
@@ -72,7 +73,7 @@ def reply(method, params):
     return '<result>0</result>'
 
 
-# ---- events: state per player ----
+# ---- events, chest race: state per player ----
 
 def events_now(body, params):
     """getData: the player's event runs now, the others follow a week apart. The schedules, in id order, go to
@@ -90,7 +91,68 @@ def events_now(body, params):
     return json.dumps(data, ensure_ascii=False)
 
 
-PER_PLAYER = {'getData': events_now}
+races = {}  # chestRace.*: the player's race (assigned, accepted, tasks done, looks since the start) and races won and lost
+LOOKS = 10  # looks at a started race after which its first opponent is through
+with open(os.path.join(REPLIES, 'getData.json'), encoding='utf-8') as f:
+    RACE_TASKS = json.load(f)['chest_race']['tasks']
+# the requests that do a race task: the task type (getData chest_race.tasks) and the param that says how many times
+RACE_WORK = {'sendPresent': ('present', 'recipients'), 'hitBoss': ('damage', 'amount'), 'collide': ('collide', None),
+             'collectionsRequestFriendsHelp': ('askItems', 'friends_uids'), 'collectionsSendGiftToFriend': ('sendItems', None),
+             'battleRequestFriendsHelp': ('askHelp', 'friends_uids'), 'chestRace.logSocialSpam': ('spam', 'count'),
+             'voteForFriend': ('vote2', None), 'doCityAction': ('city', None)}
+
+
+def race_work(method, params):
+    """A request that does a task of the player's started race adds to its progress: a mission only while
+    energy is left, a vote only a 2."""
+    user = params.get('user')
+    r = races.get(user)
+    if method not in RACE_WORK or not r or not r['acceptTS']:
+        return
+    if method == 'voteForFriend' and params.get('vote') != '2' or method == 'doCityAction' and energy.get(user, 4) == 0:
+        return
+    kind, key = RACE_WORK[method]
+    n = len(params.get(key, '').split(',')) if key in ('recipients', 'friends_uids') else int(params.get(key) or 1)
+    with lock:
+        for t in RACE_TASKS:
+            if t['type'] == kind and (kind != 'city' or t['cityId'] == params.get('city')):
+                r['done'][t['id']] = r['done'].get(t['id'], 0) + n
+
+
+def chest_race(body, params):
+    """chestRace.get/accept/claim: the race is not started until chestRace.accept; then its tasks progress with
+    the requests that do them and its opponents with each look at it (chestRace.get: the first a tenth of the way,
+    the others slower). It is won with every task done, lost when the first opponent is through, and after
+    chestRace.claim of a won or lost race a new one is assigned."""
+    method, user, now = params['method'], params.get('user'), int(time.time())
+    with open(os.path.join(REPLIES, 'chestRace.get.json'), encoding='utf-8') as f:
+        data = json.load(f)
+    race = data['race']
+    with lock:
+        r = races.setdefault(user, {'assignTS': now, 'acceptTS': 0, 'done': {}, 'looks': 0, 'won': 0, 'lost': 0})
+        won = r['acceptTS'] and all(r['done'].get(t['id'], 0) >= t['target'] for t in race['tasks'])
+        if method == 'chestRace.accept':
+            if r['acceptTS']:
+                return '{"code":1,"msg":"заруб уже идёт"}'
+            r['acceptTS'] = now
+        elif method == 'chestRace.claim':
+            if not won and (not r['acceptTS'] or r['looks'] < LOOKS):
+                return '{"code":1,"msg":"заруб не окончен"}'
+            races[user] = dict(r, assignTS=now, acceptTS=0, done={}, looks=0, won=r['won'] + bool(won), lost=r['lost'] + (not won))
+        if method != 'chestRace.get':
+            return body
+        r['looks'] += bool(r['acceptTS'])
+        race.update(assignTS=r['assignTS'], acceptTS=r['acceptTS'], todayWinsCount=race['todayWinsCount'] + r['won'],
+                    winsCount=race['winsCount'] + r['won'], enemyWins=race['enemyWins'] + r['lost'])
+        for t in race['tasks']:
+            t['progress'] = min(t['target'], r['done'].get(t['id'], 0))
+        for i, o in enumerate(race['opponents']):
+            o['progress'] = '%g' % min(1, r['looks'] / LOOKS / (i + 1))
+    return json.dumps(data, ensure_ascii=False)
+
+
+PER_PLAYER = {'getData': events_now, 'chestRace.get': chest_race, 'chestRace.accept': chest_race,
+              'chestRace.claim': chest_race}
 
 
 class Handler(BaseHTTPRequestHandler):

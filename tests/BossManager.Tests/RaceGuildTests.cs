@@ -15,7 +15,8 @@ namespace BossManager.Tests
 	/// <summary>
 	/// Jobs 10 (tab "Зарубы": chest race) and 11 (tab "Бригада": members, join requests, other guilds,
 	/// dungeons, defense spells), through the handlers the tabs' buttons, lists and menus run. The
-	/// stand-in's guild has the members 1, 2 and 3, so the form logs on as user 1.
+	/// stand-in's guild has the members 1, 2 and 3, so the form logs on as user 1; each race test then
+	/// plays as its own uid, whose race the stand-in keeps from its start.
 	/// </summary>
 	[Collection("standin")]
 	public class RaceGuildTests : IDisposable
@@ -60,6 +61,8 @@ namespace BossManager.Tests
 
 		static string[] Column(ListView list, int column) => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
 
+		static void PlayAs(string uid) => typeof(MainForm).GetField("id", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, uid);
+
 		/// <summary>Presses "Проверить зарубы" and waits for the check's thread.</summary>
 		void RunRace()
 		{
@@ -79,51 +82,53 @@ namespace BossManager.Tests
 		[Fact]
 		public void RaceRefreshListsTasksOpponentsAndWins()
 		{
+			PlayAs("401");
+			Press("btnChestRaceStart_Click");
 			Press("btnChestRaceRefresh_Click");
 
 			ListView tasks = Field<ListView>("listChestRaceTask");
-			Assert.Equal(new[] { "Подарите 5 подарков", "Попросите 3 друзей о помощи", "Отправьте 2 предметов", "Выполните 10 движух в Бутырке", "Всего" }, Column(tasks, 0));
-			Assert.Equal(new[] { "40%", "0%", "50%", "40%", "35%" }, Column(tasks, 2));
+			Assert.Equal(new[] { "Подарите 5 подарков", "Попросите 3 друзей о помощи", "Отправьте 2 предметов", "Выполните 3 движух в Бутырке", "Всего" }, Column(tasks, 0));
+			Assert.Equal(new[] { "0%", "0%", "0%", "0%", "0%" }, Column(tasks, 2));
 			Assert.Equal(new[] { "Кабан", "Сиплый", "Лысый" }, Column(Field<ListView>("listChestRaceOpponents"), 0));
-			Assert.Equal(new[] { "50%", "25%", "10%" }, Column(Field<ListView>("listChestRaceOpponents"), 2));
+			Assert.Equal(new[] { "10%", "5%", "3%" }, Column(Field<ListView>("listChestRaceOpponents"), 2));
 			Assert.Equal("Побед:17  Перстней:3  Слитков:4", Field<Label>("lblWinsCount").Text);
 			Assert.Equal("Уровень: 3, осталось 80 опыта", Field<Label>("lblCRLevel").Text);
+			Assert.StartsWith("Начало: ", Field<Label>("lblChestAcceptTime").Text);
 		}
 
 		[Fact]
-		public void RaceStartLogsTheServersAnswer()
+		public void RaceStartAndClaimLogTheServersAnswers()
 		{
-			var served = standIn.Served(() => Press("btnChestRaceStart_Click"));
+			PlayAs("402");
+			var served = standIn.Served(() => { Press("btnChestRaceStart_Click"); Press("btnChestRaceClaim_Click"); });
 
 			Assert.Single(served, l => l.StartsWith("chestRace.accept "));
 			Assert.Contains("Начало заруба: 0: ok", Log);
-		}
-
-		[Fact]
-		public void RaceClaimLogsTheServersAnswer()
-		{
-			var served = standIn.Served(() => Press("btnChestRaceClaim_Click"));
-
 			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
-			Assert.Contains("Получение награды: 0: ok", Log);
+			Assert.Contains("Получение награды: 1: заруб не окончен", Log);
 		}
 
 		[Fact]
-		public void RaceRunDoesTheOpenTasksThenSpendsEnergyInTheTaskCity()
+		public void RaceRunStartsTheRaceDoesItsTasksAndClaimsTheWin()
 		{
+			PlayAs("403");
 			Assert.True((bool)Call("LoadCities"));
 			Field<CheckBox>("chkDoAskItems").Checked = true;
 			Field<CheckBox>("chkSendItems").Checked = true;
 			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
+			Field<CheckBox>("chkClaimChestRace").Checked = true;
 
-			var served = standIn.Served(RunRace);
+			var served = standIn.Served(RunRace).Select(l => l.Split(' ')[0] + (l.Contains("city=1") ? " city=1" : "")).ToList();
 
-			Assert.Contains(served, l => l.StartsWith("sendPresent "));
-			Assert.Contains(served, l => l.StartsWith("collectionsRequestFriendsHelp "));
-			Assert.Contains(served, l => l.StartsWith("collectionsSendGiftToFriend "));
-			Assert.Contains(served, l => l.StartsWith("doCityAction ") && l.Contains("city=1"));
-			Assert.Contains("Проверяем задание: Подарите 5 подарков", Log);
-			Assert.Contains("Выполняем движуху в зоне Бутырка", Log);
+			// Tasks first, then the city's missions, the claim, and the next race is started.
+			int claim = served.IndexOf("chestRace.claim");
+			Assert.True(served.IndexOf("chestRace.accept") < served.IndexOf("sendPresent"));
+			Assert.InRange(served.IndexOf("collectionsRequestFriendsHelp"), 0, claim);
+			Assert.InRange(served.IndexOf("collectionsSendGiftToFriend"), 0, claim);
+			Assert.InRange(served.IndexOf("doCityAction city=1"), 0, claim);
+			Assert.Contains("chestRace.accept", served.Skip(claim));
+			Assert.Contains("Выиграли заруб", Log);
+			Assert.Contains("Собрали приз за заруб", Log);
 			Assert.Contains("Проверка зарубов завершена", Log);
 			Assert.True(Field<Button>("btnDoChestRace").Enabled);
 		}
@@ -141,15 +146,18 @@ namespace BossManager.Tests
 		[Fact]
 		public void LostRaceIsClaimedWithoutDoingItsTasks()
 		{
-			string lost = File.ReadAllText(Path.Combine(standIn.Root, "stubs", "replies", "chestRace.get.json")).Replace("\"progress\":\"0.5\"", "\"progress\":\"1\"");
+			PlayAs("404");
 			Field<CheckBox>("chkClaimChestRace").Checked = true;
+			Press("btnChestRaceStart_Click");
+			// The stand-in's first opponent is through at the tenth look at the started race.
+			for (int i = 0; i < 9; i++)
+				Call("LoadChestRaceData");
 
-			List<string> served = null;
-			StandInFixture.With(new Dictionary<string, string> { { "chestRace.get", lost } }, () => served = standIn.Served(RunRace));
+			var served = standIn.Served(RunRace).Select(l => l.Split(' ')[0]).ToList();
 
-			Assert.Single(served, l => l.StartsWith("chestRace.claim "));
-			Assert.DoesNotContain(served, l => l.StartsWith("sendPresent "));
+			Assert.Equal("chestRace.claim", served.Find(m => m == "chestRace.claim" || m == "sendPresent"));
 			Assert.Contains("Проиграли заруб", Log);
+			Assert.Contains("chestRace.accept", served);
 		}
 
 		[Fact]
