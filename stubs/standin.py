@@ -3,7 +3,7 @@
 # It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
 # rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
 # A little state per player shapes some replies: see the functions after reply().
-import json, os, sys, threading, time
+import json, os, re, sys, threading, time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
 
@@ -73,7 +73,7 @@ def reply(method, params):
     return '<result>0</result>'
 
 
-# ---- events, chest race: state per player ----
+# ---- events, chest race, missions: state per player ----
 
 def events_now(body, params):
     """getData: the player's event runs now, the others follow a week apart. The schedules, in id order, go to
@@ -151,8 +151,14 @@ def chest_race(body, params):
     return json.dumps(data, ensure_ascii=False)
 
 
+def city_info(body, params):
+    """getCityInfo: the block of the asked city in the reply file; a city without one gets <result>0</result>."""
+    m = re.search(r'<data city="%s">.*?</data>' % re.escape(params.get('city', '')), body, re.S)
+    return m.group(0).replace(' city="%s"' % params.get('city'), '', 1) if m else '<result>0</result>'
+
+
 PER_PLAYER = {'getData': events_now, 'chestRace.get': chest_race, 'chestRace.accept': chest_race,
-              'chestRace.claim': chest_race}
+              'chestRace.claim': chest_race, 'getCityInfo': city_info}
 
 
 class Handler(BaseHTTPRequestHandler):

@@ -75,6 +75,11 @@ namespace BossManager.Tests
 
 			Assert.Equal("8", ((CityInfo.Mission)lstMissions.Items[0].Tag).id);
 			Assert.StartsWith("Бутырка - 1;", Field<Label>(form, "lblCityName").Text);
+
+			// Another city has missions of its own; a town has no night set.
+			cbCities.SelectedIndex = 1;
+			Assert.Equal("21", ((CityInfo.Mission)lstMissions.Items[0].Tag).id);
+			Assert.StartsWith("Посёлок - 1;", Field<Label>(form, "lblCityName").Text);
 		}
 
 		[Fact]
