@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
 # Stand-in for the game server, the update server and the VK API, which can't be had here.
 # It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
-# rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
-# A little state per player shapes some replies: see the functions after reply().
-import json, os, re, sys, threading, time
+# rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE] [--release VERSION]   (listens on 127.0.0.1:PORT)
+# Some replies follow the request and a little state per player: see the functions after reply().
+import json, os, re, sys, threading, time, zlib
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
 
@@ -11,6 +11,7 @@ HERE = os.path.dirname(os.path.abspath(__file__))
 REPLIES = os.path.join(HERE, 'replies')
 sys.path.insert(0, HERE)
 logfile = None
+release = None  # --release VERSION: the version the update server offers instead of replies/version.txt's
 lock = threading.Lock()
 energy = {}  # doCityAction: energy left per user, so the client's "while energy != 0" loop ends
 moves = {}  # events.* moves: steps left per user (3, refilled by events.buy*), so the event move loops end
@@ -73,7 +74,7 @@ def reply(method, params):
     return '<result>0</result>'
 
 
-# ---- events, chest race, missions: state per player ----
+# ---- replies computed from the request and the player's state: events, chest race, missions, update ----
 
 def events_now(body, params):
     """getData: the player's event runs now, the others follow a week apart. The schedules, in id order, go to
@@ -157,6 +158,12 @@ def city_info(body, params):
     return m.group(0).replace(' city="%s"' % params.get('city'), '', 1) if m else '<result>0</result>'
 
 
+def placeholder_7z():
+    """/pbm/BossManager.7z: a placeholder update, an empty 7z archive (signature header, no files)."""
+    tail = bytes(20)  # next header offset, size and CRC: none
+    return b'7z\xbc\xaf\x27\x1c\x00\x04' + zlib.crc32(tail).to_bytes(4, 'little') + tail
+
+
 PER_PLAYER = {'getData': events_now, 'chestRace.get': chest_race, 'chestRace.accept': chest_race,
               'chestRace.claim': chest_race, 'getCityInfo': city_info}
 
@@ -185,7 +192,10 @@ class Handler(BaseHTTPRequestHandler):
         if url.path == '/pbm/version':
             log('version')
             with open(os.path.join(REPLIES, 'version.txt'), encoding='utf-8') as f:
-                return self.answer(200, 'text/plain; charset=utf-8', f.read().strip().encode('utf-8'))
+                return self.answer(200, 'text/plain; charset=utf-8', (release or f.read().strip()).encode('utf-8'))
+        if url.path == '/pbm/BossManager.7z':
+            log('download ' + url.path)
+            return self.answer(200, 'application/x-7z-compressed', placeholder_7z())
         params = parse(raw)
         method = params.get('method', '')
         log(method + ' ' + ' '.join('%s=%s' % kv for kv in params.items() if kv[0] not in ('method', 'key')))
@@ -200,6 +210,8 @@ class Handler(BaseHTTPRequestHandler):
 if __name__ == '__main__':
     if '--log' in sys.argv:
         logfile = sys.argv[sys.argv.index('--log') + 1]
+    if '--release' in sys.argv:
+        release = sys.argv[sys.argv.index('--release') + 1]
     server = ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Handler)
     log('stand-in listening on 127.0.0.1:%s' % sys.argv[1])
     server.serve_forever()
