@@ -1,10 +1,11 @@
 #!/usr/bin/env python3
 # Stand-in for the game server, the update server and the VK API, which can't be had here.
 # It serves the reply files in stubs/replies/ (and hands VK API paths to stubs/vk.py); it is not a
-# rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE]   (listens on 127.0.0.1:PORT)
-# It also keeps each player's battle (getBoss, startBattle, hitBoss, retreatBattle) and, as the damage sync
-# server (/guild/update/bm.php), the guild damage the players upload.
-import os, sys, threading
+# rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE] [--release VERSION]   (listens on 127.0.0.1:PORT)
+# Some replies follow the request and a little state per player: see the functions after reply(). It keeps each
+# player's battle (getBoss, startBattle, hitBoss, retreatBattle) and, as the damage sync server
+# (/guild/update/bm.php), the guild damage the players upload.
+import json, os, re, sys, threading, time, zlib
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
 
@@ -12,6 +13,7 @@ HERE = os.path.dirname(os.path.abspath(__file__))
 REPLIES = os.path.join(HERE, 'replies')
 sys.path.insert(0, HERE)
 logfile = None
+release = None  # --release VERSION: the version the update server offers instead of replies/version.txt's
 lock = threading.Lock()
 energy = {}  # doCityAction: energy left per user, so the client's "while energy != 0" loop ends
 moves = {}  # events.* moves: steps left per user (3, refilled by events.buy*), so the event move loops end
@@ -40,6 +42,7 @@ def parse(raw):
 
 
 def reply(method, params):
+    race_work(method, params)
     if method == 'getInfo':  # a fresh profile: doCityAction counts down again from here
         energy.pop(params.get('user'), None)
     for ext in ('.xml', '.json', '.txt'):
@@ -47,6 +50,8 @@ def reply(method, params):
         if method and '/' not in method and os.path.isfile(path):
             with open(path, encoding='utf-8') as f:
                 body = f.read()
+            if method in PER_PLAYER:
+                body = PER_PLAYER[method](body, params)
             if method == 'doCityAction':
                 with lock:
                     e = energy[params.get('user')] = max(energy.get(params.get('user'), 4) - 1, 0)
@@ -65,7 +70,6 @@ def reply(method, params):
 
 
 # Fights: one battle per player, from startBattle until its result screen has been shown once.
-import json, time
 FIGHT = ('getBoss', 'startBattle', 'hitBoss', 'retreatBattle')
 DAMAGE = {'1': 15, '2': 10, '3': 20, '4': 100, '5': 200, '6': 300, '7': 25}  # a hit's damage by spell id
 GUILD = ('1', '2', '3')  # the guild of getInfo.xml: two of its other players hit the boss at each getBoss
@@ -168,6 +172,100 @@ def sync(params):
                                                                    for dd in days.items())) for uid, days in damages.items()))
 
 
+# ---- replies computed from the request and the player's state: events, chest race, missions, update ----
+
+def events_now(body, params):
+    """getData: the player's event runs now, the others follow a week apart. The schedules, in id order, go to
+    the players in turn (uid 1 the tomb, 2 the camps, 3 PD, 4 the tomb ...); each moves in time with its maps
+    and dungeons."""
+    data = json.loads(body)
+    schedules = sorted(data['events']['schedule'], key=lambda s: s['id'])
+    mine = (int(params.get('user')) - 1) % len(schedules)
+    for k, s in enumerate(schedules):
+        shift = int(time.time()) - 86400 + (k - mine) % len(schedules) * 7 * 86400 - s['start']
+        for x in [s] + s['maps'] + s['dungeons']:
+            for key in ('start', 'finish', 'end', 'expires'):
+                if key in x:
+                    x[key] += shift
+    return json.dumps(data, ensure_ascii=False)
+
+
+races = {}  # chestRace.*: the player's race (assigned, accepted, tasks done, looks since the start) and races won and lost
+LOOKS = 10  # looks at a started race after which its first opponent is through
+with open(os.path.join(REPLIES, 'getData.json'), encoding='utf-8') as f:
+    RACE_TASKS = json.load(f)['chest_race']['tasks']
+# the requests that do a race task: the task type (getData chest_race.tasks) and the param that says how many times
+RACE_WORK = {'sendPresent': ('present', 'recipients'), 'hitBoss': ('damage', 'amount'), 'collide': ('collide', None),
+             'collectionsRequestFriendsHelp': ('askItems', 'friends_uids'), 'collectionsSendGiftToFriend': ('sendItems', None),
+             'battleRequestFriendsHelp': ('askHelp', 'friends_uids'), 'chestRace.logSocialSpam': ('spam', 'count'),
+             'voteForFriend': ('vote2', None), 'doCityAction': ('city', None)}
+
+
+def race_work(method, params):
+    """A request that does a task of the player's started race adds to its progress: a mission only while
+    energy is left, a vote only a 2."""
+    user = params.get('user')
+    r = races.get(user)
+    if method not in RACE_WORK or not r or not r['acceptTS']:
+        return
+    if method == 'voteForFriend' and params.get('vote') != '2' or method == 'doCityAction' and energy.get(user, 4) == 0:
+        return
+    kind, key = RACE_WORK[method]
+    n = len(params.get(key, '').split(',')) if key in ('recipients', 'friends_uids') else int(params.get(key) or 1)
+    with lock:
+        for t in RACE_TASKS:
+            if t['type'] == kind and (kind != 'city' or t['cityId'] == params.get('city')):
+                r['done'][t['id']] = r['done'].get(t['id'], 0) + n
+
+
+def chest_race(body, params):
+    """chestRace.get/accept/claim: the race is not started until chestRace.accept; then its tasks progress with
+    the requests that do them and its opponents with each look at it (chestRace.get: the first a tenth of the way,
+    the others slower). It is won with every task done, lost when the first opponent is through, and after
+    chestRace.claim of a won or lost race a new one is assigned."""
+    method, user, now = params['method'], params.get('user'), int(time.time())
+    with open(os.path.join(REPLIES, 'chestRace.get.json'), encoding='utf-8') as f:
+        data = json.load(f)
+    race = data['race']
+    with lock:
+        r = races.setdefault(user, {'assignTS': now, 'acceptTS': 0, 'done': {}, 'looks': 0, 'won': 0, 'lost': 0})
+        won = r['acceptTS'] and all(r['done'].get(t['id'], 0) >= t['target'] for t in race['tasks'])
+        if method == 'chestRace.accept':
+            if r['acceptTS']:
+                return '{"code":1,"msg":"заруб уже идёт"}'
+            r['acceptTS'] = now
+        elif method == 'chestRace.claim':
+            if not won and (not r['acceptTS'] or r['looks'] < LOOKS):
+                return '{"code":1,"msg":"заруб не окончен"}'
+            races[user] = dict(r, assignTS=now, acceptTS=0, done={}, looks=0, won=r['won'] + bool(won), lost=r['lost'] + (not won))
+        if method != 'chestRace.get':
+            return body
+        r['looks'] += bool(r['acceptTS'])
+        race.update(assignTS=r['assignTS'], acceptTS=r['acceptTS'], todayWinsCount=race['todayWinsCount'] + r['won'],
+                    winsCount=race['winsCount'] + r['won'], enemyWins=race['enemyWins'] + r['lost'])
+        for t in race['tasks']:
+            t['progress'] = min(t['target'], r['done'].get(t['id'], 0))
+        for i, o in enumerate(race['opponents']):
+            o['progress'] = '%g' % min(1, r['looks'] / LOOKS / (i + 1))
+    return json.dumps(data, ensure_ascii=False)
+
+
+def city_info(body, params):
+    """getCityInfo: the block of the asked city in the reply file; a city without one gets <result>0</result>."""
+    m = re.search(r'<data city="%s">.*?</data>' % re.escape(params.get('city', '')), body, re.S)
+    return m.group(0).replace(' city="%s"' % params.get('city'), '', 1) if m else '<result>0</result>'
+
+
+def placeholder_7z():
+    """/pbm/BossManager.7z: a placeholder update, an empty 7z archive (signature header, no files)."""
+    tail = bytes(20)  # next header offset, size and CRC: none
+    return b'7z\xbc\xaf\x27\x1c\x00\x04' + zlib.crc32(tail).to_bytes(4, 'little') + tail
+
+
+PER_PLAYER = {'getData': events_now, 'chestRace.get': chest_race, 'chestRace.accept': chest_race,
+              'chestRace.claim': chest_race, 'getCityInfo': city_info}
+
+
 class Handler(BaseHTTPRequestHandler):
     def answer(self, status, ctype, body):
         self.send_response(status)
@@ -195,7 +293,10 @@ class Handler(BaseHTTPRequestHandler):
         if url.path == '/pbm/version':
             log('version')
             with open(os.path.join(REPLIES, 'version.txt'), encoding='utf-8') as f:
-                return self.answer(200, 'text/plain; charset=utf-8', f.read().strip().encode('utf-8'))
+                return self.answer(200, 'text/plain; charset=utf-8', (release or f.read().strip()).encode('utf-8'))
+        if url.path == '/pbm/BossManager.7z':
+            log('download ' + url.path)
+            return self.answer(200, 'application/x-7z-compressed', placeholder_7z())
         params = parse(raw)
         if url.path == '/guild/update/bm.php':
             log('sync uid=%s days=%s' % (params.get('uid'), params.get('days')))
@@ -213,6 +314,8 @@ class Handler(BaseHTTPRequestHandler):
 if __name__ == '__main__':
     if '--log' in sys.argv:
         logfile = sys.argv[sys.argv.index('--log') + 1]
+    if '--release' in sys.argv:
+        release = sys.argv[sys.argv.index('--release') + 1]
     server = ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Handler)
     log('stand-in listening on 127.0.0.1:%s' % sys.argv[1])
     server.serve_forever()
