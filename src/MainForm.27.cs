@@ -47,7 +47,11 @@ namespace BossManager
                     bDataLoaded = true;
                 }
                 else
+                {
                     ShowBossList();
+                    foreach (ListViewItem item in listView1.Items)
+                        ColorBossItem(item);
+                }
 
                 // One row per buff (name, state, time left), kept up to date by WndProc; the count
                 // of the player's flasks shows in the name of cbBuffs.

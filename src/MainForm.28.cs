@@ -174,7 +174,6 @@ namespace BossManager
                     LoadCheckComboSettings(doc);
                     LoadGuildCheckSettings(doc);
                     LoadFirstCracked(doc);
-                    LoadGuildMMissionSettings(doc);
                     LoadBossAttackCount(XmlUtil.GetString(doc, "data/bossAttackCount"));
 
                     foreach (Control c in OptionControls())
@@ -249,6 +248,8 @@ namespace BossManager
                     foreach (string key in arrCraftSlotsProfilesList.Keys)
                         cbCraftSlotsProfiles.Items.Add(key);
                     UpdateProfilesCB();
+                    // After the combos: their re-selection copies the shown profile over the loaded one.
+                    LoadGuildMMissionSettings(doc);
 
                     LoadSettingsList(doc, "data/whiteList/uid", WhiteList);
                     if (WhiteList.Count > 0)

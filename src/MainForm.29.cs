@@ -485,7 +485,6 @@ namespace BossManager
                 Post(
                 String.Format("http://{0}/prison/universal.php?useFlask", ip),
                 String.Format("method=useFlask&flask_id={2}&key={0}&user={1}", auth_key, id, buffId));
-            DoEvents();
             if (String.IsNullOrEmpty(resUseResult))
                 return false;
 

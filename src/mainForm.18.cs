@@ -139,7 +139,7 @@ namespace BossManager
 							// Items whose count drops to 0 are removed so later passes do not
 							// offer them again.
 							if (item.count == 0)
-								userInfo.collectionsList.Remove(item);
+								userInfo.collectionsList.RemoveAt(i1--);
 									
 							if (nNeed == 0) 
 								break;

@@ -117,6 +117,8 @@ namespace BossManager.Tests
 			Field<CheckBox>("chkSendItems").Checked = true;
 			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
 			Field<CheckBox>("chkClaimChestRace").Checked = true;
+			// Two kinds of one item each: the send task needs both.
+			MainForm.userInfo.collectionsList[0].count = 1;
 
 			var served = standIn.Served(RunRace).Select(l => l.Split(' ')[0] + (l.Contains("city=1") ? " city=1" : "")).ToList();
 
@@ -124,7 +126,7 @@ namespace BossManager.Tests
 			int claim = served.IndexOf("chestRace.claim");
 			Assert.True(served.IndexOf("chestRace.accept") < served.IndexOf("sendPresent"));
 			Assert.InRange(served.IndexOf("collectionsRequestFriendsHelp"), 0, claim);
-			Assert.InRange(served.IndexOf("collectionsSendGiftToFriend"), 0, claim);
+			Assert.Equal(2, served.Take(claim).Count(l => l == "collectionsSendGiftToFriend"));
 			Assert.InRange(served.IndexOf("doCityAction city=1"), 0, claim);
 			Assert.Contains("chestRace.accept", served.Skip(claim));
 			Assert.Contains("Выиграли заруб", Log);

@@ -107,12 +107,14 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void LoadBringsADeletedCraftProfileBackToTheList()
+		public void LoadBringsBackADeletedCraftProfileAndTheShownGuildMissionProfile()
 		{
 			MainForm form = Start();
 			void Press(string handler) => typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
 			try
 			{
+				F<ComboBox>(form, "cbGuildProfile").SelectedIndex = 0;
+				Missions[0].dtGuildMissionTime = new TimeSpan(14, 1, 0);
 				form.arrCraftSlotsProfilesList["p1"] = new Dictionary<string, string> { { "1", "17" } };
 				Press("btSave_Click");
 				ComboBox profiles = F<ComboBox>(form, "cbCraftSlotsProfiles");
@@ -123,6 +125,9 @@ namespace BossManager.Tests
 				Press("btLoad_Click");
 
 				Assert.Equal(new[] { "p1" }, profiles.Items.Cast<string>());
+				// The profile combos refilled by the load must not copy the controls over the loaded profile.
+				Assert.Equal(new TimeSpan(14, 1, 0), Missions[0].dtGuildMissionTime);
+				Assert.Equal(new TimeSpan(14, 1, 0), F<DateTimePicker>(form, "dtGuildMissionTime").Value.TimeOfDay);
 			}
 			finally
 			{
