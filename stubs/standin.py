@@ -4,7 +4,8 @@
 # rebuilt server. Usage: python3 stubs/standin.py PORT [--log FILE] [--release VERSION]   (listens on 127.0.0.1:PORT)
 # Some replies follow the request and a little state per player: see the functions after reply(). It keeps each
 # player's battle (getBoss, startBattle, hitBoss, retreatBattle) and, as the damage sync server
-# (/guild/update/bm.php), the guild damage the players upload.
+# (/guild/update/bm.php), the guild damage the players upload; /guild_dw/sync.php answers the guild's fake/count list
+# from replies/sync.getXML.xml.
 import json, os, re, sys, threading, time, zlib
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote_to_bytes, urlsplit
@@ -19,6 +20,7 @@ energy = {}  # doCityAction: energy left per user, so the client's "while energy
 moves = {}  # events.* moves: steps left per user (3, refilled by events.buy*), so the event move loops end
 combos = {}  # hitBoss on a combo boss (2-4): the user's right hits since startBattle, so a combo can finish
 COMBO = ['3', '1']  # the one combo known here: солнышко, глаз (spell ids)
+MUDDY = {'fight': 'Замут отбит', 'refuse': 'Отказались от замута'}  # doMuddy: the result of each action
 
 
 def log(line):
@@ -62,6 +64,8 @@ def reply(method, params):
                 body = body.replace('{code}', '0' if m >= 0 else '1').replace('{msg}', 'ходов осталось: %d' % m if m >= 0 else 'ходов больше нет')
             elif method.startswith('events.buy'):
                 moves.pop(params.get('user'), None)
+            if method == 'doMuddy':
+                body = body.replace('{result}', MUDDY.get(params.get('action'), 'нет такого действия'))
             if method in FIGHT:
                 body = fight(method, params, body)
             return body
@@ -74,6 +78,7 @@ FIGHT = ('getBoss', 'startBattle', 'hitBoss', 'retreatBattle')
 DAMAGE = {'1': 15, '2': 10, '3': 20, '4': 100, '5': 200, '6': 300, '7': 25}  # a hit's damage by spell id
 GUILD = ('1', '2', '3')  # the guild of getInfo.xml: two of its other players hit the boss at each getBoss
 SHARE = (20, 10)  # ... each by this percentage of the boss's health
+LENGTH = 8 * 3600  # a battle's time (s): getBoss sends the time it has left
 battles = {}  # user: {id, type, name, h_full, start, end, status, damage {uid: total}, spells {id: total}, events}
 
 
@@ -139,7 +144,7 @@ def fight(method, params, body):
                 f['screen'] = ('<screen>battle</screen><boss><id>%s</id><type>%s</type><h_full>%d</h_full><h_now>%d</h_now>'
                                '<battle_time>%d</battle_time><hit_log>%s</hit_log></boss><latest_events><friends_rating>%s'
                                '</friends_rating><events>%s</events></latest_events><my_damage>%s</my_damage>') % (
-                    b['id'], b['type'], b['h_full'], h_now, now - b['start'], ','.join(combos.get(user, [])), rating,
+                    b['id'], b['type'], b['h_full'], h_now, max(LENGTH - (now - b['start']), 0), ','.join(combos.get(user, [])), rating,
                     ''.join('<friend><uid>%s</uid><damage>%d</damage></friend>' % e for e in b['events']),
                     ''.join('<spell>%d</spell>' % b['spells'][k] for k in sorted(b['spells'])))
             else:  # the result, once
@@ -221,7 +226,7 @@ def race_work(method, params):
 def chest_race(body, params):
     """chestRace.get/accept/claim: the race is not started until chestRace.accept; then its tasks progress with
     the requests that do them and its opponents with each look at it (chestRace.get: the first a tenth of the way,
-    the others slower). It is won with every task done, lost when the first opponent is through, and after
+    the others slower). It is won with every task done before the first opponent is through, else lost; after
     chestRace.claim of a won or lost race a new one is assigned."""
     method, user, now = params['method'], params.get('user'), int(time.time())
     with open(os.path.join(REPLIES, 'chestRace.get.json'), encoding='utf-8') as f:
@@ -229,7 +234,7 @@ def chest_race(body, params):
     race = data['race']
     with lock:
         r = races.setdefault(user, {'assignTS': now, 'acceptTS': 0, 'done': {}, 'looks': 0, 'won': 0, 'lost': 0})
-        won = r['acceptTS'] and all(r['done'].get(t['id'], 0) >= t['target'] for t in race['tasks'])
+        won = r['acceptTS'] and r['looks'] < LOOKS and all(r['done'].get(t['id'], 0) >= t['target'] for t in race['tasks'])
         if method == 'chestRace.accept':
             if r['acceptTS']:
                 return '{"code":1,"msg":"заруб уже идёт"}'
@@ -240,7 +245,7 @@ def chest_race(body, params):
             races[user] = dict(r, assignTS=now, acceptTS=0, done={}, looks=0, won=r['won'] + bool(won), lost=r['lost'] + (not won))
         if method != 'chestRace.get':
             return body
-        r['looks'] += bool(r['acceptTS'])
+        r['looks'] += bool(r['acceptTS']) and not won  # a won race stops there
         race.update(assignTS=r['assignTS'], acceptTS=r['acceptTS'], todayWinsCount=race['todayWinsCount'] + r['won'],
                     winsCount=race['winsCount'] + r['won'], enemyWins=race['enemyWins'] + r['lost'])
         for t in race['tasks']:
@@ -248,6 +253,30 @@ def chest_race(body, params):
         for i, o in enumerate(race['opponents']):
             o['progress'] = '%g' % min(1, r['looks'] / LOOKS / (i + 1))
     return json.dumps(data, ensure_ascii=False)
+
+
+tomb = {}  # events.moveTombPVP: the player's node on the tomb map (current, previous)
+
+
+def tomb_move(body, params):
+    """events.moveTombPVP: a move to a node next to the player's (the map's children in getData) moves him, while
+    moves are left; getInfo shows his node as curNode and prevNode."""
+    user, node = params.get('user'), params.get('node')
+    with open(os.path.join(REPLIES, 'getData.json'), encoding='utf-8') as f:
+        events = json.load(f)['events']['events']
+    nodes = {n['id']: n for e in events for m in e.get('maps', []) if m['id'] == params.get('mapId') for n in m['nodes']}
+    with lock:
+        cur = tomb.get(user, ('1', '1'))[0]
+        if node not in [c['id'] for c in nodes.get(cur, {}).get('children', [])]:
+            return '{"code":1,"msg":"туда не пройти"}'
+        if moves.get(user, 3) > 0:
+            tomb[user] = (node, cur)
+    return body
+
+
+def tomb_position(body, params):
+    cur, prev = tomb.get(params.get('user'), ('1', '1'))
+    return body.replace('<curNode>1</curNode><prevNode>1</prevNode>', '<curNode>%s</curNode><prevNode>%s</prevNode>' % (cur, prev))
 
 
 def city_info(body, params):
@@ -263,7 +292,7 @@ def placeholder_7z():
 
 
 PER_PLAYER = {'getData': events_now, 'chestRace.get': chest_race, 'chestRace.accept': chest_race,
-              'chestRace.claim': chest_race, 'getCityInfo': city_info}
+              'chestRace.claim': chest_race, 'getCityInfo': city_info, 'events.moveTombPVP': tomb_move, 'getInfo': tomb_position}
 
 
 class Handler(BaseHTTPRequestHandler):
@@ -298,8 +327,15 @@ class Handler(BaseHTTPRequestHandler):
             log('download ' + url.path)
             return self.answer(200, 'application/x-7z-compressed', placeholder_7z())
         params = parse(raw)
+        if url.path == '/guild_dw/sync.php':  # the guild's fake and count list (replies/sync.getXML.xml)
+            log('sync.php action=%s' % params.get('action'))
+            if params.get('action') != 'getXML':
+                return self.answer(200, 'text/plain', b'unknown action')
+            with open(os.path.join(REPLIES, 'sync.getXML.xml'), 'rb') as f:
+                return self.answer(200, 'text/xml; charset=utf-8', f.read())
         if url.path == '/guild/update/bm.php':
-            log('sync uid=%s days=%s' % (params.get('uid'), params.get('days')))
+            log('sync uid=%s days=%s users=%s' % (params.get('uid'), params.get('days'),
+                                                  ','.join(re.findall(r'<user><uid>(\w+)</uid>', params.get('data', '')))))
             return self.answer(200, 'text/plain; charset=utf-8', sync(params).encode('utf-8'))
         method = params.get('method', '')
         log(method + ' ' + ' '.join('%s=%s' % kv for kv in params.items() if kv[0] not in ('method', 'key')))

@@ -95,6 +95,8 @@ namespace BossManager.Tests
 			Assert.Contains(served, l => l.StartsWith("hitBoss ") && l.Contains("spell_id=1 amount=1 boss_id=1"));
 			Assert.Contains("глаз:1:15 Удар прошёл", Log);
 			Assert.Equal("15", Field<Label>("lblMyDamage").Text);
+			// The battle's time left: the stand-in's battles last 8 hours.
+			Assert.InRange(TimeSpan.Parse(Field<Label>("lblBattleTime").Text), TimeSpan.FromHours(7.99), TimeSpan.FromHours(8));
 			typeof(MainForm).GetMethod("RetreatBattle", Any).Invoke(form, new object[] { false });
 			typeof(MainForm).GetMethod("GetBoss", Any).Invoke(form, null);
 			Assert.Contains("Босс Шнырь Петя - проигрыш (" + 685.ToString("#,#") + ")", Log);

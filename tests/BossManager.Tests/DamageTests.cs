@@ -24,8 +24,11 @@ namespace BossManager.Tests
 		// A Wednesday; its week runs from Monday the 2nd to Sunday the 8th.
 		static readonly DateTime Day = new DateTime(2026, 3, 4);
 
-		public DamageTests()
+		readonly StandInFixture standIn;
+
+		public DamageTests(StandInFixture standIn)
 		{
+			this.standIn = standIn;
 			Directory.CreateDirectory(dir);
 			Environment.CurrentDirectory = dir;
 			MainForm.listFriendsAll = null;
@@ -117,24 +120,27 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void SyncMergesTheGuildDamageOtherPlayersUploaded()
+		public void SyncMergesTheGuildDamageOtherPlayersUploadedAndTheReportLeavesOutFakes()
 		{
 			MainForm form = StartTests.NewForm();
 			Assert.True(form.Load(StartTests.GetInfo()));
 			Call(form, "LoadGuildList");
 			string sync = "http://" + MainForm.ip;
-			// Player 2's program uploaded 700 of player 3's damage today.
-			string upload = "<data><users><user><uid>3</uid><history><date>" + DateTime.Now.Date.ToShortDateString() +
-				"</date><damage>700</damage></history></user></users></data>";
+			// Player 2's program uploaded 15000 of player 3's and of his own damage today.
+			string day = "<history><date>" + DateTime.Now.Date.ToShortDateString() + "</date><damage>15000</damage></history>";
+			string upload = "<data><users><user><uid>3</uid>" + day + "</user><user><uid>2</uid>" + day + "</user></users></data>";
 			MainForm.Post(sync + "/guild/update/bm.php", "data=" + Uri.EscapeDataString(upload) + "&days=1&uid=2");
 			Field<TextBox>(form, "txtSyncServer").Text = sync;
 			bool useVK = VKAPI.useVKAPI;
 			VKAPI.useVKAPI = true;
 			VKAPI.OAuthUrl = sync + "/oauth/";
 			VKAPI.ApiUrl = sync + "/method/";
+			List<string> served;
 			try
 			{
-				Call(form, "btnSyncGuildDamage_Click");
+				served = standIn.Served(() => Call(form, "btnSyncGuildDamage_Click"));
+				Field<NumericUpDown>(form, "nMinDamage").Value = 10000;
+				served.AddRange(standIn.Served(() => Call(form, "btnReportToGroup_Click")));
 			}
 			finally
 			{
@@ -142,10 +148,16 @@ namespace BossManager.Tests
 			}
 
 			Application.DoEvents();
-			Assert.Equal(700, MainForm.GetGuildMemberDamage("3"));
+			Assert.Equal(15000, MainForm.GetGuildMemberDamage("3"));
 			string log = string.Join("\n", Field<ListView>(form, "lstLog").Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Contains("Пётр Второй обновлял(а) урон", log);
 			Assert.Contains("Данные об уроне синхронизированы!", log);
+			// The sync server's list: player 3 is fake, player 2 counts twice, so his day falls short of 2 * 10000.
+			string uploaded = served.Single(l => l.StartsWith("sync uid=1 "));
+			Assert.Equal(new[] { "1", "2" }, uploaded.Substring(uploaded.IndexOf("users=") + 6).Split(',').OrderBy(u => u));
+			string report = Uri.UnescapeDataString(served.Single(l => l.Contains("pages.save")));
+			Assert.DoesNotContain("[[id3|", report);
+			Assert.Contains("[[id2|%2B Пётр Второй]] !! <right>    15000</right>", report);
 		}
 
 		[Fact]

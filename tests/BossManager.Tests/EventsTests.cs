@@ -120,16 +120,21 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
-		public void TombStepGoesTowardsTheCheckedItem()
+		public void TombRunWalksToTheCheckedItemAndStopsThere()
 		{
-			MainForm form = Form("206", Tomb);
+			// The refresh between the moves reads getInfo, which takes only a member of its guild (1-3).
+			MainForm form = Form("3", Tomb);
 			CheckedListBox items = Field<CheckedListBox>(form, "chkListItems");
 			foreach (MainForm.TombPVPItem item in MainForm.tombPVPItemList.Values)
 				items.Items.Add(item, item.name == "Кастет");
 
 			// Кастет lies on node 4; from node 1 the way goes through node 2.
-			Assert.True((bool)Call(form, "AutoTraversMap"));
-			Assert.EndsWith("mapId=1 launchId=11 node=2", Requests("events.moveTombPVP", "206").Single());
+			Call(form, "btnExecTomb_Click", form, EventArgs.Empty);
+
+			string[] moves = Requests("events.moveTombPVP", "3");
+			Assert.Equal(2, moves.Length);
+			Assert.EndsWith("mapId=1 launchId=11 node=2", moves[0]);
+			Assert.EndsWith("mapId=1 launchId=11 node=4", moves[1]);
 		}
 
 		[Fact]

@@ -136,6 +136,25 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void WonRaceLeftUnclaimedIsNotTakenForLost()
+		{
+			PlayAs("405");
+			Assert.True((bool)Call("LoadCities"));
+			Field<CheckBox>("chkDoAskItems").Checked = true;
+			Field<CheckBox>("chkSendItems").Checked = true;
+			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
+			RunRace();
+
+			// Looks at the won race past the one at which its first opponent would be through.
+			for (int i = 0; i < 10; i++)
+				Call("LoadChestRaceData");
+
+			MainForm.ChestRace race = Field<MainForm.ChestRace>("chestRace");
+			Assert.True(race.IsReady);
+			Assert.False(race.IsFail);
+		}
+
+		[Fact]
 		public void RaceKeysAreBoughtUpToTheirCap()
 		{
 			var served = standIn.Served(() => Call("AutoBuyKeyGastr"));
