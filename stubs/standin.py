@@ -17,7 +17,8 @@ logfile = None
 release = None  # --release VERSION: the version the update server offers instead of replies/version.txt's
 lock = threading.Lock()
 energy = {}  # doCityAction: energy left per user, so the client's "while energy != 0" loop ends
-moves = {}  # events.* moves: steps left per user (3, refilled by events.buy*), so the event move loops end
+MOVES = 3  # event moves a player has until an events.buy* refills them
+moves = {}  # events.* moves: steps left per user (MOVES, refilled by events.buy*), so the event move loops end
 combos = {}  # hitBoss on a combo boss (2-4): the user's right hits since startBattle, so a combo can finish
 COMBO = ['3', '1']  # the one combo known here: солнышко, глаз (spell ids)
 MUDDY = {'fight': 'Замут отбит', 'refuse': 'Отказались от замута'}  # doMuddy: the result of each action
@@ -60,7 +61,7 @@ def reply(method, params):
                 body = body.replace('{energy}', str(e))
             if method in ('events.moveTombPVP', 'events.attackCollectionPVP', 'events.attackPD'):
                 with lock:
-                    m = moves[params.get('user')] = moves.get(params.get('user'), 3) - 1
+                    m = moves[params.get('user')] = moves.get(params.get('user'), MOVES) - 1
                 body = body.replace('{code}', '0' if m >= 0 else '1').replace('{msg}', 'ходов осталось: %d' % m if m >= 0 else 'ходов больше нет')
             elif method.startswith('events.buy'):
                 moves.pop(params.get('user'), None)
@@ -269,7 +270,7 @@ def tomb_move(body, params):
         cur = tomb.get(user, ('1', '1'))[0]
         if node not in [c['id'] for c in nodes.get(cur, {}).get('children', [])]:
             return '{"code":1,"msg":"туда не пройти"}'
-        if moves.get(user, 3) > 0:
+        if moves.get(user, MOVES) > 0:
             tomb[user] = (node, cur)
     return body
 

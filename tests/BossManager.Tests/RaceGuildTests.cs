@@ -77,6 +77,16 @@ namespace BossManager.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>Plays as uid with the race tasks the stand-in's race needs ticked: items asked and sent, energy spent.</summary>
+		void PlayWithRaceTasks(string uid)
+		{
+			PlayAs(uid);
+			Assert.True((bool)Call("LoadCities"));
+			Field<CheckBox>("chkDoAskItems").Checked = true;
+			Field<CheckBox>("chkSendItems").Checked = true;
+			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
+		}
+
 		// ---- chest race ----
 
 		[Fact]
@@ -111,11 +121,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void RaceRunStartsTheRaceDoesItsTasksAndClaimsTheWin()
 		{
-			PlayAs("403");
-			Assert.True((bool)Call("LoadCities"));
-			Field<CheckBox>("chkDoAskItems").Checked = true;
-			Field<CheckBox>("chkSendItems").Checked = true;
-			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
+			PlayWithRaceTasks("403");
 			Field<CheckBox>("chkClaimChestRace").Checked = true;
 			// Two kinds of one item each: the send task needs both.
 			MainForm.userInfo.collectionsList[0].count = 1;
@@ -138,11 +144,7 @@ namespace BossManager.Tests
 		[Fact]
 		public void WonRaceLeftUnclaimedIsNotTakenForLost()
 		{
-			PlayAs("405");
-			Assert.True((bool)Call("LoadCities"));
-			Field<CheckBox>("chkDoAskItems").Checked = true;
-			Field<CheckBox>("chkSendItems").Checked = true;
-			Field<CheckBox>("chkChestRaceEnergy").Checked = true;
+			PlayWithRaceTasks("405");
 			RunRace();
 
 			// Looks at the won race past the one at which its first opponent would be through.
