@@ -705,10 +705,13 @@ namespace BossManager
 			Call("wall.post", args);
 		}
 
-		/// <summary>Saves a wiki page in the group; returns "-gid_pageid" for wallPostToGroup, null on failure.</summary>
+		/// <summary>
+		/// Saves a wiki page in the group; returns "-gid_pageid" for wallPostToGroup, null on failure.
+		/// The text goes as the caller writes it: the report encodes its own "+" as "%2B".
+		/// </summary>
 		public static string WikiSave(string gid, string title, string text)
 		{
-			XmlDocument doc = Call("pages.save", string.Format("group_id={0}&title={1}&text={2}", gid, Uri.EscapeDataString(title), Uri.EscapeDataString(text)));
+			XmlDocument doc = Call("pages.save", string.Format("group_id={0}&title={1}&text={2}", gid, Uri.EscapeDataString(title), text));
 			string pid = doc == null ? "" : XmlUtil.GetString(doc, "root/response", "");
 			return pid == "" ? null : string.Format("-{0}_{1}", gid, pid);
 		}

@@ -32,11 +32,14 @@ def log(line):
                 f.write(line + '\n')
 
 
-def parse(raw):
+def parse(raw, vk=False):  # vk: the VK API's form bodies are UTF-8, with "+" for a space
     params = {}
     for pair in raw.split(b'&'):
         if pair:
             k, _, v = pair.partition(b'=')
+            if vk:
+                params[k.decode('utf-8')] = unquote_to_bytes(v.replace(b'+', b' ')).decode('utf-8', 'replace')
+                continue
             try:
                 params[k.decode('cp1251')] = unquote_to_bytes(v).decode('cp1251')
             except UnicodeDecodeError:
@@ -309,8 +312,8 @@ class Handler(BaseHTTPRequestHandler):
         n = int(self.headers.get('Content-Length') or 0)
         raw = self.rfile.read(n) if n else b''
         if url.path.startswith('/method/') or url.path.startswith('/oauth/'):
-            params = parse(url.query.encode('latin-1'))
-            params.update(parse(raw))
+            params = parse(url.query.encode('latin-1'), True)
+            params.update(parse(raw, True))
             log('vk ' + url.path + ' ' + repr(params))
             try:
                 import vk

@@ -155,9 +155,11 @@ namespace BossManager.Tests
 			// The sync server's list: player 3 is fake, player 2 counts twice, so his day falls short of 2 * 10000.
 			string uploaded = served.Single(l => l.StartsWith("sync uid=1 "));
 			Assert.Equal(new[] { "1", "2" }, uploaded.Substring(uploaded.IndexOf("users=") + 6).Split(',').OrderBy(u => u));
-			string report = Uri.UnescapeDataString(served.Single(l => l.Contains("pages.save")));
+			string report = served.Single(l => l.Contains("pages.save"));
 			Assert.DoesNotContain("[[id3|", report);
-			Assert.Contains("[[id2|%2B Пётр Второй]] !! <right>    15000</right>", report);
+			Assert.Contains("|+Отчет за", report);
+			Assert.Contains("[[id2|+ Пётр Второй]] !! <right>    15000</right>", report);
+			Assert.Contains("[[id1|Иван Первый]]", report);
 		}
 
 		[Fact]
