@@ -319,7 +319,7 @@ namespace BossManager
             // This overload starts its range days before dt2, so days=1 reads yesterday and today.
             // Only today's entry is returned.
             Dictionary<DateTime, int> dic = getDamage(dt, 1, new TimeSpan(0, 0, 0), new TimeSpan(23, 59, 59), MainForm.id);
-            if (dic.ContainsKey(dt))
+            if (dic != null && dic.ContainsKey(dt))
                 return dic[dt];
             else
                 return 0;
