@@ -829,7 +829,9 @@ namespace BossManager
         {
             if (!IsTombPVP) return;
             if (CurrentSchedule.CurrentMap == null) return;
+            if (!userInfo.eventLaunchList.ContainsKey(CurrentSchedule.id)) return;
             UserInfo.PlayerEventLaunch pel = userInfo.eventLaunchList[CurrentSchedule.id];
+            if (pel == null) return;
 
 
             var ts = DateTime.Now - pel.dtAlarm;
