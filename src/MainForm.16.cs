@@ -1095,7 +1095,7 @@ namespace BossManager
 
 		void SearchFriend(int startIndex)
 		{
-			if(lstFriends.Items.Count == 0)
+			if(lstFriends.Items.Count == 0 || startIndex >= lstFriends.Items.Count)
 			{
 				return;
 			}
