@@ -365,8 +365,11 @@ namespace BossManager
                         {
                             String tdt = XmlUtil.GetString(item, "date");
                             // Dates are parsed with the current culture, matching the
-                            // culture-formatted ToString used when saving.
-                            DateTime p = DateTime.Parse(tdt);
+                            // culture-formatted ToString used when saving. An entry whose date
+                            // does not parse is skipped, so the rest of the history still loads.
+                            DateTime p;
+                            if (!DateTime.TryParse(tdt, out p))
+                                continue;
                             TimeSpan ts = now.Date.Subtract(p);
                             // History older than nGuildCheckDays is not loaded, so it is also
                             // pruned from the file on the next save.
