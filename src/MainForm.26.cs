@@ -873,12 +873,14 @@ namespace BossManager
 
 			public static bool operator ==(GuildDamage x, GuildDamage y)
 			{
+				if(ReferenceEquals(x, null) || ReferenceEquals(y, null))
+					return ReferenceEquals(x, y);
 				return x.uid == y.uid && x.damage == y.damage;
 			}
 
 			public static bool operator !=(GuildDamage x, GuildDamage y)
 			{
-				return x.uid != y.uid || x.damage != y.damage;
+				return !(x == y);
 			}
 		}
 
