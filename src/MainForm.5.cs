@@ -91,7 +91,7 @@ namespace BossManager
             List<string> listUids = new List<string>();
             for (int i = 0; i < arr.Length; i++)
             {
-                string uid = arr[i];
+                string uid = arr[i].Trim();
                 if (!string.IsNullOrEmpty(uid))
                 {
                     string prefix = "http://vk.com/";
@@ -379,6 +379,8 @@ namespace BossManager
                     Thread.Sleep(100);
                     XmlDocument doc = JSONHelper.ConvertJSONToXML(sResult);
                     XmlNodeList nodeList = doc.SelectNodes("root/item");
+                    if (nodeList.Count == 0)
+                        break;
                     foreach (XmlNode xmlNode in nodeList)
                     {
                         GiftInfo gift = new GiftInfo(xmlNode);
@@ -506,7 +508,7 @@ namespace BossManager
                             id = id.Substring(index + prefix.Length);
                         prefix = "id";
                         index = id.IndexOf(prefix);
-                        if (index >= 0)
+                        if (index == 0)
                             id = id.Substring(index + prefix.Length);
                         id = id.Split(new char[] { ' ', '\t' })[0];
                         listUids.Add(id);
@@ -549,7 +551,7 @@ namespace BossManager
                             id = id.Substring(index + prefix.Length);
                         prefix = "id";
                         index = id.IndexOf(prefix);
-                        if (index >= 0)
+                        if (index == 0)
                             id = id.Substring(index + prefix.Length);
                         id = id.Split(new char[] { ';', ' ', '\t' })[0];
                         listUids.Add(id);
