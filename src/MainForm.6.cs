@@ -127,9 +127,10 @@ namespace BossManager
             {
                 string itemId = pair.Key;
                 int count = pair.Value;
-                // Unlike the slot loop above, this lookup has no ContainsKey check, so every owned
-                // item id must exist in CraftItemsList or it throws. Entries whose count fell to 0
-                // stay in the dictionary and are listed with count 0.
+                // As in the slot loop above, owned item ids missing from CraftItemsList are
+                // skipped. Entries whose count fell to 0 stay in the dictionary and are listed
+                // with count 0.
+                if (!CraftItemsList.ContainsKey(itemId)) continue;
                 CraftItem item = CraftItemsList[itemId];
                 if (item.zone == zone.id)
                 {
