@@ -490,6 +490,8 @@ namespace BossManager
             }
 
             listView1.Items.Clear();
+            cbChestRaceBoss.Items.Clear();
+            cbGuildMissionBoss.Items.Clear();
 
             ListViewItem lvi = null;
             foreach (BossInfo bossInfo in BossInfoList.GetPrisonerList())

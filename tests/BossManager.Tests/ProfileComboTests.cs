@@ -95,6 +95,15 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void ReloadingTheBossesListsEachBossOnceInTheRaceAndGuildMissionLists()
+		{
+			Press("lstSchedules_DoubleClick");
+
+			int bosses = Field<ListView>("listView1").Items.Count;
+			Assert.Equal((bosses, bosses), (Field<ComboBox>("cbChestRaceBoss").Items.Count, Field<ComboBox>("cbGuildMissionBoss").Items.Count));
+		}
+
+		[Fact]
 		public void PollVoteSendsAllFlushTokensToTheBossOptionThenRefreshes()
 		{
 			typeof(MainForm).GetMethod("LoadFlushInfo", Any).Invoke(form, null);
