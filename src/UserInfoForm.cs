@@ -294,6 +294,7 @@ namespace BossManager
             else
             {
                 lblGuildName.Text = String.Format("{0} ({1})", fm.guildName, fm.guildId);
+                lblGuildPopulations.Visible = lblGuildRank.Visible = lblGuildReq.Visible = lblGuildCreationDate.Visible = linkGuildFounder.Visible = linkGuildLeader.Visible = true;
                 groupGuild.Text = String.Format("бригада {0} уровень", MainForm.GetLevel(fm.guildExp));
                 lblGuildCreationDate.Text = fm.guildCreation.ToShortDateString();
                 lblGuildPopulations.Text = fm.guildPopulation.ToString();
@@ -381,7 +382,8 @@ namespace BossManager
             // ImageIndex values point into it.
             lstBosses.SmallImageList = il;
 
-            LoadData();
+            if (ui != null)
+                LoadData();
         }
 
         private void UserInfoForm_MouseClick(object sender, MouseEventArgs e)
