@@ -489,6 +489,7 @@ namespace BossManager
 					// energy and race state again.
 					while (chestRace.acceptTS != 0 && energy > 0 && chestRace.ExistsCityForEnergy)
 					{
+						bool taskHandled = false;
 						//Выполняем миссии до тех пор, пока энергия не закончилась
 						foreach (var ct in chestRace.tasks)
 						{
@@ -532,6 +533,10 @@ namespace BossManager
 								//переходим к следующей
 							}
 
+
+							if (mission == null)
+								continue;
+							taskHandled = true;
 
 							bool MissionDoOk = true;
                             if( city.name != sLastProcessedCityName )
@@ -588,7 +593,7 @@ namespace BossManager
 
 						// A claimed prize leaves the energy loop and restarts the do loop so the
 						// next race can begin.
-						if (raceClaimed)
+						if (raceClaimed || !taskHandled)
 							break;
 					}
 					if (raceClaimed)
@@ -613,6 +618,7 @@ namespace BossManager
 				{
 					// фейл, зарнувщись при наличии энергии. корректируем время до опроса зарубов
 					// обрабатываем оставшиеся ресурсы в обычных миссиях
+					bool cityProcessed = false;
 					foreach (City city in cbCities.Items)
 					{
                         // Cities in ChestRaceReject are skipped when only good missions are
@@ -647,7 +653,7 @@ namespace BossManager
 							//переходим к следующей
 						}
 
-						if (skipCity)
+						if (skipCity || mission == null)
 							continue;
 
 						bool MissionDoOk = true;
@@ -660,8 +666,11 @@ namespace BossManager
 						energy = DoCityAction(city, mission, energy, ref MissionDoOk);
 						// Each pass handles one city and then starts again from the first city
 						// with the updated energy.
+						cityProcessed = true;
 						break;
 					}
+					if (!cityProcessed)
+						break;
 				}
 			}
 			catch (Exception ex)

@@ -63,18 +63,20 @@ namespace BossManager.Tests
 
 		static void PlayAs(string uid) => typeof(MainForm).GetField("id", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, uid);
 
-		/// <summary>Presses "Проверить зарубы" and waits for the check's thread.</summary>
-		void RunRace()
+		/// <summary>Presses "Проверить зарубы" and waits for the check's thread; false if it still runs after a minute.</summary>
+		bool RunRace()
 		{
 			typeof(MainForm).GetField("chestRaceTimer", Any).SetValue(form, new System.Windows.Forms.Timer());
 			Press("btnDoChestRace_Click");
 			Thread t = Field<Thread>("trChestRace");
-			while (t.IsAlive)
+			DateTime deadline = DateTime.Now.AddMinutes(1);
+			while (t.IsAlive && DateTime.Now < deadline)
 			{
 				Application.DoEvents();
 				Thread.Sleep(20);
 			}
 			Application.DoEvents();
+			return !t.IsAlive;
 		}
 
 		/// <summary>Plays as uid with the race tasks the stand-in's race needs ticked: items asked and sent, energy spent.</summary>
@@ -126,7 +128,7 @@ namespace BossManager.Tests
 			// Two kinds of one item each: the send task needs both.
 			MainForm.userInfo.collectionsList[0].count = 1;
 
-			var served = standIn.Served(RunRace).Select(l => l.Split(' ')[0] + (l.Contains("city=1") ? " city=1" : "")).ToList();
+			var served = standIn.Served(() => RunRace()).Select(l => l.Split(' ')[0] + (l.Contains("city=1") ? " city=1" : "")).ToList();
 
 			// Tasks first, then the city's missions, the claim, and the next race is started.
 			int claim = served.IndexOf("chestRace.claim");
@@ -157,6 +159,27 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void RaceCheckWithEveryCityRejectedEndsWithoutMissions()
+		{
+			PlayWithRaceTasks("406");
+			Field<CheckBox>("chkDoMissionsOnlyGood").Checked = true;
+			MainForm.ChestRaceReject.AddRange(Field<ComboBox>("cbCities").Items.Cast<City>().Select(c => c.id));
+			try
+			{
+				bool ended = false;
+				List<string> served = standIn.Served(() => ended = RunRace());
+
+				Assert.True(ended);
+				Assert.DoesNotContain(served, l => l.StartsWith("doCityAction "));
+			}
+			finally
+			{
+				// A check still running then does the missions and ends.
+				MainForm.ChestRaceReject.Clear();
+			}
+		}
+
+		[Fact]
 		public void RaceKeysAreBoughtUpToTheirCap()
 		{
 			var served = standIn.Served(() => Call("AutoBuyKeyGastr"));
@@ -176,7 +199,7 @@ namespace BossManager.Tests
 			for (int i = 0; i < 9; i++)
 				Call("LoadChestRaceData");
 
-			var served = standIn.Served(RunRace).Select(l => l.Split(' ')[0]).ToList();
+			var served = standIn.Served(() => RunRace()).Select(l => l.Split(' ')[0]).ToList();
 
 			Assert.Equal("chestRace.claim", served.Find(m => m == "chestRace.claim" || m == "sendPresent"));
 			Assert.Contains("Проиграли заруб", Log);
