@@ -61,11 +61,13 @@ namespace BossManager
             }
             public static bool operator ==(Damage x, Damage y)
             {
+                if (ReferenceEquals(x, null) || ReferenceEquals(y, null))
+                    return ReferenceEquals(x, y);
                 return x.uid == y.uid && x.damage == y.damage;
             }
             public static bool operator !=(Damage x, Damage y)
             {
-                return x.uid != y.uid || x.damage != y.damage;
+                return !(x == y);
             }
         }
         public static void LoadDamageInfo()
