@@ -293,7 +293,7 @@ namespace BossManager
                     }
                     VKAPI.UserInfo uinfo = item.Tag as VKAPI.UserInfo;
                     Dictionary<DateTime, int> userdmg = null;
-                    if (data.ContainsKey(uinfo.uid))
+                    if (data != null && data.ContainsKey(uinfo.uid))
                         userdmg = data[uinfo.uid];
                     for (int i = 6; i < lstFriends.Columns.Count; i++)
                     {
