@@ -219,6 +219,13 @@ namespace BossManager.Tests
 			F<TextBox>("txtFriend").Text = "Дмитрий";
 
 			Assert.Equal("5", F<ListView>("lstFriends").SelectedItems[0].SubItems[1].Text);
+
+			// "еще" from the last row finds nothing further and keeps the selection.
+			ListViewItem last = F<ListView>("lstFriends").Items.Cast<ListViewItem>().Last();
+			F<ListView>("lstFriends").SelectedItems.Clear();
+			last.Selected = true;
+			Run("btnSearchFriendNext_Click", form, EventArgs.Empty);
+			Assert.Same(last, F<ListView>("lstFriends").SelectedItems[0]);
 		}
 
 		[Fact]
@@ -262,6 +269,32 @@ namespace BossManager.Tests
 		}
 
 		[Fact]
+		public void UserInfoWindowShowsTheGuildOfAPlayerLoadedAfterAGuildlessOne()
+		{
+			OpenFriendsTab();
+			string guildless = Regex.Replace(StartTests.GetInfo(), "<playerGuild>.*</playerGuild>", "", RegexOptions.Singleline);
+
+			// An id that VK does not know opens an empty window.
+			using (UserInfoForm unknown = new UserInfoForm("999"))
+				typeof(Form).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(unknown, new object[] { EventArgs.Empty });
+
+			UserInfoForm uif = null;
+			StandInFixture.With(new Dictionary<string, string> { { "getInfo", guildless } }, () => uif = new UserInfoForm("4"));
+			using (uif)
+			{
+				T Of<T>(string name) => (T)typeof(UserInfoForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uif);
+				uif.Show();
+				Assert.False(Of<Label>("lblGuildRank").Visible);
+
+				Of<TextBox>("txtUID").Text = "3";
+				typeof(UserInfoForm).GetMethod("btnShowInfo_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uif, new object[] { uif, EventArgs.Empty });
+
+				Assert.True(Of<Label>("lblGuildRank").Visible);
+				Assert.Equal("Иван Первый", Of<LinkLabel>("linkGuildLeader").Text);
+			}
+		}
+
+		[Fact]
 		public void GiftScanListsSendersAndAcceptsTheirGifts()
 		{
 			OpenFriendsTab();
@@ -273,6 +306,19 @@ namespace BossManager.Tests
 
 			Assert.Equal("подарки приняты", F<ListView>("lstFriends").Items[0].SubItems[4].Text);
 			Assert.Contains(File.ReadAllLines(standIn.LogFile), l => l.StartsWith("gifts.accept "));
+		}
+
+		[Fact]
+		public void GiftListStopsAtAnEmptyInboxPage()
+		{
+			OpenFriendsTab();
+			List<string> pages = null;
+
+			// Should the list go on past the empty page, the stand-in's own inbox ends it after 5 s.
+			using (new System.Threading.Timer(_ => MainForm.ip = "127.0.0.1:" + standIn.Port, null, 5000, System.Threading.Timeout.Infinite))
+				pages = StandInFixture.With(new Dictionary<string, string> { { "gifts.getInbox", "[]" } }, () => form.GetGiftUsersList());
+
+			Assert.Single(pages);
 		}
 
 		[Fact]
