@@ -392,7 +392,7 @@ namespace BossManager
 			btnStartScanGift.Enabled = bEnable;
 			btnStopScanGift.Enabled = !bEnable;
 			
-			btnVote5.Enabled = bEnable && cbFriendsType.SelectedIndex == 0;
+			btnVote5.Enabled = bEnable && cbFriendsType.SelectedIndex == (int)FriendsType.Friends;
 			btnDelBad.Enabled = bEnable && DelBadAllow;
 			btnAddGood.Enabled = bEnable && AddGoodAllow;
 			cbFriendsType.Enabled = bEnable;
@@ -522,13 +522,13 @@ namespace BossManager
 					// List type 1 shows only good users and list type 2 only bad ones. A hidden
 					// user is also dropped from the other list, so the counters match what is
 					// shown.
-					if (cbListType.SelectedIndex == 1 && !listGoodUsers.Contains(ui))
+					if (cbListType.SelectedIndex == (int)ListType.Good && !listGoodUsers.Contains(ui))
 					{
 						if (listBadUsers.Contains(ui))
 							listBadUsers.Remove(ui);
 						lblBad.Text = string.Format("Плохих: {0}", listBadUsers.Count);
 					}
-					else if (cbListType.SelectedIndex == 2 && !listBadUsers.Contains(ui))
+					else if (cbListType.SelectedIndex == (int)ListType.Bad && !listBadUsers.Contains(ui))
 					{
 						if (listGoodUsers.Contains(ui))
 							listGoodUsers.Remove(ui);

@@ -99,7 +99,7 @@ namespace BossManager
 			{
                 // In jail mode (index 7) blacklisted users are labelled but not added to the bad
                 // list.
-                if (cbFriendsType.SelectedIndex != 7)
+                if (cbFriendsType.SelectedIndex != (int)FriendsType.Throw)
                 {   // нельзя перемещать из тюрьмы в тюрьму
                     AddBadUser(ui, lv);
                 }
@@ -111,7 +111,7 @@ namespace BossManager
 
 			if(blackList.IndexOf(ui.uid) != -1)
 			{
-                if (cbFriendsType.SelectedIndex != 7)
+                if (cbFriendsType.SelectedIndex != (int)FriendsType.Throw)
                 {   // нельзя перемещать из тюрьмы в тюрьму
                     AddBadUser(ui, lv);
                 }
@@ -133,7 +133,7 @@ namespace BossManager
 			}
 			DoEvents();
 
-			if (cbFriendsType.SelectedIndex == 7 && chkPCourt.Checked) // в тюрьму
+			if (cbFriendsType.SelectedIndex == (int)FriendsType.Throw && chkPCourt.Checked) // в тюрьму
 			{
 				AddBadUser(ui, lv);
 				lv.SubItems[4].Text = "кидала";
@@ -145,7 +145,7 @@ namespace BossManager
 			string wl;
             // Only mode 0 consults the user's own named lists. The first list found is shown in
             // the status column.
-            if (cbFriendsType.SelectedIndex == 0)	// удалить плохих
+            if (cbFriendsType.SelectedIndex == (int)FriendsType.Friends)	// удалить плохих
             {   // игнорируем белые списки, если удаляем из тюрьмы
                 wl = UserWhiteLists(ui);
                 if (wl != null)
@@ -157,8 +157,8 @@ namespace BossManager
             }
 
 			// Modes 3, 4, 5 and 8 skip the general whitelist.
-			if(cbFriendsType.SelectedIndex != 8 && cbFriendsType.SelectedIndex != 5 && 
-				cbFriendsType.SelectedIndex != 4 && cbFriendsType.SelectedIndex != 3 && 
+			if(cbFriendsType.SelectedIndex != (int)FriendsType.Guild && cbFriendsType.SelectedIndex != (int)FriendsType.ListFromFile && 
+				cbFriendsType.SelectedIndex != (int)FriendsType.UserFriends && cbFriendsType.SelectedIndex != (int)FriendsType.Members && 
 				chkWhiteList.Checked && InWhiteList(ui.uid)
 				)	// агрессивный рейтинг, бугор и жертвы не обращают внимания на белые списки
 			{
@@ -454,7 +454,7 @@ namespace BossManager
 			{
 				int iAddType = cbScanType.SelectedIndex;
 				stopScan = false;
-				if(cbListType.SelectedIndex == 0)
+				if(cbListType.SelectedIndex == (int)ListType.BadGood)
 				{
 					prScan.Minimum = 0;
 					prScan.Maximum = lstFriends.Items.Count;
@@ -505,7 +505,7 @@ namespace BossManager
 						mutual[i] = friends[i].uid;
 					}
 				}
-				if(cbListType.SelectedIndex != 0)
+				if(cbListType.SelectedIndex != (int)ListType.BadGood)
 				{
 					PortionScan();
 					return;
@@ -572,7 +572,7 @@ namespace BossManager
 		{
 			// An empty friends list blocks only list type 0, since portion scans do not read
 			// lstFriends.
-			if(lstFriends.Items.Count == 0 && cbListType.SelectedIndex == 0)
+			if(lstFriends.Items.Count == 0 && cbListType.SelectedIndex == (int)ListType.BadGood)
 			{
 				return;
 			}
@@ -592,7 +592,7 @@ namespace BossManager
 		{
 			get
 			{
-				return cbFriendsType.SelectedIndex == 0;
+				return cbFriendsType.SelectedIndex == (int)FriendsType.Friends;
 			}
 		}
 
@@ -620,7 +620,7 @@ namespace BossManager
 			{
 				// An incoming request can be removed only in mode 1. Other modes leave incoming
 				// requests alone.
-				return cbFriendsType.SelectedIndex == 1; // из заявок можно удалять только у жертв
+				return cbFriendsType.SelectedIndex == (int)FriendsType.Requests; // из заявок можно удалять только у жертв
 			}
 			if(fs == VKAPI.FriendStatus.Error)
 			{
@@ -634,11 +634,11 @@ namespace BossManager
 			get
 			{
                 // Every mode except 2 and 9 allows removal.
-                return cbFriendsType.SelectedIndex == 0 || cbFriendsType.SelectedIndex == 1 ||
-					cbFriendsType.SelectedIndex == 3 || cbFriendsType.SelectedIndex == 4 ||
-					cbFriendsType.SelectedIndex == 5 || cbFriendsType.SelectedIndex == 6 ||
-					cbFriendsType.SelectedIndex == 7 || cbFriendsType.SelectedIndex == 8 ||
-                    cbFriendsType.SelectedIndex == 10;
+                return cbFriendsType.SelectedIndex == (int)FriendsType.Friends || cbFriendsType.SelectedIndex == (int)FriendsType.Requests ||
+					cbFriendsType.SelectedIndex == (int)FriendsType.Members || cbFriendsType.SelectedIndex == (int)FriendsType.UserFriends ||
+					cbFriendsType.SelectedIndex == (int)FriendsType.ListFromFile || cbFriendsType.SelectedIndex == (int)FriendsType.OutRequests ||
+					cbFriendsType.SelectedIndex == (int)FriendsType.Throw || cbFriendsType.SelectedIndex == (int)FriendsType.Guild ||
+                    cbFriendsType.SelectedIndex == (int)FriendsType.Temp;
 			}
 		}
 
@@ -678,11 +678,11 @@ namespace BossManager
 			get
 			{
 				// Every mode except 0 and 6 allows adding.
-				return cbFriendsType.SelectedIndex == 1 || 
-					cbFriendsType.SelectedIndex == 2 || cbFriendsType.SelectedIndex == 3 ||
-					cbFriendsType.SelectedIndex == 4 || cbFriendsType.SelectedIndex == 5 ||
-					cbFriendsType.SelectedIndex == 7 || cbFriendsType.SelectedIndex == 8 ||
-					cbFriendsType.SelectedIndex == 9 || cbFriendsType.SelectedIndex == 10;
+				return cbFriendsType.SelectedIndex == (int)FriendsType.Requests || 
+					cbFriendsType.SelectedIndex == (int)FriendsType.Followers || cbFriendsType.SelectedIndex == (int)FriendsType.Members ||
+					cbFriendsType.SelectedIndex == (int)FriendsType.UserFriends || cbFriendsType.SelectedIndex == (int)FriendsType.ListFromFile ||
+					cbFriendsType.SelectedIndex == (int)FriendsType.Throw || cbFriendsType.SelectedIndex == (int)FriendsType.Guild ||
+					cbFriendsType.SelectedIndex == (int)FriendsType.Gift || cbFriendsType.SelectedIndex == (int)FriendsType.Temp;
 			}
 		}
 
@@ -712,7 +712,7 @@ namespace BossManager
                 IntPtr h = (IntPtr)obj;
                 ProgressBarEx1 progr = prScan;
                 // Mode 9 (gifts) uses its own progress bar, request text and target friend list.
-                if (cbFriendsType.SelectedIndex == 9)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
                 {   // отправляем подарок
                     progr = prScanGift;
                 }
@@ -725,7 +725,7 @@ namespace BossManager
                     List<VKAPI.UserInfo> sended = new List<VKAPI.UserInfo>();
                     object selFriendListToAdd = cbFriendListForAdd.SelectedItem;
                     string request = txtAddRequest.Text;
-                    if (cbFriendsType.SelectedIndex == 9)
+                    if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
                     {   // отправляем подарок
                         request = txtAddRequestGift.Text;
                         selFriendListToAdd = cbGiftList.SelectedItem;
@@ -743,7 +743,7 @@ namespace BossManager
                         string logged = null;
                         int err_code = -1;
                         string err_message = "";
-                        if (cbFriendsType.SelectedIndex != 9)
+                        if (cbFriendsType.SelectedIndex != (int)FriendsType.Gift)
                         {
                             // Outside gift mode only users who already have some relation are
                             // processed. Plain non-friends are logged and skipped.
@@ -770,7 +770,7 @@ namespace BossManager
                         {
                             ThreadAddLog(Handle, String.Format("{0} - отправили заявку", ui.FullName));
                             sended.Add(ui);
-                            if (cbFriendsType.SelectedIndex == 9 && !giftRequests.Contains(ui.uid))
+                            if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift && !giftRequests.Contains(ui.uid))
                             {   // отправляем подарок
                                 giftRequests.Add(ui.uid);
                             }
@@ -796,7 +796,7 @@ namespace BossManager
                             {
                                 ThreadAddLog(Handle, String.Format("{0} - отправили заявку", ui.FullName));
                                 sended.Add(ui);
-                                if (cbFriendsType.SelectedIndex == 9 && !giftRequests.Contains(ui.uid))
+                                if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift && !giftRequests.Contains(ui.uid))
                                 {   // отправляем подарок
                                     giftRequests.Add(ui.uid);
                                 }
@@ -806,7 +806,7 @@ namespace BossManager
                         {	// Ошибка выполнения запроса
                             if (err_message == "Unknown error occured")
                             {	// возможно внесен в ЧС жертвы или тюрьмы
-                                if (cbFriendsType.SelectedIndex == 1 || cbFriendsType.SelectedIndex == 2)
+                                if (cbFriendsType.SelectedIndex == (int)FriendsType.Requests || cbFriendsType.SelectedIndex == (int)FriendsType.Followers)
                                 {
                                     ThreadAddLog(Handle, String.Format("Вы в черном списке у {0}", ui.FullName), Color.Violet);
                                 }
@@ -847,7 +847,7 @@ namespace BossManager
                             return;
                         }
                     }
-                    if (cbFriendsType.SelectedIndex == 9)
+                    if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
                     {   // отправляли подарок
                         // сохраняем список кому отправлены заявки
                         SaveGiftOutRequests();
@@ -888,7 +888,7 @@ namespace BossManager
                 }
                 IntPtr h = (IntPtr)obj;
                 ProgressBarEx1 progr = prScan;
-                if (cbFriendsType.SelectedIndex == 9)
+                if (cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
                 {   // отменяем подарки
                     progr = prScanGift;
                 }

@@ -130,7 +130,7 @@ namespace BossManager
             // Index 0 is forced when list types are not allowed, before the BadGood test below
             // reads the selection.
             if (!cbListType.Enabled)
-                cbListType.SelectedIndex = 0;
+                cbListType.SelectedIndex = (int)ListType.BadGood;
             listGoodUsers.Clear();
             listBadUsers.Clear();
             lblBad.Text = "";

@@ -340,7 +340,7 @@ namespace BossManager
                 return;
 
             // The gift scan runs only with friends type index 9 selected.
-            if (cbFriendsType.SelectedIndex != 9)
+            if (cbFriendsType.SelectedIndex != (int)FriendsType.Gift)
                 return;
 
             // Only one scan thread runs at a time.

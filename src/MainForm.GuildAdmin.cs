@@ -154,17 +154,17 @@ namespace BossManager
             // Combo slot 10 shows arrTempUsersList. Assigning an index that is already selected
             // raises no SelectedIndexChanged, so in that case the handler is called directly to
             // refresh the view.
-            if (this.cbFriendsType.SelectedIndex == 10)
+            if (this.cbFriendsType.SelectedIndex == (int)FriendsType.Temp)
             {
                 this.cbFriendsType_SelectedIndexChanged(this, EventArgs.Empty);
             }
             else
             {
-                this.cbFriendsType.SelectedIndex = 10;
+                this.cbFriendsType.SelectedIndex = (int)FriendsType.Temp;
             }
             // Slot 10's caption is replaced after the list is shown, so the combo reads as the
             // gang just loaded. The combo must hold at least eleven entries.
-            this.cbFriendsType.Items[10] = string.Format("Бригада {0}", guildName);
+            this.cbFriendsType.Items[(int)FriendsType.Temp] = string.Format("Бригада {0}", guildName);
         }
 
         private void click_ShowGuildList(object sender, EventArgs arg)
@@ -921,7 +921,7 @@ namespace BossManager
             object value = this.cbFriendListForAdd.SelectedItem;
             // In combo slot 9 the profile dialog receives the selected gift instead of the friend
             // list to add to.
-            if (this.cbFriendsType.SelectedIndex == 9)
+            if (this.cbFriendsType.SelectedIndex == (int)FriendsType.Gift)
             {
                 value = this.cbGiftList.SelectedItem;
             }

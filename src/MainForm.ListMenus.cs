@@ -600,12 +600,12 @@ namespace BossManager {
 			// Index 10 is the temporary-list entry. If it is already selected, assigning the same
 			// index raises no SelectedIndexChanged, so the handler is called directly to rebuild
 			// the view.
-			if(cbFriendsType.SelectedIndex == 10) {
+			if(cbFriendsType.SelectedIndex == (int)FriendsType.Temp) {
 				cbFriendsType_SelectedIndexChanged(this,EventArgs.Empty);
 			} else
-				cbFriendsType.SelectedIndex = 10;
+				cbFriendsType.SelectedIndex = (int)FriendsType.Temp;
 			// The entry text is set after selection, replacing whatever label index 10 had.
-			cbFriendsType.Items[10] = "Временный список";
+			cbFriendsType.Items[(int)FriendsType.Temp] = "Временный список";
 		}
 
 		private void click_removeFromLocalBL(object sender,EventArgs arg) {

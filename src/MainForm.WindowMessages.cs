@@ -644,7 +644,7 @@ namespace BossManager
 			cbComboBossMode.SelectedIndex = 0;
 			cbComboComboMode.SelectedIndex = 0;
 			cbCardCombo.SelectedIndex = 0;
-			cbListType.SelectedIndex = 0;
+			cbListType.SelectedIndex = (int)ListType.BadGood;
 			cbScanType.SelectedIndex = 0;
 			cbEventJob.SelectedIndex = 0;
 			cbGiftType.SelectedIndex = 0;
@@ -672,7 +672,7 @@ namespace BossManager
 
 			// Set before SelectedIndexChanged is attached, so the friends list is not loaded at
 			// start.
-			cbFriendsType.SelectedIndex = 1;
+			cbFriendsType.SelectedIndex = (int)FriendsType.Requests;
 			cbFriendsType.SelectedIndexChanged += new EventHandler(cbFriendsType_SelectedIndexChanged);
 			cbListType.SelectedIndexChanged += new EventHandler(cbListType_SelectedIndexChanged);
 
@@ -735,16 +735,16 @@ namespace BossManager
 
 				// Setting SelectedIndex to its current value does not raise SelectedIndexChanged,
 				// so the handler is called directly.
-				if (cbFriendsType.SelectedIndex == 10)
+				if (cbFriendsType.SelectedIndex == (int)FriendsType.Temp)
 				{
 					cbFriendsType_SelectedIndexChanged(this, EventArgs.Empty);
 				}
 				else
 				{
-					cbFriendsType.SelectedIndex = 10;
+					cbFriendsType.SelectedIndex = (int)FriendsType.Temp;
 				}
 
-				cbFriendsType.Items[10] = "Из буфера обмена";
+				cbFriendsType.Items[(int)FriendsType.Temp] = "Из буфера обмена";
 			}
 		}
 	}

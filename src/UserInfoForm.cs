@@ -480,7 +480,7 @@ namespace BossManager
                 if (lv != null)
                 {
                     ListView lw = lv.ListView;
-                    if (MainForm.mainForm.cbFriendsType.SelectedIndex == 9)
+                    if (MainForm.mainForm.cbFriendsType.SelectedIndex == (int)MainForm.FriendsType.Gift)
                         MainForm.mainForm.ScanUserGift(ui, lv, true);
                     else
                         MainForm.mainForm.ScanUser(ui, lv, true);
@@ -497,7 +497,7 @@ namespace BossManager
                 if (lv != null)
                 {
                     ListView lw = lv.ListView;
-                    if (MainForm.mainForm.cbFriendsType.SelectedIndex == 9)
+                    if (MainForm.mainForm.cbFriendsType.SelectedIndex == (int)MainForm.FriendsType.Gift)
                         MainForm.mainForm.ScanUserGift(ui, lv, true);
                     else
                         MainForm.mainForm.ScanUser(ui, lv, true);
@@ -556,7 +556,7 @@ namespace BossManager
                 if (lv != null)
                 {
                     ListView lw = lv.ListView;
-                    if (MainForm.mainForm.cbFriendsType.SelectedIndex == 9)
+                    if (MainForm.mainForm.cbFriendsType.SelectedIndex == (int)MainForm.FriendsType.Gift)
                         MainForm.mainForm.ScanUserGift(ui, lv, true);
                     else
                         MainForm.mainForm.ScanUser(ui, lv, true);
