@@ -129,10 +129,10 @@ namespace BossManager
                 return;
             }
             XmlDocument xmlDocument = JSONHelper.ConvertJSONToXML(rez);
-            int @int = XmlUtil.GetInt(xmlDocument, "root/code", -1);
-            string @string = XmlUtil.GetString(xmlDocument, "root/msg");
-            this.AddLog(string.Format("Получаем список бригады {0}:{1}", guildName, @string));
-            if (@int != 0)
+            int code = XmlUtil.GetInt(xmlDocument, "root/code", -1);
+            string msg = XmlUtil.GetString(xmlDocument, "root/msg");
+            this.AddLog(string.Format("Получаем список бригады {0}:{1}", guildName, msg));
+            if (code != 0)
             {
                 return;
             }
@@ -144,8 +144,8 @@ namespace BossManager
             List<string> list = new List<string>();
             foreach (XmlNode node in xmlNodeList)
             {
-                string @string2 = XmlUtil.GetString(node, "uid");
-                list.Add(@string2);
+                string uid = XmlUtil.GetString(node, "uid");
+                list.Add(uid);
             }
             // This must be filled before the combo switches to slot 10, because that refresh reads
             // it.
@@ -195,10 +195,10 @@ namespace BossManager
                 return;
             }
             XmlDocument xmlDocument = JSONHelper.ConvertJSONToXML(rez);
-            int @int = XmlUtil.GetInt(xmlDocument, "root/code", -1);
-            string @string = XmlUtil.GetString(xmlDocument, "root/msg");
-            this.AddLog(string.Format("Получаем список бригады {0}:{1}", anotherGuild.name, @string));
-            if (@int != 0)
+            int code = XmlUtil.GetInt(xmlDocument, "root/code", -1);
+            string msg = XmlUtil.GetString(xmlDocument, "root/msg");
+            this.AddLog(string.Format("Получаем список бригады {0}:{1}", anotherGuild.name, msg));
+            if (code != 0)
             {
                 return;
             }
@@ -223,10 +223,10 @@ namespace BossManager
                     StreamWriter streamWriter = new StreamWriter(stream, Encoding.GetEncoding(1251));
                     foreach (XmlNode node in xmlNodeList)
                     {
-                        string @string2 = XmlUtil.GetString(node, "uid");
-                        int int2 = XmlUtil.GetInt(node, "rank");
-                        int int3 = XmlUtil.GetInt(node, "activity");
-                        streamWriter.WriteLine("http://vk.com/id{0} {1} {2}", @string2, int2, int3);
+                        string uid = XmlUtil.GetString(node, "uid");
+                        int rank = XmlUtil.GetInt(node, "rank");
+                        int activity = XmlUtil.GetInt(node, "activity");
+                        streamWriter.WriteLine("http://vk.com/id{0} {1} {2}", uid, rank, activity);
                     }
                     // Closing the writer flushes the buffered lines to the file.
                     streamWriter.Close();
@@ -761,14 +761,14 @@ namespace BossManager
                     // Removing first and then inserting at the target works in both directions.
                     // For example, moving index 1 down removes it and inserts it at 2, after the
                     // item that slid into 1.
-                    int num = this.lstComboList.SelectedIndex + ((e.KeyCode == Keys.Up) ? -1 : 1);
-                    if (num < 0 || num >= this.lstComboList.Items.Count)
+                    int targetIndex = this.lstComboList.SelectedIndex + ((e.KeyCode == Keys.Up) ? -1 : 1);
+                    if (targetIndex < 0 || targetIndex >= this.lstComboList.Items.Count)
                     {
                         return;
                     }
                     this.lstComboList.Items.RemoveAt(this.lstComboList.SelectedIndex);
-                    this.lstComboList.Items.Insert(num, item);
-                    this.lstComboList.SelectedIndex = num;
+                    this.lstComboList.Items.Insert(targetIndex, item);
+                    this.lstComboList.SelectedIndex = targetIndex;
                     e.Handled = true;
                 }
                 else
@@ -800,16 +800,16 @@ namespace BossManager
                     {
                         return;
                     }
-                    int num = this.listBox1.SelectedIndex + ((e.KeyCode == Keys.Up) ? -1 : 1);
-                    if (num < 0 || num >= this.listBox1.Items.Count)
+                    int targetIndex = this.listBox1.SelectedIndex + ((e.KeyCode == Keys.Up) ? -1 : 1);
+                    if (targetIndex < 0 || targetIndex >= this.listBox1.Items.Count)
                     {
                         return;
                     }
                     // Remove takes out the first entry equal to the selection, which is then
                     // reinserted at the target.
                     this.listBox1.Items.Remove(bossQueue);
-                    this.listBox1.Items.Insert(num, bossQueue);
-                    this.listBox1.SelectedIndex = num;
+                    this.listBox1.Items.Insert(targetIndex, bossQueue);
+                    this.listBox1.SelectedIndex = targetIndex;
                     e.Handled = true;
                 }
                 else
@@ -842,15 +842,15 @@ namespace BossManager
 
         private void lstFriendsLists_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            string text = e.Item.Tag as string;
+            string listId = e.Item.Tag as string;
             // The same rule applies to friend-list whitelists: each tag is stored at most once.
-            if (e.Item.Checked && !WhiteLists.Contains(text))
+            if (e.Item.Checked && !WhiteLists.Contains(listId))
             {
-                WhiteLists.Add(text);
+                WhiteLists.Add(listId);
             }
-            if (!e.Item.Checked && WhiteLists.Contains(text))
+            if (!e.Item.Checked && WhiteLists.Contains(listId))
             {
-                WhiteLists.Remove(text);
+                WhiteLists.Remove(listId);
             }
         }
 
@@ -936,27 +936,27 @@ namespace BossManager
                 // Ctrl+C or Ctrl+Insert copies every row, not just the selection. Each row becomes
                 // one line: the first two cells, a colon, the third cell and a profile address
                 // built from the uid held in the row's Tag.
-                string text = "Первые разгадавшие комбо:\n";
+                string report = "Первые разгадавшие комбо:\n";
                 for (int i = 0; i < this.lstFirstCracked.Items.Count; i++)
                 {
-                    string text2 = this.lstFirstCracked.Items[i].SubItems[0].Text + " " + this.lstFirstCracked.Items[i].SubItems[1].Text;
-                    string text3 = this.lstFirstCracked.Items[i].SubItems[2].Text;
-                    string text4 = this.lstFirstCracked.Items[i].Tag as string;
-                    string text5 = "http://vk.com/id" + text4;
-                    text = string.Concat(new string[]
+                    string bossAndLevel = this.lstFirstCracked.Items[i].SubItems[0].Text + " " + this.lstFirstCracked.Items[i].SubItems[1].Text;
+                    string name = this.lstFirstCracked.Items[i].SubItems[2].Text;
+                    string uid = this.lstFirstCracked.Items[i].Tag as string;
+                    string profileUrl = "http://vk.com/id" + uid;
+                    report = string.Concat(new string[]
 					{
-						text,
-						text2,
+						report,
+						bossAndLevel,
 						": ",
-						text3,
+						name,
 						" ",
-						text5,
+						profileUrl,
 						"\n"
 					});
                 }
                 Clipboard.Clear();
                 // Unicode text keeps Cyrillic names intact on the clipboard.
-                Clipboard.SetText(text, TextDataFormat.UnicodeText);
+                Clipboard.SetText(report, TextDataFormat.UnicodeText);
             }
         }
     }
