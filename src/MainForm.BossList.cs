@@ -56,10 +56,10 @@ namespace BossManager
 		private void listView1_MouseMove(object sender, MouseEventArgs e)
 		{
             Point pt = new Point(e.X, e.Y);
-            if (pt == lvpt)
+            if (pt == lastBossListPoint)
                 return;
             
-            lvpt = pt;
+            lastBossListPoint = pt;
             
 			ListViewItem lvi = listView1.GetItemAt(e.X, e.Y);
 

@@ -837,11 +837,11 @@ namespace BossManager
             var ts = DateTime.Now - pel.dtAlarm;
             // Seconds per restored alarm unit. For example, restoreLength 600 and restoreAmount 10
             // give 60 s.
-            int restorytime = EventList[CurrentSchedule.eventId].restoreLength /
+            int secondsPerUnit = EventList[CurrentSchedule.eventId].restoreLength /
                               EventList[CurrentSchedule.eventId].restoreAmount;
             // Stored value minus units restored since dtAlarm. For example, alartm 95 after 150 s
             // at 60 s per unit gives 95 - 2 = 93, so no pass runs.
-            int palevo = pel.alartm - ((int)ts.TotalSeconds / restorytime);
+            int palevo = pel.alartm - ((int)ts.TotalSeconds / secondsPerUnit);
 
             if (palevo > 92) return;
             ThreadAddLog(Handle, "Начали отработку", Color.Blue);
@@ -851,9 +851,9 @@ namespace BossManager
                 // Read again on every pass so the values loaded by the refresh below are used.
                 pel = userInfo.eventLaunchList[CurrentSchedule.id];
                 ts = DateTime.Now - pel.dtAlarm;
-                restorytime = EventList[CurrentSchedule.eventId].restoreLength /
+                secondsPerUnit = EventList[CurrentSchedule.eventId].restoreLength /
                               EventList[CurrentSchedule.eventId].restoreAmount;
-                palevo = pel.alartm - ((int)ts.TotalSeconds / restorytime);
+                palevo = pel.alartm - ((int)ts.TotalSeconds / secondsPerUnit);
 
 
                 if (palevo > 92) break;

@@ -81,9 +81,9 @@ namespace BossManager
             if (pel == null) return;
 
             var ts = DateTime.Now - pel.dtAlarm;
-            int restorytime = EventList[CurrentSchedule.eventId].restoreLength /
+            int secondsPerUnit = EventList[CurrentSchedule.eventId].restoreLength /
                               EventList[CurrentSchedule.eventId].restoreAmount;
-            lblAlarm.Text = (pel.alartm - ((int)ts.TotalSeconds / restorytime)).ToString();
+            lblAlarm.Text = (pel.alartm - ((int)ts.TotalSeconds / secondsPerUnit)).ToString();
 
             if (pel.map == null) return;
             foreach (string itemId in pel.map.items)
@@ -411,9 +411,9 @@ namespace BossManager
         private void lstDungeon_MouseMove(object sender, MouseEventArgs e)
         {
             Point pt = new Point(e.X, e.Y);
-            if (pt == lvptd)
+            if (pt == lastDungeonPoint)
                 return;
-            lvptd = pt;
+            lastDungeonPoint = pt;
 
             ListViewItem lvi = lstDungeon.GetItemAt(e.X, e.Y);
             Dungeon dungeon = lvi == null ? null : lvi.Tag as Dungeon;
@@ -438,9 +438,9 @@ namespace BossManager
         private void lstDungeonNodes_MouseMove(object sender, MouseEventArgs e)
         {
             Point pt = new Point(e.X, e.Y);
-            if (pt == lvptd1)
+            if (pt == lastDungeonNodesPoint)
                 return;
-            lvptd1 = pt;
+            lastDungeonNodesPoint = pt;
 
             ListViewItem lvi = lstDungeonNodes.GetItemAt(e.X, e.Y);
             DungeonFrags frags = lvi == null ? null : lvi.Tag as DungeonFrags;

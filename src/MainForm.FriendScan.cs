@@ -1125,15 +1125,15 @@ namespace BossManager
 
 		void btnWhiteListImport_Click(object sender, EventArgs e)
 		{
-			OpenFileDialog saveFileDialog1 = new OpenFileDialog();
-			saveFileDialog1.Filter = "txt files (*.txt)|*.txt|All files (*.*)|*.*";
-			saveFileDialog1.FilterIndex = 2;
-			saveFileDialog1.RestoreDirectory = true;
+			OpenFileDialog openFileDialog = new OpenFileDialog();
+			openFileDialog.Filter = "txt files (*.txt)|*.txt|All files (*.*)|*.*";
+			openFileDialog.FilterIndex = 2;
+			openFileDialog.RestoreDirectory = true;
 
-			if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				Stream myStream;
-				if ((myStream = saveFileDialog1.OpenFile()) != null)
+				if ((myStream = openFileDialog.OpenFile()) != null)
 				{
 					// Read in Windows-1251 to match the report format. Lines are trimmed and blank
 					// lines ignored.

@@ -304,14 +304,15 @@ namespace BossManager {
 
 		/// <summary>
 		/// MouseMove can fire again at the same point, for example while a tooltip is shown.
-		/// Skipping an unchanged point avoids rebuilding and resetting the tooltip each time. lvpt2
-		/// is kept apart from lvpt1 so the two lists do not share state.
+		/// Skipping an unchanged point avoids rebuilding and resetting the tooltip each time.
+		/// lastSchedulesPoint is kept apart from lastFriendsPoint so the two lists do not share
+		/// state.
 		/// </summary>
 		private void lstSchedules_MouseMove(object sender,MouseEventArgs e) {
 			Point pt = new Point(e.X,e.Y);
-			if(pt == lvpt2)
+			if(pt == lastSchedulesPoint)
 				return;
-			lvpt2 = pt;
+			lastSchedulesPoint = pt;
 			ListViewItem lvi = lstSchedules.GetItemAt(e.X,e.Y);
 			if(lvi != null) {
 				Event ev = lvi.Tag as Event;
@@ -332,9 +333,9 @@ namespace BossManager {
 
 		private void lstFriends_MouseMove(object sender,MouseEventArgs e) {
 			Point pt = new Point(e.X,e.Y);
-			if(pt == lvpt1)
+			if(pt == lastFriendsPoint)
 				return;
-			lvpt1 = pt;
+			lastFriendsPoint = pt;
 			ListViewHitTestInfo ht = lstFriends.HitTest(pt);
 			ListViewItem.ListViewSubItem subItem = ht.SubItem;
 			ListViewItem item = ht.Item;

@@ -542,8 +542,8 @@ namespace BossManager
 		public Dictionary<string, Dictionary<string, string>> arrCraftSlotsProfilesList = new Dictionary<string, Dictionary<string, string>>();
 		protected List<string> disableBosses = new List<string>();
 		protected List<string> autoReloadBuff = new List<string>();
-		private Point lvpt2 = default(Point);
-		private Point lvpt1 = default(Point);
+		private Point lastSchedulesPoint = default(Point);
+		private Point lastFriendsPoint = default(Point);
 		private GuildRequestCompareName compareGuildRequestName = new GuildRequestCompareName();
 		private GuildCompareTalent compareGuildRequestTalent = new GuildCompareTalent();
 		private GuildCompareCraft compareGuildRequestCraft = new GuildCompareCraft();
@@ -561,9 +561,9 @@ namespace BossManager
 		private DateTime lastInitGameTime = DateTime.MinValue;
 		private TimeSpan tsBattleTime = TimeSpan.Zero;
 		internal List<string> localBL = new List<string>();
-		private Point lvptd1 = default(Point);
-		private Point lvptd = default(Point);
-		private Point lvpt = default(Point);
+		private Point lastDungeonNodesPoint = default(Point);
+		private Point lastDungeonPoint = default(Point);
+		private Point lastBossListPoint = default(Point);
 		private Dictionary<string, int> bossAttackList = new Dictionary<string, int>();
 		private Dictionary<string, BossPollOptions> bossPolls = new Dictionary<string, BossPollOptions>();
 		private string currentSpell = "";

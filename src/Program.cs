@@ -19,7 +19,7 @@ namespace BossManager
 	public class TTextBox : System.Windows.Forms.TextBox
 	{
 		private string tooltip;
-		private Point lvpt = new Point(0, 0);
+		private Point lastPoint = new Point(0, 0);
 		private ToolTip toolTip;
 
 		public TTextBox() : base()
@@ -43,11 +43,11 @@ namespace BossManager
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			Point pt = new Point(e.X, e.Y);
-			if(pt == lvpt)
+			if(pt == lastPoint)
 			{
 				return;
 			}
-			lvpt = pt;
+			lastPoint = pt;
 			if(!String.IsNullOrEmpty(tooltip))
 			{
 				toolTip.SetToolTip(this, tooltip);

@@ -6,7 +6,7 @@ namespace BossManager
     {
         string tooltip;
         System.Windows.Forms.ToolTip toolTip;
-        private System.Drawing.Point lvpt = new System.Drawing.Point();
+        private System.Drawing.Point lastPoint = new System.Drawing.Point();
         public TButton()
             : base()
         {
@@ -33,8 +33,8 @@ namespace BossManager
             System.Drawing.Point pt = new System.Drawing.Point(e.X, e.Y);
             // Same-point moves return before base.OnMouseMove, so MouseMove handlers are not
             // raised for them.
-            if (pt == lvpt) return;
-            lvpt = pt;
+            if (pt == lastPoint) return;
+            lastPoint = pt;
 
             // A null or empty hint leaves any hint set earlier on the ToolTip in place.
             if (!string.IsNullOrEmpty(tooltip))
