@@ -922,7 +922,7 @@ namespace BossManager
             string[] uids = txtUIDList.Lines;
             if (uids.Length < count) return;
 
-            VKAPI.UserInfo info = VKAPI.getUsers((string[])new string[] { id })[0];
+            VKAPI.UserInfo info = VKAPI.getUsers(new string[] { id })[0];
             string vote = "2";
 
             List<string> queue = new List<string>();

@@ -127,7 +127,7 @@ namespace BossManager
                 {
                     string[] uids = txtUIDList.Lines;
                     if (uids.Length == 0) return;
-                    VKAPI.UserInfo info = VKAPI.getUsers((string[])new string[] { id })[0];
+                    VKAPI.UserInfo info = VKAPI.getUsers(new string[] { id })[0];
 
                     progressBarExpectorate.Minimum = 0;
                     progressBarExpectorate.Maximum = uids.Length;
