@@ -759,36 +759,36 @@ namespace BossManager
 		void ShowBossList()
 		{
 			listView1.Items.Clear();
-			ListViewItem item0 = null;
+			ListViewItem bossItem = null;
 			foreach (BossInfo bi in BossInfoList.GetPrisonerList())
 			{
 				UserInfo.PlayerWin winInfo = null;
 				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
 					winInfo = userInfo.ListPlayerWin[bi.id];
 
-				string s1 = "0";
+				string sWin = "0";
 				if (bossAttackList.ContainsKey(bi.id))
 				{
-					int n = bossAttackList[bi.id];
-					s1 = n.ToString();
+					int win = bossAttackList[bi.id];
+					sWin = win.ToString();
 				}
 
-				item0 = new ListViewItem(
+				bossItem = new ListViewItem(
 					new string[] 
 					{ 
 						bi.name, 
 						"", 
-						winInfo == null ? "" : winInfo.winCount + "/" + s1,
+						winInfo == null ? "" : winInfo.winCount + "/" + sWin,
 						winInfo == null ? "" : winInfo.droppedKeys
 					});
 				// winCount must convert to Int32, or Convert throws.
 				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
 				// Icon tier from the win count: under 10 gives 0, 10–49 gives 1, 50–99 gives 2,
 				// 100 or more gives 3. Example: 50 wins gives icon 2.
-				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
-				item0.Tag = bi;
-				item0.Group = listView1.Groups["prisoners"];
-				listView1.Items.Add(item0);
+				bossItem.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
+				bossItem.Tag = bi;
+				bossItem.Group = listView1.Groups["prisoners"];
+				listView1.Items.Add(bossItem);
 				if (!bDataLoaded) cbChestRaceBoss.Items.Add(bi);
 				if (!bDataLoaded) cbGuildMissionBoss.Items.Add(bi);
 			}
@@ -802,26 +802,26 @@ namespace BossManager
 				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
 					winInfo = userInfo.ListPlayerWin[bi.id];
 
-				string s1 = "0";
+				string sWin = "0";
 				if (bossAttackList.ContainsKey(bi.id))
 				{
-					int n = bossAttackList[bi.id];
-					s1 = n.ToString();
+					int win = bossAttackList[bi.id];
+					sWin = win.ToString();
 				}
 
-				item0 = new ListViewItem(
+				bossItem = new ListViewItem(
 					new string[]
 					{ 
 						bi.name, 
 						"", 
-						winInfo == null ? "" : winInfo.winCount + "/" + s1,
+						winInfo == null ? "" : winInfo.winCount + "/" + sWin,
 						winInfo == null ? "" : winInfo.droppedKeys
 					});
 				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
-				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
-				item0.Tag = bi;
-				item0.Group = listView1.Groups["guardians"];
-				listView1.Items.Add(item0);
+				bossItem.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
+				bossItem.Tag = bi;
+				bossItem.Group = listView1.Groups["guardians"];
+				listView1.Items.Add(bossItem);
 				if (!bDataLoaded) cbChestRaceBoss.Items.Add(bi);
 				if (!bDataLoaded) cbGuildMissionBoss.Items.Add(bi);
 			}
@@ -833,26 +833,26 @@ namespace BossManager
 				if (userInfo != null && userInfo.ListPlayerWin.ContainsKey(bi.id))
 					winInfo = userInfo.ListPlayerWin[bi.id];
 
-				string s1 = "0";
+				string sWin = "0";
 				if (bossAttackList.ContainsKey(bi.id))
 				{
-					int n = bossAttackList[bi.id];
-					s1 = n.ToString();
+					int win = bossAttackList[bi.id];
+					sWin = win.ToString();
 				}
 
-				item0 = new ListViewItem(
+				bossItem = new ListViewItem(
 					new string[]
 					{ 
 						bi.name, 
 						"", 
-						winInfo == null ? "" : winInfo.winCount + "/" + s1,
+						winInfo == null ? "" : winInfo.winCount + "/" + sWin,
 						winInfo == null ? "" : winInfo.droppedKeys
 					});
 				int winCount = winInfo == null ? 0 : Convert.ToInt32(winInfo.winCount);
-				item0.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
-				item0.Tag = bi;
-				item0.Group = listView1.Groups["recidivists"];
-				listView1.Items.Add(item0);
+				bossItem.ImageIndex = winCount < 10 ? 0 : winCount < 50 ? 1 : winCount < 100 ? 2 : 3;
+				bossItem.Tag = bi;
+				bossItem.Group = listView1.Groups["recidivists"];
+				listView1.Items.Add(bossItem);
 				if (!bDataLoaded) cbChestRaceBoss.Items.Add(bi);
 				if (!bDataLoaded) cbGuildMissionBoss.Items.Add(bi);
 			}
