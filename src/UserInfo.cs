@@ -40,15 +40,15 @@ namespace BossManager
         {
             get
             {
-                int key = this.levelSlotGame;
+                int slotGameLevel = this.levelSlotGame;
                 // Only a positive result is cached. A computed level of 0 is recomputed on every
                 // read. Once a positive level is cached, later changes to expSlotGame are not
                 // picked up until levelSlotGame is set back to 0 or below.
-                if (key > 0)
+                if (slotGameLevel > 0)
                 {
-                    return key;
+                    return slotGameLevel;
                 }
-                key = 0;
+                slotGameLevel = 0;
                 this.levelSlotGame = 0;
                 using (Dictionary<int, long>.Enumerator enumerator = MainForm.SlotGameLevels.GetEnumerator())
                 {
@@ -61,11 +61,11 @@ namespace BossManager
                         {
                             break;
                         }
-                        key = level.Key;
+                        slotGameLevel = level.Key;
                     }
                 }
-                this.levelSlotGame = key;
-                return key;
+                this.levelSlotGame = slotGameLevel;
+                return slotGameLevel;
             }
         }
 
@@ -78,23 +78,22 @@ namespace BossManager
         {
             get
             {
-                long num = 0L;
+                long prevThreshold = 0L;
                 using (Dictionary<int, long>.Enumerator enumerator = MainForm.SlotGameLevels.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        KeyValuePair<int, long> current = enumerator.Current;
-                        // With ascending thresholds the span num3 is always positive here, because
+                        KeyValuePair<int, long> level = enumerator.Current;
+                        // With ascending thresholds the span is always positive here, because
                         // the previous threshold was not above exp. When exp is at or past the
                         // last threshold, the loop ends and 0 is returned.
-                        if (this.expSlotGame < current.Value)
+                        if (this.expSlotGame < level.Value)
                         {
-                            long num2 = current.Value;
-                            long num3 = num2 - num;
-                            long num4 = ((this.expSlotGame - num) * 100L) / num3;
-                            return (int) num4;
+                            long span = level.Value - prevThreshold;
+                            long percent = ((this.expSlotGame - prevThreshold) * 100L) / span;
+                            return (int) percent;
                         }
-                        num = current.Value;
+                        prevThreshold = level.Value;
                     }
                 }
                 return 0;
@@ -113,12 +112,11 @@ namespace BossManager
                 {
                     while (enumerator.MoveNext())
                     {
-                        KeyValuePair<int, long> current = enumerator.Current;
-                        if (this.expSlotGame < current.Value)
+                        KeyValuePair<int, long> level = enumerator.Current;
+                        if (this.expSlotGame < level.Value)
                         {
-                            long num = current.Value;
-                            long num2 = num - this.expSlotGame;
-                            return (int) num2;
+                            long expNeeded = level.Value - this.expSlotGame;
+                            return (int) expNeeded;
                         }
                     }
                 }
@@ -141,26 +139,26 @@ namespace BossManager
                     while (enumerator.MoveNext())
                     {
                         KeyValuePair<string, int> pa = enumerator.Current;
-                        string key = pa.Key;
-                        int val = pa.Value;
+                        string achievementId = pa.Key;
+                        int playerLevel = pa.Value;
                         // Level 0 means not earned and adds nothing. Ids missing from
                         // MainForm.AchievementList are skipped rather than throwing.
-                        if ((val != 0) && MainForm.AchievementList.ContainsKey(key))
+                        if ((playerLevel != 0) && MainForm.AchievementList.ContainsKey(achievementId))
                         {
-                            MainForm.Achievement achievement = MainForm.AchievementList[key];
-                            int num2 = 0;
+                            MainForm.Achievement achievement = MainForm.AchievementList[achievementId];
+                            int points = 0;
                             // Relies on achievement.levels being in ascending level order. With
                             // level points 10, 20, 30 and player level 2, this adds 30. If the
                             // player's level matches no entry, every level's points are added.
                             foreach (MainForm.Achievement.Level level in achievement.levels)
                             {
-                                num2 += level.points;
-                                if (level.level == val)
+                                points += level.points;
+                                if (level.level == playerLevel)
                                 {
                                     break;
                                 }
                             }
-                            this.totalPoints += num2;
+                            this.totalPoints += points;
                         }
                     }
                 }
@@ -209,17 +207,17 @@ namespace BossManager
             // Malformed XML throws XmlException here, before any field is set.
             document.LoadXml(xmlString);
             this.newGiftsCount = XmlUtil.GetInt(document, "data/newGiftsCount", 0);
-            XmlNode node = document.SelectSingleNode("data/user");
+            XmlNode userNode = document.SelectSingleNode("data/user");
             // The server sends these values percent-encoded, so they are decoded before use.
-            this.UserName = Uri.UnescapeDataString(node.SelectSingleNode("name").InnerText);
-            this.Rating = Uri.UnescapeDataString(node.SelectSingleNode("rating").InnerText);
-            this.Money = Uri.UnescapeDataString(node.SelectSingleNode("money").InnerText);
-            this.Diamond = Uri.UnescapeDataString(node.SelectSingleNode("diamond").InnerText);
-            this.Sugar = Uri.UnescapeDataString(node.SelectSingleNode("sugar").InnerText);
-            this.ToiletPaper = Uri.UnescapeDataString(node.SelectSingleNode("toilet_paper").InnerText);
-            this.Soap = Uri.UnescapeDataString(node.SelectSingleNode("soap").InnerText);
-            this.Milk = Uri.UnescapeDataString(node.SelectSingleNode("milk").InnerText);
-            this.Energy = XmlUtil.GetInt(node, "energy");
+            this.UserName = Uri.UnescapeDataString(userNode.SelectSingleNode("name").InnerText);
+            this.Rating = Uri.UnescapeDataString(userNode.SelectSingleNode("rating").InnerText);
+            this.Money = Uri.UnescapeDataString(userNode.SelectSingleNode("money").InnerText);
+            this.Diamond = Uri.UnescapeDataString(userNode.SelectSingleNode("diamond").InnerText);
+            this.Sugar = Uri.UnescapeDataString(userNode.SelectSingleNode("sugar").InnerText);
+            this.ToiletPaper = Uri.UnescapeDataString(userNode.SelectSingleNode("toilet_paper").InnerText);
+            this.Soap = Uri.UnescapeDataString(userNode.SelectSingleNode("soap").InnerText);
+            this.Milk = Uri.UnescapeDataString(userNode.SelectSingleNode("milk").InnerText);
+            this.Energy = XmlUtil.GetInt(userNode, "energy");
             this.dailyBonusReady = XmlUtil.GetInt(document, "data/dailyBonus/ready", 0) != 0;
             this.dailyBonusClaims = XmlUtil.GetInt(document, "data/dailyBonus/claims", 0);
             this.expSlotGame = XmlUtil.GetLong(document, "data/slotGame/exp");
@@ -232,259 +230,259 @@ namespace BossManager
             try
             {
                 int rating = Convert.ToInt32(this.Rating);
-                int num2 = VKAPI.Level(rating);
-                this.Level = num2.ToString();
+                int level = VKAPI.Level(rating);
+                this.Level = level.ToString();
             }
             catch
             {
             }
             // Only the token with id "1" is read, and only its first occurrence. With no such
             // token, teeBags keeps its initial "0".
-            XmlNodeList list = document.SelectNodes("data/playerEffectPolls/pollTokens/tokens");
-            if (list != null)
+            XmlNodeList pollTokens = document.SelectNodes("data/playerEffectPolls/pollTokens/tokens");
+            if (pollTokens != null)
             {
-                foreach (XmlNode node2 in list)
+                foreach (XmlNode token in pollTokens)
                 {
-                    string attributeString = XmlUtil.GetAttributeString(node2, "id");
-                    if (attributeString == "1")
+                    string tokenId = XmlUtil.GetAttributeString(token, "id");
+                    if (tokenId == "1")
                     {
-                        this.teeBags = node2.InnerText;
+                        this.teeBags = token.InnerText;
                         break;
                     }
                 }
             }
-            XmlNodeList list2 = document.SelectNodes("data/flushTokens/token");
-            if (list2 != null)
+            XmlNodeList flushTokens = document.SelectNodes("data/flushTokens/token");
+            if (flushTokens != null)
             {
-                foreach (XmlNode node3 in list2)
+                foreach (XmlNode token in flushTokens)
                 {
-                    string str2 = XmlUtil.GetAttributeString(node3, "id");
-                    if (str2 == "1")
+                    string tokenId = XmlUtil.GetAttributeString(token, "id");
+                    if (tokenId == "1")
                     {
-                        this.flush = node3.InnerText;
+                        this.flush = token.InnerText;
                         break;
                     }
                 }
             }
             // Each achiev element needs an id attribute and an integer body, otherwise parsing
             // throws.
-            foreach (XmlNode node6 in document.SelectNodes("data/playerAchievements/achiev"))
+            foreach (XmlNode achievement in document.SelectNodes("data/playerAchievements/achiev"))
             {
-                string key = node6.Attributes["id"].Value;
-                int num3 = Convert.ToInt32(node6.InnerText);
-                this.playerAchievements.Add(key, num3);
+                string achievementId = achievement.Attributes["id"].Value;
+                int level = Convert.ToInt32(achievement.InnerText);
+                this.playerAchievements.Add(achievementId, level);
             }
             // Unlike the playerEvents sections further down, this node is required. SelectNodes on
             // a missing node throws.
-            XmlNode node7 = document.SelectSingleNode("data/quests");
-            XmlNodeList list4 = node7.SelectNodes("quest");
+            XmlNode questsNode = document.SelectSingleNode("data/quests");
+            XmlNodeList questList = questsNode.SelectNodes("quest");
             this.quests.Clear();
-            foreach (XmlNode node8 in list4)
+            foreach (XmlNode quest in questList)
             {
-                string str4 = XmlUtil.GetString(node8, "id", "");
-                long num4 = XmlUtil.GetLong(node8, "finishTS", 0L);
-                this.quests.Add(str4, num4);
+                string questId = XmlUtil.GetString(quest, "id", "");
+                long finishTS = XmlUtil.GetLong(quest, "finishTS", 0L);
+                this.quests.Add(questId, finishTS);
             }
-            XmlNode node9 = document.SelectSingleNode("data/eventBosses");
-            XmlNodeList list5 = node9.SelectNodes("eventBoss");
+            XmlNode eventBossesNode = document.SelectSingleNode("data/eventBosses");
+            XmlNodeList eventBossList = eventBossesNode.SelectNodes("eventBoss");
             this.eventBosses.Clear();
-            foreach (XmlNode node10 in list5)
+            foreach (XmlNode eventBoss in eventBossList)
             {
-                string str5 = XmlUtil.GetString(node10, "bossId", "");
-                long num5 = XmlUtil.GetLong(node10, "finishTS", 0L);
-                this.eventBosses.Add(str5, num5);
+                string bossId = XmlUtil.GetString(eventBoss, "bossId", "");
+                long finishTS = XmlUtil.GetLong(eventBoss, "finishTS", 0L);
+                this.eventBosses.Add(bossId, finishTS);
             }
             // playerGuild stays null for a player without a guild, so callers must check it before
             // use.
-            XmlNode node11 = document.SelectSingleNode("data/playerGuild");
-            if (node11 != null)
+            XmlNode guildNode = document.SelectSingleNode("data/playerGuild");
+            if (guildNode != null)
             {
-                this.playerGuild = new PlayerGuild(node11);
+                this.playerGuild = new PlayerGuild(guildNode);
             }
-            XmlNode node12 = document.SelectSingleNode("data/playerWins");
-            XmlNodeList list6 = node12.SelectNodes("playerWin");
-            foreach (XmlNode node13 in list6)
+            XmlNode playerWinsNode = document.SelectSingleNode("data/playerWins");
+            XmlNodeList playerWins = playerWinsNode.SelectNodes("playerWin");
+            foreach (XmlNode playerWin in playerWins)
             {
-                PlayerWin win = new PlayerWin(node13);
+                PlayerWin win = new PlayerWin(playerWin);
                 this.ListPlayerWin.Add(win.bossId, win);
             }
             // This loop writes into the shared MainForm.cityInfoMap entries rather than into this
             // object. The map must be filled before a UserInfo is built. Cities it does not know
             // are silently skipped.
-            XmlNodeList list7 = document.SelectNodes("data/playerCities/playerCity");
-            foreach (XmlNode node14 in list7)
+            XmlNodeList playerCities = document.SelectNodes("data/playerCities/playerCity");
+            foreach (XmlNode playerCity in playerCities)
             {
-                string str7 = XmlUtil.GetString(node14, "cityId");
-                if (MainForm.cityInfoMap.ContainsKey(str7))
+                string cityId = XmlUtil.GetString(playerCity, "cityId");
+                if (MainForm.cityInfoMap.ContainsKey(cityId))
                 {
-                    CityInfo info = MainForm.cityInfoMap[str7];
-                    info.sympathyCitizens = XmlUtil.GetLong(node14, "liking");
-                    info.darkSympathyCitizens = XmlUtil.GetLong(node14, "darkLiking");
-                    info.mastery = XmlUtil.GetInt(node14, "missionLevel");
-                    info.darkMastery = XmlUtil.GetInt(node14, "darkMissionLevel");
+                    CityInfo cityInfo = MainForm.cityInfoMap[cityId];
+                    cityInfo.sympathyCitizens = XmlUtil.GetLong(playerCity, "liking");
+                    cityInfo.darkSympathyCitizens = XmlUtil.GetLong(playerCity, "darkLiking");
+                    cityInfo.mastery = XmlUtil.GetInt(playerCity, "missionLevel");
+                    cityInfo.darkMastery = XmlUtil.GetInt(playerCity, "darkMissionLevel");
                 }
             }
             this.collectedSpellsList.Clear();
-            foreach (XmlNode node15 in document.SelectNodes("data/collected_spells/spell"))
+            foreach (XmlNode spell in document.SelectNodes("data/collected_spells/spell"))
             {
-                string key = node15.Attributes["id"].Value;
-                string str8 = node15.InnerText;
-                this.collectedSpellsList.Add(key, str8);
+                string spellId = spell.Attributes["id"].Value;
+                string count = spell.InnerText;
+                this.collectedSpellsList.Add(spellId, count);
             }
             this.defenseSpellsList.Clear();
-            foreach (XmlNode node17 in document.SelectNodes("data/defenseSpells/amounts/spell"))
+            foreach (XmlNode spell in document.SelectNodes("data/defenseSpells/amounts/spell"))
             {
-                string key = node17.Attributes["spell"].Value;
-                string str10 = node17.InnerText;
-                this.defenseSpellsList.Add(key, str10);
+                string spellId = spell.Attributes["spell"].Value;
+                string amount = spell.InnerText;
+                this.defenseSpellsList.Add(spellId, amount);
             }
             this.playerBuffs.Clear();
-            foreach (XmlNode node18 in document.SelectNodes("data/playerBuffs/group"))
+            foreach (XmlNode buffGroup in document.SelectNodes("data/playerBuffs/group"))
             {
-                PlayerBuff item = new PlayerBuff(node18);
-                this.playerBuffs.Add(item.buff_id, item);
+                PlayerBuff buff = new PlayerBuff(buffGroup);
+                this.playerBuffs.Add(buff.buff_id, buff);
             }
             this.playerFlasks.Clear();
-            foreach (XmlNode node19 in document.SelectNodes("data/playerFlasks/flask"))
+            foreach (XmlNode flask in document.SelectNodes("data/playerFlasks/flask"))
             {
-                string attributeString = XmlUtil.GetAttributeString(node19, "id");
-                int num3 = int.Parse(node19.InnerText);
-                this.playerFlasks.Add(attributeString, num3);
+                string flaskId = XmlUtil.GetAttributeString(flask, "id");
+                int count = int.Parse(flask.InnerText);
+                this.playerFlasks.Add(flaskId, count);
             }
             this.playerCraftList.Clear();
-            foreach (XmlNode node21 in document.SelectNodes("data/playerCraft/items/item"))
+            foreach (XmlNode item in document.SelectNodes("data/playerCraft/items/item"))
             {
-                string key = node21.Attributes["id"].Value;
-                int num6 = Convert.ToInt32(node21.InnerText);
-                this.playerCraftList.Add(key, num6);
+                string itemId = item.Attributes["id"].Value;
+                int count = Convert.ToInt32(item.InnerText);
+                this.playerCraftList.Add(itemId, count);
             }
             this.slotItemList.Clear();
-            foreach (XmlNode node23 in document.SelectNodes("data/playerCraft/slotItems/slot"))
+            foreach (XmlNode slot in document.SelectNodes("data/playerCraft/slotItems/slot"))
             {
-                string key = node23.Attributes["id"].Value;
-                string str13 = node23.InnerText;
-                this.slotItemList.Add(key, str13);
+                string slotId = slot.Attributes["id"].Value;
+                string itemId = slot.InnerText;
+                this.slotItemList.Add(slotId, itemId);
             }
             this.spellComboList.Clear();
-            foreach (XmlNode node25 in document.SelectNodes("data/spell_combo/counts/combo"))
+            foreach (XmlNode combo in document.SelectNodes("data/spell_combo/counts/combo"))
             {
-                string key = node25.Attributes["id"].Value;
-                string str16 = node25.InnerText;
-                this.spellComboList.Add(key, str16);
+                string comboId = combo.Attributes["id"].Value;
+                string count = combo.InnerText;
+                this.spellComboList.Add(comboId, count);
             }
             this.playerSubQuests.Clear();
-            foreach (XmlNode node27 in document.SelectNodes("data/playerSubQuests/id"))
+            foreach (XmlNode subQuest in document.SelectNodes("data/playerSubQuests/id"))
             {
-                this.playerSubQuests.Add(node27.InnerText);
+                this.playerSubQuests.Add(subQuest.InnerText);
             }
             this.collectionsList.Clear();
-            foreach (XmlNode node29 in document.SelectNodes("data/collections/items/level"))
+            foreach (XmlNode collectionLevel in document.SelectNodes("data/collections/items/level"))
             {
-                CollectionsItem item2 = new CollectionsItem();
-                item2.cid = node29.Attributes["cid"].Value;
-                item2.item = node29.Attributes["item"].Value;
-                item2.count = Convert.ToInt32(node29.InnerText);
-                this.collectionsList.Add(item2);
+                CollectionsItem collectionItem = new CollectionsItem();
+                collectionItem.cid = collectionLevel.Attributes["cid"].Value;
+                collectionItem.item = collectionLevel.Attributes["item"].Value;
+                collectionItem.count = Convert.ToInt32(collectionLevel.InnerText);
+                this.collectionsList.Add(collectionItem);
             }
             this.chestKeys.Clear();
-            foreach (XmlNode node31 in document.SelectNodes("data/chestRace/keys/key"))
+            foreach (XmlNode chestKey in document.SelectNodes("data/chestRace/keys/key"))
             {
-                string attributeString = XmlUtil.GetAttributeString(node31, "id");
-                int num8 = Convert.ToInt32(node31.InnerText);
-                this.chestKeys.Add(attributeString, num8);
+                string keyId = XmlUtil.GetAttributeString(chestKey, "id");
+                int count = Convert.ToInt32(chestKey.InnerText);
+                this.chestKeys.Add(keyId, count);
             }
             this.eventPoints.Clear();
-            XmlNodeList list15 = document.SelectNodes("data/playerEvents/eventPoints/points");
-            if (list15 != null)
+            XmlNodeList eventPointList = document.SelectNodes("data/playerEvents/eventPoints/points");
+            if (eventPointList != null)
             {
-                foreach (XmlNode node32 in list15)
+                foreach (XmlNode eventPoint in eventPointList)
                 {
-                    string attributeString = XmlUtil.GetAttributeString(node32, "id");
-                    long num9 = Convert.ToInt64(node32.InnerText);
-                    this.eventPoints.Add(attributeString, num9);
+                    string eventId = XmlUtil.GetAttributeString(eventPoint, "id");
+                    long points = Convert.ToInt64(eventPoint.InnerText);
+                    this.eventPoints.Add(eventId, points);
                 }
             }
             this.tombPVPMapsPoints.Clear();
-            XmlNodeList list16 = document.SelectNodes("data/playerEvents/tombPVP/totalQuestCount/map");
-            if (list16 != null)
+            XmlNodeList tombPVPMaps = document.SelectNodes("data/playerEvents/tombPVP/totalQuestCount/map");
+            if (tombPVPMaps != null)
             {
-                foreach (XmlNode node33 in list16)
+                foreach (XmlNode map in tombPVPMaps)
                 {
-                    string attributeString = XmlUtil.GetAttributeString(node33, "id");
-                    long num10 = Convert.ToInt64(node33.InnerText);
-                    this.tombPVPMapsPoints.Add(attributeString, num10);
+                    string mapId = XmlUtil.GetAttributeString(map, "id");
+                    long questCount = Convert.ToInt64(map.InnerText);
+                    this.tombPVPMapsPoints.Add(mapId, questCount);
                 }
             }
             this.collectionPVPPoints.Clear();
-            XmlNodeList list17 = document.SelectNodes("data/playerEvents/collectionPVP/totalDungeonCounts/dungeon");
-            if (list17 != null)
+            XmlNodeList collectionPVPDungeons = document.SelectNodes("data/playerEvents/collectionPVP/totalDungeonCounts/dungeon");
+            if (collectionPVPDungeons != null)
             {
-                foreach (XmlNode node34 in list17)
+                foreach (XmlNode dungeon in collectionPVPDungeons)
                 {
-                    string attributeString = XmlUtil.GetAttributeString(node34, "id");
-                    long num11 = Convert.ToInt64(node34.InnerText);
-                    this.collectionPVPPoints.Add(attributeString, num11);
+                    string dungeonId = XmlUtil.GetAttributeString(dungeon, "id");
+                    long dungeonCount = Convert.ToInt64(dungeon.InnerText);
+                    this.collectionPVPPoints.Add(dungeonId, dungeonCount);
                 }
             }
             this.pdPoints.Clear();
-            XmlNodeList list18 = document.SelectNodes("data/playerEvents/pd/dungeonWinCountsTotal/dungeon");
-            if (list18 != null)
+            XmlNodeList pdDungeons = document.SelectNodes("data/playerEvents/pd/dungeonWinCountsTotal/dungeon");
+            if (pdDungeons != null)
             {
-                foreach (XmlNode node35 in list18)
+                foreach (XmlNode dungeon in pdDungeons)
                 {
-                    string attributeString = XmlUtil.GetAttributeString(node35, "id");
-                    long num12 = Convert.ToInt64(node35.InnerText);
-                    this.pdPoints.Add(attributeString, num12);
+                    string dungeonId = XmlUtil.GetAttributeString(dungeon, "id");
+                    long winCount = Convert.ToInt64(dungeon.InnerText);
+                    this.pdPoints.Add(dungeonId, winCount);
                 }
             }
             this.eventLaunchList.Clear();
-            XmlNodeList list19 = document.SelectNodes("data/playerEvents/eventInfo/launch");
-            if (list19 != null)
+            XmlNodeList launches = document.SelectNodes("data/playerEvents/eventInfo/launch");
+            if (launches != null)
             {
-                foreach (XmlNode node36 in list19)
+                foreach (XmlNode launchNode in launches)
                 {
                     PlayerEventLaunch launch = new PlayerEventLaunch();
-                    launch.id = XmlUtil.GetString(node36, "launchId");
-                    long num13 = XmlUtil.GetLong(node36, "viewTS");
-                    launch.dtView = MainForm.UnixTime(num13);
+                    launch.id = XmlUtil.GetString(launchNode, "launchId");
+                    long viewTS = XmlUtil.GetLong(launchNode, "viewTS");
+                    launch.dtView = MainForm.UnixTime(viewTS);
                     // Missing alarm and pveEnergy read as -1, which keeps them apart from a real
                     // 0.
-                    launch.alartm = XmlUtil.GetInt(node36, "alarm", -1);
-                    launch.dtAlarm = MainForm.UnixTime(XmlUtil.GetLong(node36, "alarmTS", 0L));
-                    launch.pveEnergy = XmlUtil.GetInt(node36, "pveEnergy", -1);
-                    launch.dtPVEEnergy = MainForm.UnixTime(XmlUtil.GetLong(node36, "pveEnergyTS", 0L));
-                    launch.coffee = XmlUtil.GetInt(node36, "coffee", 0);
-                    XmlNodeList list20 = node36.SelectNodes("jobs/job");
-                    if (list20 != null)
+                    launch.alartm = XmlUtil.GetInt(launchNode, "alarm", -1);
+                    launch.dtAlarm = MainForm.UnixTime(XmlUtil.GetLong(launchNode, "alarmTS", 0L));
+                    launch.pveEnergy = XmlUtil.GetInt(launchNode, "pveEnergy", -1);
+                    launch.dtPVEEnergy = MainForm.UnixTime(XmlUtil.GetLong(launchNode, "pveEnergyTS", 0L));
+                    launch.coffee = XmlUtil.GetInt(launchNode, "coffee", 0);
+                    XmlNodeList jobs = launchNode.SelectNodes("jobs/job");
+                    if (jobs != null)
                     {
-                        foreach (XmlNode node37 in list20)
+                        foreach (XmlNode job in jobs)
                         {
-                            string attributeString = XmlUtil.GetAttributeString(node37, "id");
-                            long num14 = Convert.ToInt64(node37.InnerText);
+                            string jobId = XmlUtil.GetAttributeString(job, "id");
+                            long jobTS = Convert.ToInt64(job.InnerText);
                             // A job timestamp of 0 or below is stored as DateTime.MinValue, which
                             // marks the job as having no time set.
-                            DateTime minValue = DateTime.MinValue;
-                            if (num14 > 0L)
+                            DateTime jobTime = DateTime.MinValue;
+                            if (jobTS > 0L)
                             {
-                                minValue = MainForm.UnixTime(num14);
+                                jobTime = MainForm.UnixTime(jobTS);
                             }
-                            launch.Jobs.Add(attributeString, minValue);
+                            launch.Jobs.Add(jobId, jobTime);
                         }
                     }
-                    XmlNodeList list21 = node36.SelectNodes("jobCounts/job");
-                    if (list21 != null)
+                    XmlNodeList jobCounts = launchNode.SelectNodes("jobCounts/job");
+                    if (jobCounts != null)
                     {
-                        foreach (XmlNode node38 in list21)
+                        foreach (XmlNode job in jobCounts)
                         {
-                            string attributeString = XmlUtil.GetAttributeString(node38, "id");
-                            int num15 = Convert.ToInt32(node38.InnerText);
-                            launch.JobsCount.Add(attributeString, num15);
+                            string jobId = XmlUtil.GetAttributeString(job, "id");
+                            int jobCount = Convert.ToInt32(job.InnerText);
+                            launch.JobsCount.Add(jobId, jobCount);
                         }
                     }
-                    XmlNode node39 = node36.SelectSingleNode("map");
-                    if (node39 != null)
+                    XmlNode mapNode = launchNode.SelectSingleNode("map");
+                    if (mapNode != null)
                     {
-                        launch.map = new PlayerEventLaunch.Map(node39);
+                        launch.map = new PlayerEventLaunch.Map(mapNode);
                     }
                     // Launches are keyed by launchId, so two launches with the same id throw.
                     this.eventLaunchList.Add(launch.id, launch);
@@ -493,10 +491,10 @@ namespace BossManager
             // The in-game name is the fallback. It is replaced by the social network full name
             // only when VKAPI returns at least one entry for MainForm.id.
             this.VKName = this.UserName;
-            VKAPI.UserInfo[] infoArray = VKAPI.getUsers(new string[] { MainForm.id });
-            if ((infoArray != null) && (infoArray.Length > 0))
+            VKAPI.UserInfo[] vkUsers = VKAPI.getUsers(new string[] { MainForm.id });
+            if ((vkUsers != null) && (vkUsers.Length > 0))
             {
-                this.VKName = infoArray[0].FullName;
+                this.VKName = vkUsers[0].FullName;
             }
         }
 
@@ -537,18 +535,18 @@ namespace BossManager
                     this.prevNode = XmlUtil.GetString(n, "prevNode");
                     this.chestId = XmlUtil.GetString(n, "chestId");
                     this.questId = XmlUtil.GetString(n, "questId");
-                    foreach (XmlNode node in n.SelectNodes("items/id"))
+                    foreach (XmlNode item in n.SelectNodes("items/id"))
                     {
-                        if (node.InnerText != string.Empty)
+                        if (item.InnerText != string.Empty)
                         {
-                            this.items.Add(node.InnerText);
+                            this.items.Add(item.InnerText);
                         }
                     }
-                    foreach (XmlNode node2 in n.SelectNodes("droppedItems/id"))
+                    foreach (XmlNode droppedItem in n.SelectNodes("droppedItems/id"))
                     {
-                        if (node2.InnerText != string.Empty)
+                        if (droppedItem.InnerText != string.Empty)
                         {
-                            this.droppedItems.Add(node2.InnerText);
+                            this.droppedItems.Add(droppedItem.InnerText);
                         }
                     }
                 }
@@ -635,14 +633,14 @@ namespace BossManager
             {
                 get
                 {
-                    int key = this.level;
-                    if (key > 0)
+                    int guildLevel = this.level;
+                    if (guildLevel > 0)
                     {
-                        return key;
+                        return guildLevel;
                     }
-                    key = MainForm.GetLevel(this.exp);
-                    this.level = key;
-                    return key;
+                    guildLevel = MainForm.GetLevel(this.exp);
+                    this.level = guildLevel;
+                    return guildLevel;
                 }
             }
 
@@ -655,27 +653,26 @@ namespace BossManager
             {
                 get
                 {
-                    long num = 0L;
+                    long prevThreshold = 0L;
                     using (Dictionary<int, int>.Enumerator enumerator = MainForm.guildInfo.levels.GetEnumerator())
                     {
                         while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> current = enumerator.Current;
-                            if (this.exp <= current.Value)
+                            KeyValuePair<int, int> level = enumerator.Current;
+                            if (this.exp <= level.Value)
                             {
-                                long num2 = current.Value;
-                                long num3 = num2 - num;
+                                long span = level.Value - prevThreshold;
                                 // The span is 0 when exp equals the first threshold and that
                                 // threshold is 0, for example exp 0 against {1:0, ...}. This
                                 // return avoids dividing by zero.
-                                if (num3 == 0L)
+                                if (span == 0L)
                                 {
                                     return 0;
                                 }
-                                long num4 = ((this.exp - num) * 100L) / num3;
-                                return (int) num4;
+                                long percent = ((this.exp - prevThreshold) * 100L) / span;
+                                return (int) percent;
                             }
-                            num = current.Value;
+                            prevThreshold = level.Value;
                         }
                     }
                     return 0;
@@ -695,12 +692,11 @@ namespace BossManager
                     {
                         while (enumerator.MoveNext())
                         {
-                            KeyValuePair<int, int> current = enumerator.Current;
-                            if (this.exp <= current.Value)
+                            KeyValuePair<int, int> level = enumerator.Current;
+                            if (this.exp <= level.Value)
                             {
-                                long num = current.Value;
-                                long num2 = num - this.exp;
-                                return (int) num2;
+                                long expNeeded = level.Value - this.exp;
+                                return (int) expNeeded;
                             }
                         }
                     }
@@ -721,37 +717,37 @@ namespace BossManager
                 this.description = XmlUtil.GetString(node, "description");
                 string leaderId = XmlUtil.GetString(node, "leader");
                 this.uiLeader = VKAPI.getUser(leaderId);
-                string str2 = XmlUtil.GetString(node, "founder");
-                this.uiFounder = VKAPI.getUser(str2);
-                long num = XmlUtil.GetLong(node, "creation");
-                this.creationDate = MainForm.UnixTime(num);
+                string founderId = XmlUtil.GetString(node, "founder");
+                this.uiFounder = VKAPI.getUser(founderId);
+                long creationTS = XmlUtil.GetLong(node, "creation");
+                this.creationDate = MainForm.UnixTime(creationTS);
                 this.recruitment = XmlUtil.GetInt(node, "recruitment");
                 this.dailyMessage = XmlUtil.GetString(node, "dailyMessage");
-                foreach (XmlNode node2 in node.SelectNodes("ranks/rank"))
+                foreach (XmlNode rankNode in node.SelectNodes("ranks/rank"))
                 {
                     Rank rank = new Rank();
-                    rank.id = node2.Attributes["id"].Value;
-                    rank.name = node2.Attributes["name"].Value;
+                    rank.id = rankNode.Attributes["id"].Value;
+                    rank.name = rankNode.Attributes["name"].Value;
                     this.ranks.Add(rank.id, rank);
                 }
-                XmlNodeList list = node.SelectNodes("members/member");
-                List<string> data = new List<string>();
-                foreach (XmlNode node3 in list)
+                XmlNodeList memberList = node.SelectNodes("members/member");
+                List<string> memberIds = new List<string>();
+                foreach (XmlNode memberNode in memberList)
                 {
                     Member member = new Member();
-                    member.uid = node3.InnerText;
-                    member.rankId = node3.Attributes["rank"].Value;
+                    member.uid = memberNode.InnerText;
+                    member.rankId = memberNode.Attributes["rank"].Value;
                     this.members.Add(member.uid, member);
-                    data.Add(member.uid);
+                    memberIds.Add(member.uid);
                 }
-                VKAPI.UserInfo[] infoArray = VKAPI.getUsers(data);
+                VKAPI.UserInfo[] vkUsers = VKAPI.getUsers(memberIds);
                 // Members that the VKAPI reply does not include keep a null ui. Entries for uids
                 // that are not members are ignored.
-                foreach (VKAPI.UserInfo info in infoArray)
+                foreach (VKAPI.UserInfo vkUser in vkUsers)
                 {
-                    if (this.members.ContainsKey(info.uid))
+                    if (this.members.ContainsKey(vkUser.uid))
                     {
-                        this.members[info.uid].ui = info;
+                        this.members[vkUser.uid].ui = vkUser;
                     }
                 }
                 // The current player (MainForm.id) must be listed as a member, and that member's
@@ -759,11 +755,11 @@ namespace BossManager
                 // no guild is built.
                 this.my_rank = this.ranks[this.members[MainForm.id].rankId].name;
                 this.my_activity = XmlUtil.GetLong(node, "my/activity", 0L);
-                foreach (XmlNode node4 in node.SelectNodes("guildModeBossWins/boss"))
+                foreach (XmlNode boss in node.SelectNodes("guildModeBossWins/boss"))
                 {
-                    string key = node4.Attributes["bossId"].Value;
-                    int num3 = Convert.ToInt32(node4.InnerText);
-                    this.guildWins.Add(key, num3);
+                    string bossId = boss.Attributes["bossId"].Value;
+                    int winCount = Convert.ToInt32(boss.InnerText);
+                    this.guildWins.Add(bossId, winCount);
                 }
             }
 
